@@ -1,0 +1,12 @@
+using System.Web.Services;
+
+
+namespace Talrevan.Server.Agents
+{
+	public class ServiceAgent
+	{
+		public ServiceAgent()
+		{
+		}
+	}
+}

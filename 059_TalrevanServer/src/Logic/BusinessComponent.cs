@@ -1,0 +1,9 @@
+namespace Talrevan.Server.Logic
+{
+  public class BusinessComponent
+  {
+    public BusinessComponent()
+    {
+    }
+  }
+}
