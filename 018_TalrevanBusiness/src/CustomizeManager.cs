@@ -4,7 +4,6 @@ using System.Collections;
 
 
 
-using Talrevan.Business.ServiceInterfaces;
 
 
 using Talrevan.Business.Application.Entities;
@@ -188,7 +187,7 @@ namespace Talrevan.Business
 			DataSet ds = null;					
 			// The table is marked initialized before the merge. A failed merge is therefore never
 			// retried.
-			ds = Company.GetCustomize( tableName );
+			ds = ServiceInterfaces.Company.GetCustomize( tableName );
 			
 			//更新已经初始化过的table
 			if( !m_initializedTableList.ContainsKey( tableName ) )

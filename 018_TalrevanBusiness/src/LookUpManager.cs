@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Collections;
 
-using Talrevan.Business.ServiceInterfaces;
 
 using Talrevan.Business.Application.Entities;
 
@@ -199,7 +198,7 @@ namespace Talrevan.Business
 				try
 				{
 					DataSet ds = null;
-					ds = Company.GetLookUp( tableName );
+					ds = ServiceInterfaces.Company.GetLookUp( tableName );
 					
 					//更新已经初始化过的table
 					if( !Hashtable.Synchronized(this.m_initializedTableList).ContainsKey( tableName ) )

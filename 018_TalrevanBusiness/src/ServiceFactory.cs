@@ -3,7 +3,6 @@ using System.Configuration;
 using System.Net;
 using System.Web;
 using System.Web.Services;
-using Microsoft.Web.Services;
 using Talrevan.Business.Security;
 using Talrevan.Security;
 using Talrevan.Utils;

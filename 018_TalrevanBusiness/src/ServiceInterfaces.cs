@@ -1,7 +1,6 @@
 namespace Talrevan.Business
 {
 	using Talrevan.Business.Application.Services;
-	using Talrevan.Security.Authentication;
 	
 	/// <summary>
 	/// Abstracts access to service objects.

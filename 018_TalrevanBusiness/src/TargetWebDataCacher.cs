@@ -4,7 +4,6 @@ namespace Talrevan.Business
 	using System.Drawing.Printing;
 	using System.Windows.Forms;
 	using Talrevan.Utils;
-	using Talrevan.Windows.Forms;
 	using Talrevan.Business.Security;
 	using Talrevan.Business.Application.Entities;
 

@@ -7,13 +7,9 @@ using System.Web.Services;
 using System.Web.Services.Protocols;
 using System.Configuration;
 using System.Diagnostics;
-using Talrevan.Utils.Converters;
 using Microsoft.Web.Services;
 using Microsoft.Web.Services.Security;
 using Talrevan.Security;
-using Talrevan.Configuration;
-using Talrevan.Web;
-using Talrevan.Data;
 using Talrevan.Business.Security;
 using Talrevan.Utils;
 

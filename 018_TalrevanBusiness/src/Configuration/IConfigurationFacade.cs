@@ -4,9 +4,7 @@ namespace Talrevan.Business.Configuration
 	using System.Security.Principal;
 	using System.Security.Cryptography;
 	using Talrevan.Security;
-	using Talrevan.Security.Authentication;
 	using Talrevan.Business.Configuration.Entities;
-	using Talrevan.Data;
 	using Talrevan.Business.Security;
 
 	#region enums

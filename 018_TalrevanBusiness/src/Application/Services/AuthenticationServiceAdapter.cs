@@ -1,5 +1,3 @@
-using Talrevan.Business.Security.Entities;
-using Talrevan.Configuration;
 using Talrevan.Security;
 using Talrevan.Utils;
 using Talrevan.Business.Application.Entities;
@@ -12,11 +10,6 @@ using System.Web.SessionState;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 using System.Diagnostics;
-using Talrevan.Utils.Converters;
-using Microsoft.Web.Services;
-using Microsoft.Web.Services.Security;
-using Talrevan.Data;
-using Talrevan.Web;
 
 namespace Talrevan.Business.Application.Services
 {

@@ -3,7 +3,6 @@ namespace Talrevan.Business.Application.Services
 	using Talrevan.Business.Application.Entities;
 	using Talrevan.Business.Configuration.Entities;
 	using Talrevan.Security;
-	using Talrevan.Security.Authentication;
 
 	/// <summary>
 	/// Authentication service description

@@ -4,7 +4,6 @@ namespace Talrevan.Business.Application.Services
     using System.Xml;
 	using Talrevan.Business.Application.Entities;
 	using Talrevan.Security;
-	using Talrevan.Security.Authentication;
 
 	/// <summary>
 	/// Summary description for IConfigurationService.

@@ -4,8 +4,6 @@ namespace Talrevan.Business.Application.Services
 	using	System.Configuration;
 	using	System.Data;
 	using	System.Web.Services.Protocols;
-	using Microsoft.Web.Services2;
-	using	Talrevan.Type;
 	using	Talrevan.Security;
 	using	Talrevan.Utils;
 	using	Talrevan.Business.Application.Entities;
