@@ -11,10 +11,20 @@ namespace Talrevan.Security
 	{
 		public Guid UserId;
 		public Guid MemberId;
-		public string Name { get; set; }
+		public string Name { get; private set; }
 		public string FullName;
 		public string SMSServiceId = string.Empty;
 		public string PhoneCallServiceId = string.Empty;
+
+		public UserIdentity(Guid userId, Guid memberId, string name, string fullName, string smsServiceId, string phoneCallServiceId)
+		{
+			UserId = userId;
+			MemberId = memberId;
+			Name = name;
+			FullName = fullName;
+			SMSServiceId = smsServiceId;
+			PhoneCallServiceId = phoneCallServiceId;
+		}
 
 		public string AuthenticationType
 		{

@@ -8,7 +8,7 @@ namespace Talrevan.Utils
 	{
 		/// <summary>
 		/// Rebuilds the server's exception from a SOAP fault whose detail holds
-		/// &lt;ExceptionType&gt;assembly-qualified type name&lt;/ExceptionType&gt;&lt;ExceptionMessage&gt;message&lt;/ExceptionMessage&gt;;
+		/// &lt;ExceptionType&gt;assembly-qualified type name&lt;/ExceptionType&gt;&lt;Message&gt;message&lt;/Message&gt;;
 		/// any other fault is returned as it is.
 		/// </summary>
 		public static Exception DeserializeSoapException(SoapException exception)
@@ -18,7 +18,7 @@ namespace Talrevan.Utils
 			if (type == null || !typeof(Exception).IsAssignableFrom(type))
 				return exception;
 
-			XmlNode messageNode = exception.Detail.SelectSingleNode("descendant-or-self::*[local-name()='ExceptionMessage']");
+			XmlNode messageNode = exception.Detail.SelectSingleNode("descendant-or-self::*[local-name()='Message']");
 			if (messageNode != null && type.GetConstructor(new Type[] { typeof(string) }) != null)
 				return (Exception)Activator.CreateInstance(type, messageNode.InnerText);
 			if (type.GetConstructor(Type.EmptyTypes) != null)

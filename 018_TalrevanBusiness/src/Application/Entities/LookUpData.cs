@@ -9,7 +9,7 @@ namespace Talrevan.Business.Application.Entities
 	[Serializable]
 	public class LookUpData : EntityDataSet
 	{
-		public LookUpData() : base("LookUpData", AddColumns(new DataTable("Provinces"), "ReferenceId:Guid Name IsDefault:bool PositionOrder:int CountryId:Guid PyCode"), AddColumns(new DataTable("Citys"), "ReferenceId:Guid Name ProvinceId:Guid Pycode IsDefault:bool PositionOrder:int"))
+		public LookUpData() : base("LookUpData", AddColumns(new DataTable("Provinces"), "ReferenceId:Guid Name IsDefault:bool PositionOrder:int CountryId:Guid PyCode"), AddColumns(new DataTable("Citys"), "ReferenceId:Guid Name ProvinceId:Guid PyCode IsDefault:bool PositionOrder:int"))
 		{
 		}
 	}
