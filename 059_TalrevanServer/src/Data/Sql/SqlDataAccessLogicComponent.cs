@@ -381,7 +381,7 @@ namespace Talrevan.Server.Data.Sql
             
             AddTableMappings(cmd, new string[1]{context.Target.Tables[0].TableName});
             
-            cmd.Update(context.Target);
+            SqlHelper.UpdateDataset(cmd.InsertCommand, cmd.DeleteCommand, cmd.UpdateCommand, context.Target, context.Target.Tables[0].TableName);
             context.Target.AcceptChanges();
 
             return context.Target;
