@@ -1,0 +1,104 @@
+using System;
+using System.Data;
+using System.Security.Cryptography;
+using System.Text;
+using System.Web;
+using Talrevan.Business.Application.Data;
+using Talrevan.Business.Configuration.Entities;
+using Talrevan.Security;
+using Talrevan.Server.Data;
+
+namespace Talrevan.Business.Configuration
+{
+	/// <summary>
+	/// Sign-in, activation and passwords against the users table. Passwords are kept as the
+	/// lower-case hex SHA-256 of their UTF-8 bytes.
+	/// </summary>
+	public class ConfigurationFacade : IConfigurationFacade
+	{
+		private static IUserDalc UserDalc
+		{
+			get { return DataAccessLogicComponent.Create(typeof(IUserDalc)) as IUserDalc; }
+		}
+
+		/// <summary>
+		/// The account, refused when the password is wrong or the account is not activated, locked
+		/// or prohibited.
+		/// </summary>
+		public AuthenticationData AuthenticateUser(string userName, string password, string organizationCode)
+		{
+			DataRow user = GetUser(userName);
+			if (user == null || !(user["Password"] is string) || (string)user["Password"] != Hash(password))
+				throw new UnauthorizedAccessException("Wrong user name or password.");
+			if (!(bool)user["IsActivated"])
+				throw new UnauthorizedAccessException("The account is not activated.");
+			if ((bool)user["IsLocked"])
+				throw new UnauthorizedAccessException("The account is locked.");
+			if ((bool)user["IsProhibited"])
+				throw new UnauthorizedAccessException("The account is prohibited.");
+			return ToAuthenticationData(user);
+		}
+
+		public AuthenticationData GetAuthenticateDataByName(string userName, string organizationCode)
+		{
+			DataRow user = GetUser(userName);
+			return user == null ? new AuthenticationData() : ToAuthenticationData(user);
+		}
+
+		public bool GetActivateStatus(string userName)
+		{
+			DataRow user = GetUser(userName);
+			return user != null && (bool)user["IsActivated"];
+		}
+
+		/// <summary>
+		/// Sets the first password of an account that is not yet activated, given the activation
+		/// code the account was issued.
+		/// </summary>
+		public void Activate(string userName, string newPassword, string activateCode)
+		{
+			DataRow user = GetUser(userName);
+			if (user == null || (bool)user["IsActivated"] || !(user["ActivateCode"] is string) || (string)user["ActivateCode"] != activateCode)
+				throw new UnauthorizedAccessException("Wrong user name or activation code.");
+			UserDalc.ActivateUser(userName, Hash(newPassword));
+		}
+
+		public bool ChangePassword(string password)
+		{
+			return ResetPassword(((UserIdentity)HttpContext.Current.User.Identity).UserId, password);
+		}
+
+		public bool ResetPassword(Guid userID, string password)
+		{
+			UserDalc.UpdatePassword(userID, Hash(password));
+			return true;
+		}
+
+		public void UpdateSignInCounter()
+		{
+			UserDalc.UpdateSignInCounter();
+		}
+
+		private static DataRow GetUser(string userName)
+		{
+			DataTable users = UserDalc.GetUserByName(userName).Tables["Users"];
+			return users == null || users.Rows.Count == 0 ? null : users.Rows[0];
+		}
+
+		/// <summary>
+		/// The account without its password and codes.
+		/// </summary>
+		private static AuthenticationData ToAuthenticationData(DataRow user)
+		{
+			AuthenticationData data = new AuthenticationData();
+			data.Merge(new DataRow[] { user }, false, MissingSchemaAction.Ignore);
+			return data;
+		}
+
+		private static string Hash(string password)
+		{
+			using (SHA256 sha = SHA256.Create())
+				return BitConverter.ToString(sha.ComputeHash(Encoding.UTF8.GetBytes(password ?? ""))).Replace("-", "").ToLowerInvariant();
+		}
+	}
+}

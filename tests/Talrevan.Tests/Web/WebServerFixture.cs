@@ -1,0 +1,112 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Threading;
+
+namespace Talrevan.Tests.Web
+{
+	/// <summary>
+	/// Starts the web host (062) on 127.0.0.1:18090 and the SMS/phone gateway stand-in on 18081 (the port
+	/// the web root's settings name), and gives the tests a client AppDomain whose settings (Web/remote.config)
+	/// map every I*Service to its 018 adapter. The database must be up (019 Database/start-db.sh).
+	/// </summary>
+	public sealed class WebServerFixture : IDisposable
+	{
+		public const int Port = 18090;
+		public readonly string Outbox = Path.Combine(Path.GetTempPath(), "talrevan-sms-" + Guid.NewGuid().ToString("N") + ".txt");
+		private readonly Process host, gateway;
+		private readonly AppDomain client;
+		private readonly RemoteRunner runner;
+
+		public WebServerFixture()
+		{
+			string bin = Path.Combine(FindRoot(), "bin");
+			gateway = Start(Path.Combine(bin, "SmsGateway.exe"), "--port 18081 --outbox " + Outbox);
+			host = Start(Path.Combine(bin, "Talrevan.WebHost.exe"), "--port " + Port);
+			WaitForHost();
+
+			string directory = AppDomain.CurrentDomain.BaseDirectory;
+			AppDomainSetup setup = new AppDomainSetup();
+			setup.ApplicationBase = directory;
+			setup.ConfigurationFile = Path.Combine(directory, "Web", "remote.config");
+			client = AppDomain.CreateDomain("Talrevan client", null, setup);
+			runner = (RemoteRunner)client.CreateInstanceAndUnwrap(typeof(RemoteRunner).Assembly.FullName, typeof(RemoteRunner).FullName);
+		}
+
+		/// <summary>
+		/// Runs a test body (a lambda capturing nothing) in the client domain; its failure comes back
+		/// as an exception carrying the original's text.
+		/// </summary>
+		public void Run(Action body)
+		{
+			runner.Run(body);
+		}
+
+		private static string FindRoot()
+		{
+			string directory = AppDomain.CurrentDomain.BaseDirectory;
+			while (!File.Exists(Path.Combine(directory, "Talrevan.slnx")))
+				directory = Path.GetDirectoryName(directory.TrimEnd(Path.DirectorySeparatorChar));
+			return directory;
+		}
+
+		private static Process Start(string program, string arguments)
+		{
+			ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + program + "\" " + arguments);
+			info.UseShellExecute = false;
+			info.RedirectStandardOutput = true;
+			return Process.Start(info);
+		}
+
+		/// <summary>
+		/// The first request also starts the ASP.NET application, so allow it time.
+		/// </summary>
+		private static void WaitForHost()
+		{
+			DateTime deadline = DateTime.Now.AddSeconds(90);
+			while (true)
+			{
+				try
+				{
+					HttpWebRequest request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + Port + "/AuthenticationWebService.asmx?wsdl");
+					request.Timeout = 60000;
+					using (request.GetResponse())
+						return;
+				}
+				catch (WebException)
+				{
+					if (DateTime.Now > deadline)
+						throw;
+					Thread.Sleep(500);
+				}
+			}
+		}
+
+		public void Dispose()
+		{
+			AppDomain.Unload(client);
+			foreach (Process process in new Process[] { host, gateway })
+			{
+				process.Kill();
+				process.WaitForExit();
+			}
+			File.Delete(Outbox);
+		}
+	}
+
+	public sealed class RemoteRunner : MarshalByRefObject
+	{
+		public void Run(Action body)
+		{
+			try
+			{
+				body();
+			}
+			catch (Exception e)
+			{
+				throw new Exception(e.ToString());
+			}
+		}
+	}
+}
