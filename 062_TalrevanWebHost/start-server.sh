@@ -3,6 +3,7 @@
 # SMS/phone gateway stand-in (stubs/SmsGateway, port 18081) and the web services (port 18080, or --port N).
 # Builds the host, the web services and the gateway into <root>/bin/ first (the web root's bin/ links there).
 set -euo pipefail
+export LANG=${LANG:-C.UTF-8}  # the SMS text is sent in the locale's encoding
 cd "$(dirname "$0")/.."
 dotnet build -v q --nologo 062_TalrevanWebHost/Talrevan.WebHost.csproj
 dotnet build -v q --nologo stubs/SmsGateway/SmsGateway.csproj

@@ -15,6 +15,8 @@ namespace Talrevan.WebHost
 	/// </summary>
 	public static class Program
 	{
+		private static Host host;
+
 		public static int Main(string[] args)
 		{
 			string directory = AppDomain.CurrentDomain.BaseDirectory;
@@ -23,7 +25,7 @@ namespace Talrevan.WebHost
 				port = Convert.ToInt32(args[1]);
 			string root = Path.GetFullPath(Path.Combine(directory, ConfigurationManager.AppSettings["WebRoot"]));
 
-			Host host = (Host)ApplicationHost.CreateApplicationHost(typeof(Host), "/", root);
+			host = (Host)ApplicationHost.CreateApplicationHost(typeof(Host), "/", root);
 			HttpListener listener = new HttpListener();
 			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
 			listener.Start();
@@ -31,11 +33,11 @@ namespace Talrevan.WebHost
 			while (true)
 			{
 				HttpListenerContext context = listener.GetContext();
-				ThreadPool.QueueUserWorkItem(delegate { Answer(host, context); });
+				ThreadPool.QueueUserWorkItem(delegate { Answer(context, root); });
 			}
 		}
 
-		private static void Answer(Host host, HttpListenerContext context)
+		private static void Answer(HttpListenerContext context, string root)
 		{
 			HttpListenerRequest request = context.Request;
 			Request call = new Request();
@@ -52,7 +54,17 @@ namespace Talrevan.WebHost
 				call.Body = body.ToArray();
 			}
 
-			Response answer = host.Process(call);
+			Response answer;
+			try
+			{
+				answer = host.Process(call);
+			}
+			catch (AppDomainUnloadedException)
+			{
+				// ASP.NET restarts the application when web.config or bin/ changes.
+				host = (Host)ApplicationHost.CreateApplicationHost(typeof(Host), "/", root);
+				answer = host.Process(call);
+			}
 			HttpListenerResponse response = context.Response;
 			response.StatusCode = answer.Status;
 			foreach (KeyValuePair<string, string> header in answer.Headers)

@@ -2,6 +2,7 @@
 // Talrevan.Business.Application.Logic.CommunicationBC calls with
 //   ?query_type=3&adcall_no=<service id>&sms_msg=<url-encoded text>&sms_mobile=<number>   (SMS)
 //   ?query_type=2&adcall_no=<service id>&initiative_phone=<number>&passive_phone=<number> (phone call)
+// The text is read as UTF-8 (what CommunicationBC's Encoding.Default is under a UTF-8 locale).
 // It listens on 127.0.0.1 only, checks each request and appends what it would send or dial as one
 // tab-separated line to its outbox file. Usage: SmsGateway.exe [--port 18081] [--outbox file]
 using System;
@@ -31,7 +32,8 @@ namespace SmsGateway
 			while (true)
 			{
 				HttpListenerContext context = listener.GetContext();
-				string line = Check(HttpUtility.ParseQueryString(context.Request.Url.Query, Encoding.Default));
+				string raw = context.Request.RawUrl;
+				string line = Check(HttpUtility.ParseQueryString(raw.Substring(raw.IndexOf('?') + 1), Encoding.UTF8));
 				if (line != null)
 					lock (listener)
 						File.AppendAllText(outbox, line + "\n", new UTF8Encoding(false));

@@ -1,7 +1,9 @@
 using System;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Reflection;
 using System.Threading;
 
 namespace Talrevan.Tests.Web
@@ -56,6 +58,7 @@ namespace Talrevan.Tests.Web
 			ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + program + "\" " + arguments);
 			info.UseShellExecute = false;
 			info.RedirectStandardOutput = true;
+			info.EnvironmentVariables["LANG"] = "C.UTF-8";
 			return Process.Start(info);
 		}
 
@@ -69,13 +72,16 @@ namespace Talrevan.Tests.Web
 			{
 				try
 				{
-					HttpWebRequest request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + Port + "/AuthenticationWebService.asmx?wsdl");
+					HttpWebRequest request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + Port + "/AuthenticationWebService.asmx");
 					request.Timeout = 60000;
 					using (request.GetResponse())
 						return;
 				}
-				catch (WebException)
+				catch (WebException e)
 				{
+					// Any answer (the description page of a DataSet service is an error under Mono) means it runs.
+					if (e.Response != null)
+						return;
 					if (DateTime.Now > deadline)
 						throw;
 					Thread.Sleep(500);
@@ -97,6 +103,21 @@ namespace Talrevan.Tests.Web
 
 	public sealed class RemoteRunner : MarshalByRefObject
 	{
+		/// <summary>
+		/// Under Mono the first web service proxy of a domain that is not the process's first hands
+		/// that domain's settings over to System.Web's configuration, which reads no appSettings
+		/// there; the domain's own configuration is put back after one proxy has been made.
+		/// </summary>
+		public RemoteRunner()
+		{
+			FieldInfo manager = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
+			FieldInfo settings = typeof(ConfigurationSettings).GetField("config", BindingFlags.Static | BindingFlags.NonPublic);
+			object managerSystem = manager.GetValue(null), settingsSystem = settings.GetValue(null);
+			new Talrevan.Business.Company.CompanyWebService();
+			manager.SetValue(null, managerSystem);
+			settings.SetValue(null, settingsSystem);
+		}
+
 		public void Run(Action body)
 		{
 			try
