@@ -16,7 +16,7 @@ namespace Talrevan.Server.Data.Sql
 		{
 			string filePath = System.Configuration.ConfigurationSettings.AppSettings["XMLSqlStatements"];
 
-			if (ServiceFactory.ClientEnvironment == ClientEnvironmentOptions.Web)
+			if (ServiceFactory.ClientEnvironment == ClientEnvironmentOptions.Asp)
 			{
 				if (!Path.IsPathRooted(filePath))
 				{
