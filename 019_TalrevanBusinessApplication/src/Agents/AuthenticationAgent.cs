@@ -1,6 +1,5 @@
 using Configuration = Talrevan.Business.Configuration.Entities;
 using Talrevan.Server.Agents;
-using Talrevan.Server.Transactions;
 using Talrevan.Business.Configuration;
 
 namespace Talrevan.Business.Application.Agents
@@ -22,12 +21,12 @@ namespace Talrevan.Business.Application.Agents
                 return FacadeFactory.Create(typeof(IConfigurationFacade)) as IConfigurationFacade;
             }
         }
-        public static Configuration.AuthenticationData GetAuthenticationDataByName(string userName,string organizationCode)
+        public static Talrevan.Business.Configuration.Entities.AuthenticationData GetAuthenticationDataByName(string userName,string organizationCode)
         {
             return ConfigurationFacade.GetAuthenticateDataByName(userName, organizationCode);
         }
 
-        public static Configuration.AuthenticationData AuthenticateUser(string userName, string password, string organizationCode)
+        public static Talrevan.Business.Configuration.Entities.AuthenticationData AuthenticateUser(string userName, string password, string organizationCode)
         {
             return ConfigurationFacade.AuthenticateUser(userName, password, organizationCode);
         }

@@ -8,7 +8,6 @@ using Talrevan.Business.Application.Entities;
 using Talrevan.Business.Application.Exceptions;
 using Talrevan.Security;
 using Talrevan.Business.Security;
-using ServerExceptions = Talrevan.Server.Exceptions;
 using BusinessExceptions = Talrevan.Business.Application.Exceptions;
 namespace Talrevan.Business.Application.Logic
 {

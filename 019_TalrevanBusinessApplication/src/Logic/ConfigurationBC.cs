@@ -4,7 +4,6 @@ using System.IO;
 using System.Xml;
 using System.Web;
 using System.Collections;
-using ServerExceptions = Talrevan.Server.Exceptions;
 using BusinessExceptions=Talrevan.Business.Application.Exceptions;
 using Talrevan.Business.Application.Data;
 using Talrevan.Business.Application.Entities;

@@ -2,7 +2,6 @@ using System;
 using Talrevan.Business.Application.Data;
 using Talrevan.Business.Application.Entities;
 using BusinessExceptions=Talrevan.Business.Application.Exceptions;
-using ServerExceptions=Talrevan.Server.Exceptions;
 using CommonExceptions=Talrevan.Business.Configuration.Exceptions;
 
 namespace Talrevan.Business.Application.Logic

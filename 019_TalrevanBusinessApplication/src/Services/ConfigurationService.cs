@@ -1,5 +1,4 @@
 using BusinessExceptions=Talrevan.Business.Application.Exceptions;
-using ServerExceptions = Talrevan.Server.Exceptions;
 using Talrevan.Business.Application.Entities;
 using Talrevan.Business.Application.Logic;
 using System;

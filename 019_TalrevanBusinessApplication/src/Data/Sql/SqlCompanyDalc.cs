@@ -99,7 +99,7 @@ string tableName ="d_"+ ds.Tables[0].TableName ;
                 tableName = tableName.Substring(0,tableName.Length-1);
 
 XMLSqlStatement xmlSqlStatement = XMLSqlHelper.Instance.GetStatementById("Synchronize_LookUps");
-SqlParameterCollection parameters = xmlSqlStatement.Parameters.GetValuedParameters(ds);
+SqlParameterCollection parameters = xmlSqlStatement.Parameters.GetSqlParameters();
 parameters["@TableName"].Value = tableName;
 
 SqlParameter[] paramArray = new SqlParameter[parameters.Count];

@@ -62,7 +62,7 @@ namespace Talrevan.Business.Application.Data.Sql
 			XMLSqlStatement stm=XMLSqlHelper.Instance.GetStatementById("CheckUniqueUserName");
 			// No source object is given; the user name is the only value set by hand.
 			SqlParameterCollection coll=stm.Parameters.GetValuedParameters(null);
-			coll["UserName"].Value=username;
+			coll["@UserName"].Value=username;
 			SqlParameter[] parameters=new SqlParameter[coll.Count];			
 			coll.CopyTo(parameters,0);
 			coll.Clear();
