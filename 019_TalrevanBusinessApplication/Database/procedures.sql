@@ -12,11 +12,11 @@ create function booleq(b boolean, i int) returns boolean language sql immutable 
 create operator = (leftarg = boolean, rightarg = int, function = booleq);
 
 -- datediff(unit, a, b): day boundaries (dy, dd) or seconds (ss) from a to b.
-create function datediff(unit text, a timestamp, b timestamp) returns int language sql immutable as $$
+create function datediff(unit text, a timestamp, b timestamp) returns bigint language sql immutable as $$
   select case lower(unit)
     when 'dy' then b::date - a::date
     when 'dd' then b::date - a::date
-    when 'ss' then extract(epoch from date_trunc('second', b) - date_trunc('second', a))::int
+    when 'ss' then extract(epoch from date_trunc('second', b) - date_trunc('second', a))::bigint
   end
 $$;
 
