@@ -13,7 +13,7 @@ as_postgres psql -q -v ON_ERROR_STOP=1 -c "do \$\$ begin
   if not exists (select from pg_roles where rolname = 'talrevan') then create role talrevan login; end if; end \$\$;
   alter role talrevan password 'talrevan'; grant pg_read_server_files, pg_write_server_files to talrevan;"
 as_postgres dropdb --if-exists --force CompanySearchEngine
-as_postgres createdb -O talrevan CompanySearchEngine
+as_postgres createdb -O talrevan -E UTF8 -T template0 --locale=C.UTF-8 CompanySearchEngine
 for f in schema.sql procedures.sql seed.sql $(ls seed?*.sql 2>/dev/null | sort); do
   PGPASSWORD=talrevan psql -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -U talrevan -d CompanySearchEngine -f "$f"
 done
