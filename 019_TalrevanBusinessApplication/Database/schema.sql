@@ -79,6 +79,8 @@ create table users (
   username text not null unique,
   -- lower-case hex SHA-256 of the UTF-8 password; null until the account is activated
   password text,
+  -- given to the user out of band; Activate(userName, newPassword, code) must match it
+  activatecode text,
   memberid uuid,
   smsserviceid text,
   phonecallserviceid text,
@@ -121,7 +123,7 @@ insert into columncase values
   ('ReferenceId'), ('Name'), ('Code'), ('PyCode'), ('CountryId'), ('ProvinceId'), ('IsDefault'), ('PositionOrder'),
   ('TableId'), ('Field'), ('LegendName'), ('DefaultValue'), ('Format'), ('headerField'), ('TextAlign'),
   ('TargetWebId'), ('Block'), ('UserId'), ('WebId'),
-  ('UserName'), ('Password'), ('MemberId'), ('SMSServiceId'), ('PhoneCallServiceId'), ('CreatedByUserId'),
+  ('UserName'), ('Password'), ('ActivateCode'), ('MemberId'), ('SMSServiceId'), ('PhoneCallServiceId'), ('CreatedByUserId'),
   ('LastModifiedByUserId'), ('AccountStatus'), ('FromType'), ('SignInCounter'), ('UserType'), ('IsActivated'),
   ('IsLocked'), ('IsProhibited'), ('LastChangePasswordTime'), ('LastSignInTime'), ('StartServiceDate'),
   ('Content'), ('CreatedByUserFullName'), ('FaxNumber'), ('IMAccount'), ('LastModifiedByUserFullName'),

@@ -51,7 +51,8 @@ insert into c_listview (headerfield, textalign, positionorder) values
   ('FullName', 'Left', 1), ('Person', 'Left', 2), ('Phone', 'Left', 3), ('MobilePhone', 'Left', 4),
   ('Fax', 'Left', 5), ('EmailAddress', 'Left', 6), ('Address', 'Left', 7), ('Province', 'Left', 8), ('City', 'Left', 9);
 
--- Users: trial / trial (UserType 1) and full / full (UserType 2), both activated.
+-- Users: trial / trial (UserType 1) and full / full (UserType 2), both activated; locked / locked (locked) and
+-- newuser (registered, not activated yet, activation code ACT-1234), both UserType 1.
 insert into users (userid, username, password, memberid, smsserviceid, phonecallserviceid, accountstatus, usertype,
   isactivated, startservicedate, fullname, person, emailaddress, telephonenumber) values
   ('a0000000-0000-0000-0000-000000000001', 'trial', encode(sha256(convert_to('trial', 'UTF8')), 'hex'),
@@ -59,7 +60,13 @@ insert into users (userid, username, password, memberid, smsserviceid, phonecall
    'trial@127.0.0.1', '010-00000001'),
   ('a0000000-0000-0000-0000-000000000002', 'full', encode(sha256(convert_to('full', 'UTF8')), 'hex'),
    'b0000000-0000-0000-0000-000000000002', '9000001', '9000002', 1, 2, true, localtimestamp, '正式公司', '李四',
-   'full@127.0.0.1', '010-00000002');
+   'full@127.0.0.1', '010-00000002'),
+  ('a0000000-0000-0000-0000-000000000003', 'locked', encode(sha256(convert_to('locked', 'UTF8')), 'hex'),
+   'b0000000-0000-0000-0000-000000000003', null, null, 1, 1, true, localtimestamp, '锁定公司', '王五',
+   'locked@127.0.0.1', '010-00000003');
+update users set islocked = true where username = 'locked';
+insert into users (userid, username, activatecode, usertype, isactivated, fullname, person, emailaddress)
+values ('a0000000-0000-0000-0000-000000000004', 'newuser', 'ACT-1234', 1, false, '新用户公司', '赵六', 'new@127.0.0.1');
 
 -- Companies of the central database.
 insert into t_company (companyid, fullname, address, phone, fax, mobilephone, emailaddress, web, person,
@@ -71,5 +78,5 @@ insert into t_company (companyid, fullname, address, phone, fax, mobilephone, em
    '', 'info@nanfang.example', '', '陈先生', '通用机械', '贸易型', '泵 阀门',
    '50-99', '广东', '广州', 'http://127.0.0.1/company/2', '127.0.0.1', '机械', localtimestamp - interval '40 days'),
   ('d0000000-0000-0000-0000-000000000003', '杭州西湖通讯设备厂', '杭州市西湖区文三路3号', '0571-88000001', '0571-88000002',
-   '13900000003', '', 'www.xihu.example', '', '通讯产品', '生产型', '手机 通讯设备',
+   '13900000003', '', 'www.xihu.example', '', '通讯产品', '生产型', '手机 电子通讯设备',
    '500-999', '浙江', '杭州', 'http://127.0.0.1/company/3', '127.0.0.1', '电子', localtimestamp);
