@@ -90,7 +90,7 @@ namespace MiroRex.Mail
         /// <summary>
         /// Gets or sets the value that indicates the content encoding for the mail message body.
         /// </summary>
-        BodyTransferEncoding BodyTransferEncoding { get; set; }
+        TransferEncoding BodyTransferEncoding { get; set; }
 
         /// <summary>
         /// Gets or sets the priority of this message.

@@ -73,7 +73,7 @@ namespace MiroRex.Mail
 
             strMessage.AppendFormat("--{0}{1}", boundaryGuid, CrLf);
 
-            if (emailMessage.BodyFormat == BodyType.TextOnly)
+            if (emailMessage.BodyFormat == BodyFormat.TextOnly)
                 strMessage.AppendFormat("Content-Type: text/plain; charset=\"{0}\"{1}", emailMessage.BodyEncoding.BodyName, CrLf);
             else
                 strMessage.AppendFormat("Content-Type: text/html; charset=\"{0}\"{1}", emailMessage.BodyEncoding.BodyName, CrLf);
@@ -84,7 +84,7 @@ namespace MiroRex.Mail
                 strMessage.AppendFormat("Content-Transfer-Encoding: base64{0}{1}", CrLf, CrLf);
 
             string body = emailMessage.Body;
-            if (emailMessage.BodyType == BodyEncodingType.FileName)
+            if (emailMessage.BodyType == BodyType.FileName)
                 body = emailMessage.BodyEncoding.GetString(IOBase.ReadFile(emailMessage.Body));
 
             if (emailMessage.EncryptMessage && emailMessage.EncryptionKey != String.Empty)

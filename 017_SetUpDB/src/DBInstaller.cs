@@ -54,8 +54,8 @@ namespace SetUpDB
     private void CopyFiles()
     {
       // Context.Parameters reads installer arguments such as /source= and /target=; a missing
-      // "source" yields just "\bin\", which fails the Exists check and copies nothing.
-      string sourcePath = base.Context.Parameters["source"] + "\\bin\\";
+      // "source" makes Path.Combine throw, which the caller swallows, so nothing is copied.
+      string sourcePath = Path.Combine(base.Context.Parameters["source"], "bin");
       if (Directory.Exists(sourcePath))
       {
         string[] files = Directory.GetFiles(sourcePath);
@@ -64,7 +64,7 @@ namespace SetUpDB
         foreach (string s in files)
         {
           fileName = Path.GetFileName(s);
-          destFile = base.Context.Parameters["target"] + "\\" + fileName;
+          destFile = Path.Combine(base.Context.Parameters["target"], fileName);
           // Overwrite is true, so files already in the target folder are replaced; any failure
           // aborts the remaining copies and is swallowed by the caller.
           File.Copy(s, destFile, true);
