@@ -69,7 +69,7 @@ namespace Talrevan.Tests.Server
 		{
 			string name = "备份" + Guid.NewGuid().ToString("N");
 			ServiceInterfaces.Company.Merge(ServerContext.NewCompany(name, "周七", "广东"));
-			string file = Path.Combine(Path.GetTempPath(), name + ".bak");
+			string file = Path.Combine("/tmp", name + ".bak");  // written by the database server
 			int count = 0;
 
 			ServiceInterfaces.DataBase.BackUp(file);
@@ -81,6 +81,7 @@ namespace Talrevan.Tests.Server
 			ServiceInterfaces.DataBase.ReBuildIndex();
 			ServiceInterfaces.Company.GetCompanys(name, "", "", "", "", "", "", 10, 0, ref count);
 			Assert.Equal(1, count);
+			File.Delete(file);
 		}
 	}
 }
