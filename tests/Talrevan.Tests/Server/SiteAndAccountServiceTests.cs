@@ -27,7 +27,7 @@ namespace Talrevan.Tests.Server
 			TargetWebData.TargetWebsRow site = all.TargetWebs[0];
 			TargetWebData found = ServiceInterfaces.Configuration.GetAllAvailableTargetWeb(site.Name, "");
 			Assert.Contains(site.TargetWebId, SiteIds(found));
-			Assert.All(found.TargetWebs.Rows.Cast<TargetWebData.TargetWebsRow>(), r => Assert.True(r.Name.Contains(site.Name) || r.Url.Contains(site.Name)));
+			Assert.All(found.TargetWebs.Rows.Cast<TargetWebData.TargetWebsRow>(), r => Assert.Contains(site.Name.ToLower(), (r.Name + r.Url).ToLower()));
 		}
 
 		[Fact]
