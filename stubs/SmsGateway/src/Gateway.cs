@@ -32,7 +32,8 @@ namespace SmsGateway
 			while (true)
 			{
 				HttpListenerContext context = listener.GetContext();
-				string raw = context.Request.RawUrl;
+				// Mono sends the query unescaped (Uri with dontEscape) and HttpListener reads each byte as a char.
+				string raw = Encoding.UTF8.GetString(Encoding.GetEncoding("iso-8859-1").GetBytes(context.Request.RawUrl));
 				string line = Check(HttpUtility.ParseQueryString(raw.Substring(raw.IndexOf('?') + 1), Encoding.UTF8));
 				if (line != null)
 					lock (listener)

@@ -64,17 +64,16 @@ namespace Talrevan.Tests.Web
 		}
 
 		[Fact]
-		public void SignedInUserGetsTheSitesBought()
+		public void SignedInUserGetsHisSitesAndTheirConfiguration()
 		{
 			server.Run(() =>
 			{
 				SignIn("trial", "trial");
-				TargetWebData more = ServiceInterfaces.Configuration.GetMoreTargetWeb();
-				Assert.NotEmpty(more.TargetWebs.Rows);
-				Guid webId = more.TargetWebs[0].TargetWebId;
-				ServiceInterfaces.Configuration.BuyTargetWeb(webId);
 				TargetWebData mine = ServiceInterfaces.Configuration.GetAvailableTargetWebByUserId();
-				Assert.Contains(webId, mine.TargetWebs.Rows.Cast<TargetWebData.TargetWebsRow>().Select(row => row.TargetWebId));
+				Assert.NotEmpty(mine.TargetWebs.Rows);
+				Guid webId = mine.TargetWebs[0].TargetWebId;
+				Assert.DoesNotContain(webId, ServiceInterfaces.Configuration.GetMoreTargetWeb().TargetWebs.Rows.Cast<TargetWebData.TargetWebsRow>().Select(row => row.TargetWebId));
+				Assert.Contains("<targetWeb", ServiceInterfaces.Configuration.GetConfigurationByTargetWebId(webId).OuterXml);
 			});
 		}
 
