@@ -3,19 +3,20 @@ using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 
 namespace Talrevan.Tests.Web
 {
 	/// <summary>
-	/// Starts the web host (062) on 127.0.0.1:18090 and the SMS/phone gateway stand-in on 18081 (the port
+	/// Starts the web host (062) on a free port of 127.0.0.1 and the SMS/phone gateway stand-in on 18081 (the port
 	/// the web root's settings name), and gives the tests a client AppDomain whose settings (Web/remote.config)
 	/// map every I*Service to its 018 adapter. The database must be up (019 Database/start-db.sh).
 	/// </summary>
 	public sealed class WebServerFixture : IDisposable
 	{
-		public const int Port = 18090;
+		public readonly int Port = FreePort();
 		public readonly string Outbox = Path.Combine(Path.GetTempPath(), "talrevan-sms-" + Guid.NewGuid().ToString("N") + ".txt");
 		private readonly Process host, gateway;
 		private readonly AppDomain client;
@@ -26,7 +27,10 @@ namespace Talrevan.Tests.Web
 			string bin = Path.Combine(FindRoot(), "bin");
 			gateway = Start(Path.Combine(bin, "SmsGateway.exe"), "--port 18081 --outbox " + Outbox);
 			host = Start(Path.Combine(bin, "Talrevan.WebHost.exe"), "--port " + Port);
-			WaitForHost();
+			WaitFor("http://127.0.0.1:18081/");
+			if (gateway.WaitForExit(1000))
+				throw new InvalidOperationException("The gateway stand-in could not listen on 127.0.0.1:18081 (another one runs).");
+			WaitFor("http://127.0.0.1:" + Port + "/AuthenticationWebService.asmx");
 
 			string directory = AppDomain.CurrentDomain.BaseDirectory;
 			AppDomainSetup setup = new AppDomainSetup();
@@ -34,6 +38,7 @@ namespace Talrevan.Tests.Web
 			setup.ConfigurationFile = Path.Combine(directory, "Web", "remote.config");
 			client = AppDomain.CreateDomain("Talrevan client", null, setup);
 			runner = (RemoteRunner)client.CreateInstanceAndUnwrap(typeof(RemoteRunner).Assembly.FullName, typeof(RemoteRunner).FullName);
+			runner.UseServer("http://127.0.0.1:" + Port);
 		}
 
 		/// <summary>
@@ -53,6 +58,15 @@ namespace Talrevan.Tests.Web
 			return directory;
 		}
 
+		private static int FreePort()
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+			listener.Stop();
+			return port;
+		}
+
 		private static Process Start(string program, string arguments)
 		{
 			ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + program + "\" " + arguments);
@@ -65,21 +79,21 @@ namespace Talrevan.Tests.Web
 		/// <summary>
 		/// The first request also starts the ASP.NET application, so allow it time.
 		/// </summary>
-		private static void WaitForHost()
+		private static void WaitFor(string url)
 		{
 			DateTime deadline = DateTime.Now.AddSeconds(90);
 			while (true)
 			{
 				try
 				{
-					HttpWebRequest request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + Port + "/AuthenticationWebService.asmx");
+					HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
 					request.Timeout = 60000;
 					using (request.GetResponse())
 						return;
 				}
 				catch (WebException e)
 				{
-					// Any answer (the description page of a DataSet service is an error under Mono) means it runs.
+					// Any answer means it runs (the description page of a DataSet service is an error under Mono).
 					if (e.Response != null)
 						return;
 					if (DateTime.Now > deadline)
@@ -91,13 +105,11 @@ namespace Talrevan.Tests.Web
 
 		public void Dispose()
 		{
-			AppDomain.Unload(client);
 			foreach (Process process in new Process[] { host, gateway })
-			{
-				process.Kill();
-				process.WaitForExit();
-			}
+				if (!process.HasExited)
+					process.Kill();
 			File.Delete(Outbox);
+			AppDomain.Unload(client);
 		}
 	}
 
@@ -116,6 +128,11 @@ namespace Talrevan.Tests.Web
 			new Talrevan.Business.Company.CompanyWebService();
 			manager.SetValue(null, managerSystem);
 			settings.SetValue(null, settingsSystem);
+		}
+
+		public void UseServer(string server)
+		{
+			Talrevan.Business.Security.UserSettings.Instance.Server = server;
 		}
 
 		public void Run(Action body)
