@@ -4,7 +4,8 @@
 //   ?query_type=2&adcall_no=<service id>&initiative_phone=<number>&passive_phone=<number> (phone call)
 // The text is read as UTF-8 (what CommunicationBC's Encoding.Default is under a UTF-8 locale).
 // It listens on 127.0.0.1 only, checks each request and appends what it would send or dial as one
-// tab-separated line to its outbox file. Usage: SmsGateway.exe [--port 18081] [--outbox file]
+// tab-separated line to its outbox file; GET /outbox answers that file.
+// Usage: SmsGateway.exe [--port 18081] [--outbox file]
 using System;
 using System.Collections.Specialized;
 using System.IO;
@@ -32,14 +33,23 @@ namespace SmsGateway
 			while (true)
 			{
 				HttpListenerContext context = listener.GetContext();
-				// Mono sends the query unescaped (Uri with dontEscape) and HttpListener reads each byte as a char.
-				string raw = Encoding.UTF8.GetString(Encoding.GetEncoding("iso-8859-1").GetBytes(context.Request.RawUrl));
-				string line = Check(HttpUtility.ParseQueryString(raw.Substring(raw.IndexOf('?') + 1), Encoding.UTF8));
-				if (line != null)
+				byte[] reply;
+				if (context.Request.Url.AbsolutePath == "/outbox")
+				{
 					lock (listener)
-						File.AppendAllText(outbox, line + "\n", new UTF8Encoding(false));
-				context.Response.StatusCode = line != null ? 200 : 400;
-				byte[] reply = Encoding.ASCII.GetBytes(line != null ? "0" : "-1");
+						reply = File.Exists(outbox) ? File.ReadAllBytes(outbox) : new byte[0];
+				}
+				else
+				{
+					// Mono sends the query unescaped (Uri with dontEscape) and HttpListener reads each byte as a char.
+					string raw = Encoding.UTF8.GetString(Encoding.GetEncoding("iso-8859-1").GetBytes(context.Request.RawUrl));
+					string line = Check(HttpUtility.ParseQueryString(raw.Substring(raw.IndexOf('?') + 1), Encoding.UTF8));
+					if (line != null)
+						lock (listener)
+							File.AppendAllText(outbox, line + "\n", new UTF8Encoding(false));
+					context.Response.StatusCode = line != null ? 200 : 400;
+					reply = Encoding.ASCII.GetBytes(line != null ? "0" : "-1");
+				}
 				context.Response.OutputStream.Write(reply, 0, reply.Length);
 				context.Response.Close();
 			}

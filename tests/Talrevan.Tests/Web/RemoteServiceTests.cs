@@ -3,6 +3,8 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Text;
 using System.Threading;
 using Talrevan.Business;
 using Talrevan.Business.Application.Entities;
@@ -146,14 +148,19 @@ namespace Talrevan.Tests.Web
 		[Fact]
 		public void SmsGoesThroughTheUsersGatewayService()
 		{
+			string message = "你好 " + Guid.NewGuid().ToString("N");
+			server.SetData("message", message);
 			server.Run(() =>
 			{
+				string text = (string)AppDomain.CurrentDomain.GetData("message");
 				ICommunicationService trial = (ICommunicationService)ServiceFactory.Create(typeof(ICommunicationService), Credentials("trial", "trial"));
-				Assert.Throws<SMSServiceNotRegisteException>(() => trial.SendSMS("13800000000", "你好"));
+				Assert.Throws<SMSServiceNotRegisteException>(() => trial.SendSMS("13800000000", text));
 				ICommunicationService full = (ICommunicationService)ServiceFactory.Create(typeof(ICommunicationService), Credentials("full", "full"));
-				full.SendSMS("13800000000", "你好");
+				full.SendSMS("13800000000", text);
 			});
-			Assert.Contains("SMS\t9000001\t13800000000\t你好", File.ReadAllText(server.Outbox));
+			WebClient gateway = new WebClient();
+			gateway.Encoding = Encoding.UTF8;
+			Assert.Contains("SMS\t9000001\t13800000000\t" + message, gateway.DownloadString("http://127.0.0.1:18081/outbox"));
 		}
 	}
 }

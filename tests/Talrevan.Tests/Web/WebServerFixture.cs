@@ -11,13 +11,13 @@ namespace Talrevan.Tests.Web
 {
 	/// <summary>
 	/// Starts the web host (062) on a free port of 127.0.0.1 and the SMS/phone gateway stand-in on 18081 (the port
-	/// the web root's settings name), and gives the tests a client AppDomain whose settings (Web/remote.config)
+	/// the web root's settings name; another test run's stand-in there serves as well), and gives the tests a client AppDomain whose settings (Web/remote.config)
 	/// map every I*Service to its 018 adapter. The database must be up (019 Database/start-db.sh).
 	/// </summary>
 	public sealed class WebServerFixture : IDisposable
 	{
 		public readonly int Port = FreePort();
-		public readonly string Outbox = Path.Combine(Path.GetTempPath(), "talrevan-sms-" + Guid.NewGuid().ToString("N") + ".txt");
+		private readonly string Outbox = Path.Combine(Path.GetTempPath(), "talrevan-sms-" + Guid.NewGuid().ToString("N") + ".txt");
 		private readonly Process host, gateway;
 		private readonly AppDomain client;
 		private readonly RemoteRunner runner;
@@ -28,8 +28,6 @@ namespace Talrevan.Tests.Web
 			gateway = Start(Path.Combine(bin, "SmsGateway.exe"), "--port 18081 --outbox " + Outbox);
 			host = Start(Path.Combine(bin, "Talrevan.WebHost.exe"), "--port " + Port);
 			WaitFor("http://127.0.0.1:18081/");
-			if (gateway.WaitForExit(1000))
-				throw new InvalidOperationException("The gateway stand-in could not listen on 127.0.0.1:18081 (another one runs).");
 			WaitFor("http://127.0.0.1:" + Port + "/AuthenticationWebService.asmx");
 
 			string directory = AppDomain.CurrentDomain.BaseDirectory;
@@ -48,6 +46,14 @@ namespace Talrevan.Tests.Web
 		public void Run(Action body)
 		{
 			runner.Run(body);
+		}
+
+		/// <summary>
+		/// A value for the next body (AppDomain.CurrentDomain.GetData(name) there).
+		/// </summary>
+		public void SetData(string name, object value)
+		{
+			client.SetData(name, value);
 		}
 
 		private static string FindRoot()
