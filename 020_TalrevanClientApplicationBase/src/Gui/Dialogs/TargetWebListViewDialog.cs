@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using Talrevan.Business.Application.Entities;
 using Talrevan.Client.Shell;
-using Talrevan.Business.ServiceInterfaces;
+using static Talrevan.Business.ServiceInterfaces;
 using Talrevan.Client.UI.Controls.ListView;
 
 namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
@@ -72,7 +72,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
             lsvTargetWeb.Name = "lsvTargetWeb";
             lsvTargetWeb.Size = new Size(560, 296);
             lsvTargetWeb.TabIndex = 0;
-            lsvTargetWeb.View = View.Details;
+            lsvTargetWeb.View = System.Windows.Forms.View.Details;
             lsvTargetWeb.ItemActivate += new EventHandler(lsvTargetWeb_ItemActivate);
             // 
             // columnHeader1

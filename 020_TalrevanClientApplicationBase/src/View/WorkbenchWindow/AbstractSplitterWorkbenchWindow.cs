@@ -66,7 +66,7 @@ namespace Talrevan.Client.ApplicationBase.View.WorkbenchWindow
             // subclass getter may set Subject, and ConfigureSubject binds recordNavCtrl.
             recordNavCtrl = new Talrevan.Client.UI.Controls.RecordNavCtrl();
             this.recordNavCtrl.NavigationType =
-                Talrevan.Client.UI.Controls.RecordNavCtrl.NavigationTypeEnum.DetailNavigation;
+                Talrevan.Client.UI.Controls.RecordNavCtrl.NavigationTypeEnum.Record;
             this.panelControl.Controls.Add(this.recordNavCtrl);
             //设定子类提供分析面板
             this.ListControl =

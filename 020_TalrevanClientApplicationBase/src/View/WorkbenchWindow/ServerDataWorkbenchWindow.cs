@@ -51,7 +51,7 @@ namespace Talrevan.Client.ApplicationBase.View.WorkbenchWindow
             // The navigator and panels must exist before ConfigureSubject, which binds them and
             // casts the list and detail controls to their panel types.
             recordNavCtrl = new RecordNavCtrl();
-            this.recordNavCtrl.NavigationType = RecordNavCtrl.NavigationTypeEnum.DetailNavigation;
+            this.recordNavCtrl.NavigationType = RecordNavCtrl.NavigationTypeEnum.Record;
             this.panelControl.Controls.Add(this.recordNavCtrl);
             this.ListControl = new ServerDataListPanel();
             this.BriefContentControl = new ServerDataBriefContentPanel();

@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using Talrevan.Client.ApplicationBase.Gui.Dialogs;
 using Talrevan.Client.Base.Gui;
 using Talrevan.Client.Pattern;
-using Talrevan.Business.ServiceInterfaces;
+using static Talrevan.Business.ServiceInterfaces;
 using Talrevan.Client.ApplicationBase.Gui.Components;
 using Talrevan.DataHelper;
 using Talrevan.Client.UI;

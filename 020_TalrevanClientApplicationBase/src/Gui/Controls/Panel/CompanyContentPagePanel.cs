@@ -1,6 +1,6 @@
 using System.Data;
 using Talrevan.Client.ApplicationBase.Gui.Components;
-using Talrevan.Business.ServiceInterfaces;
+using static Talrevan.Business.ServiceInterfaces;
 
 namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
 {

@@ -1,0 +1,88 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Talrevan.Business;
+using Talrevan.Security;
+using Talrevan.Client.UI;
+
+namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
+{
+    /// <summary>
+    /// 修改当前用户在服务器上的密码
+    /// </summary>
+    public class ChangePasswordDialog : AbstractForm
+    {
+        private TextBox txtOldPassword = new TextBox();
+        private TextBox txtNewPassword = new TextBox();
+        private TextBox txtConfirm = new TextBox();
+
+        public ChangePasswordDialog()
+        {
+            string[] captions = { "原密码：", "新密码：", "确认新密码：" };
+            TextBox[] boxes = { txtOldPassword, txtNewPassword, txtConfirm };
+            for (int i = 0; i < boxes.Length; i++)
+            {
+                Label label = new Label();
+                label.Text = captions[i];
+                label.TextAlign = ContentAlignment.MiddleRight;
+                label.Location = new Point(10, 20 + i * 30);
+                label.Size = new Size(90, 21);
+                boxes[i].Location = new Point(105, 20 + i * 30);
+                boxes[i].Size = new Size(180, 21);
+                boxes[i].PasswordChar = '*';
+                this.Controls.Add(label);
+                this.Controls.Add(boxes[i]);
+            }
+            Button btnOK = new Button();
+            btnOK.Text = "确定";
+            btnOK.Location = new Point(129, 115);
+            btnOK.Click += new EventHandler(btnOK_Click);
+            Button btnCancel = new Button();
+            btnCancel.Text = "取消";
+            btnCancel.Location = new Point(210, 115);
+            btnCancel.DialogResult = DialogResult.Cancel;
+            this.Controls.Add(btnOK);
+            this.Controls.Add(btnCancel);
+            this.AcceptButton = btnOK;
+            this.CancelButton = btnCancel;
+            this.ClientSize = new Size(300, 155);
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = this.MinimizeBox = false;
+            this.StartPosition = FormStartPosition.CenterParent;
+            this.Text = "修改密码";
+        }
+
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            CallerCredentials credentials = ServiceFactory.CallerCredentials;
+            if (credentials == null || credentials.Password != txtOldPassword.Text)
+            {
+                MessageBox.Show(this, "原密码不正确！");
+                return;
+            }
+            if (txtNewPassword.Text.Length == 0 || txtNewPassword.Text != txtConfirm.Text)
+            {
+                MessageBox.Show(this, "两次输入的新密码不一致！");
+                return;
+            }
+            try
+            {
+                if (!ServiceInterfaces.Authentication.ChangePassword(txtNewPassword.Text))
+                {
+                    MessageBox.Show(this, "密码修改失败！");
+                    return;
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(this, "密码修改失败：" + ex.Message);
+                return;
+            }
+            credentials.Password = txtNewPassword.Text;
+            ServiceFactory.CallerCredentials = credentials;
+            MessageBox.Show(this, "密码已修改。");
+            this.DialogResult = DialogResult.OK;
+            this.Close();
+        }
+    }
+}
