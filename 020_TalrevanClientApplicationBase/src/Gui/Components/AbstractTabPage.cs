@@ -2,7 +2,6 @@ using System;
 using Talrevan.Client.UI.Controls.Tab;
 using Talrevan.Client.Pattern;
 using System.Windows.Forms;
-using Talrevan.Client.ApplicationBase.EventHandlers;
 
 namespace Talrevan.Client.ApplicationBase.Gui.Components
 {

@@ -7,9 +7,6 @@ using System.Windows.Forms;
 using Talrevan.Client.UI;
 using Talrevan.Client.UI.Controls.Html;
 using Talrevan.Client.UI.Controls.Miscellaneous;
-using Talrevan.Client.UI.Dialogs;
-using Talrevan.Client.UI.Parameters;
-using Talrevan.Client.Core.Resources;
 using Talrevan.Client.Win32;
 
 namespace Talrevan.Client.ApplicationBase.Gui.Dialogs

@@ -4,9 +4,7 @@ using System;
 using System.Windows.Forms;
 using Talrevan.Client.Win32;
 using Talrevan.Client.Pattern;
-using Talrevan.Client.Environment;
 using Talrevan.Client.Base.Gui;
-using Talrevan.Client.Pattern.Ioc;
 using Talrevan.Client.ApplicationBase.Gui.Components;
 using Talrevan.Client.UI.Controls.WorkingDesk;
 #endregion

@@ -5,9 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Talrevan.Client.Win32;
 using Talrevan.Client.Pattern;
-using Talrevan.Client.Pattern.Ioc;
 
-using Talrevan.Client.Environment;
 using Talrevan.Client.Base.Gui;
 using Talrevan.Client.ApplicationBase.Business;
 using Talrevan.Client.ApplicationBase.Gui.Components;

@@ -3,9 +3,7 @@
 using System.Windows.Forms;
 using Talrevan.Client.Win32;
 using Talrevan.Client.Pattern;
-using Talrevan.Client.Environment;
 using Talrevan.Client.Base.Gui;
-using Talrevan.Client.Pattern.Ioc;
 using Talrevan.Client.UI.Controls.WorkingDesk;
 using Talrevan.Client.ApplicationBase.Gui.Controls.Panel;
 

@@ -4,10 +4,7 @@ using Talrevan.Client.Base.Gui;
 using Talrevan.Client.Pattern;
 using static Talrevan.Business.ServiceInterfaces;
 using Talrevan.Client.ApplicationBase.Gui.Components;
-using Talrevan.DataHelper;
 using Talrevan.Client.UI;
-using Talrevan.Business.Entity.DataObject;
-using Talrevan.AppHelper;
 
 namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
 {

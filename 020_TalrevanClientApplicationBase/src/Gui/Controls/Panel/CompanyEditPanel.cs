@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using Talrevan.Client.UI.MagicLibrary.Controls;
 using Talrevan.Client.Pattern;
 using Talrevan.Client.Base.Gui;
-using Talrevan.Client.Core.Tasking;
-using Talrevan.Client.Core.Types;
 using Talrevan.Client.ApplicationBase.Business;
 using Talrevan.Client.UI.Controls;
 using Talrevan.Client.ApplicationBase.Gui.Components;

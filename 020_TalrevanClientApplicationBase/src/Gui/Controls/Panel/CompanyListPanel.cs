@@ -4,8 +4,6 @@ using System.Data;
 using System.Windows.Forms;
 using Talrevan.Client.Pattern;
 using Talrevan.Client.Base.Gui;
-using Talrevan.Client.Core.Tasking;
-using Talrevan.Client.Core.Types;
 using Talrevan.Client.Core.Services;
 using Talrevan.Client.ApplicationBase.Business;
 using Talrevan.Client.UI.Controls;

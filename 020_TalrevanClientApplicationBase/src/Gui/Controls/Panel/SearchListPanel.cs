@@ -25,7 +25,6 @@ using Talrevan.SearchEngine.Core;
 using System.Data.OleDb;
 using Talrevan.Client.GuiBase.Services;
 using Talrevan.Client.Shell;
-using Talrevan.Client.UI.Controls.Input;
 using Talrevan.Client.ApplicationBase.Gui.Dialogs;
 using Talrevan.SearchEngine.Core.Components;
 

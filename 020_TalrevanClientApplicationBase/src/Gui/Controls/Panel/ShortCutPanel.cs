@@ -14,13 +14,11 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
 	using Talrevan.Client.Core.Services;
 	using Talrevan.Client.Base.Gui;
 	using Talrevan.Client.ApplicationBase.Gui.Dialogs;
-	using Talrevan.Client.UI.Panel;
 	using Talrevan.Client.ApplicationBase.Gui;
 
     using Talrevan.Business;
     using Talrevan.Business.Application.Entities;
 	using Talrevan.Business.Application.Exceptions;
-    using Talrevan.Business.Enterprises;
 
 
 	/// <summary>
