@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Talrevan.Client.UI.MagicLibrary.Common;
 using Talrevan.Client.UI.MagicLibrary.Controls;
-using Talrevan.Client.UI.MagicLibrary.Drawing;
 using TabControl = Talrevan.Client.UI.MagicLibrary.Controls.TabControl;
 
 namespace Talrevan.Client.UI.Controls.Tab
