@@ -240,3 +240,24 @@ namespace Talrevan.Client.GuiBase.Services
         }
     }
 }
+
+namespace Talrevan.Client.GuiBase.Services
+{
+    /// <summary>
+    /// Context menus from add-in tree paths: the commands get the owner and tag they are shown for.
+    /// </summary>
+    public class MenuService : AbstractService
+    {
+        public ContextMenuStrip CreateContextMenu(object owner, object tag, string path)
+        {
+            ContextMenuStrip menu = new ContextMenuStrip();
+            menu.Items.AddRange((MenuCommand[])AddInTreeSingleton.AddInTree.GetTreeNode(path).BuildChildItems(owner, tag).ToArray(typeof(MenuCommand)));
+            return menu;
+        }
+
+        public void ShowContextMenu(object owner, object tag, string path, Control parent, int x, int y)
+        {
+            CreateContextMenu(owner, tag, path).Show(parent, new Point(x, y));
+        }
+    }
+}
