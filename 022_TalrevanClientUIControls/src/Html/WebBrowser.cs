@@ -25,7 +25,7 @@ namespace Talrevan.Client.UI.Controls.Html
 
     public class WebBrowser : UserControl
     {
-        private TextBox m_text = new TextBox();
+        private System.Windows.Forms.TextBox m_text = new System.Windows.Forms.TextBox();
         private mshtml.IHTMLDocument2 m_document = null;
         private string m_url = null;
 

@@ -78,7 +78,8 @@ namespace Talrevan.Client.ApplicationBase.Gui.Components
                 {
                     if (column.DataType == typeof(Guid) || item[column.ColumnName] == DBNull.Value)
                         continue;
-                    text.Append(column.Caption).Append("：").Append(item[column.ColumnName]).Append("\r\n");
+                    DataRow legend = Talrevan.Business.CustomizeManager.Instance.GetFieldLegendRow(column.ColumnName);
+                    text.Append(legend == null ? column.ColumnName : legend["LegendName"]).Append("：").Append(item[column.ColumnName]).Append("\r\n");
                 }
             }
             this.txtContent.Text = text.ToString();

@@ -4,7 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using Talrevan.Client.Pattern;
 using Talrevan.Client.Core.Services;
-using Talrevan.Client.UI.MagicLibrary.Controls;
+using TabControl = Talrevan.Client.UI.MagicLibrary.Controls.TabControl;
+using TabPage = Talrevan.Client.UI.MagicLibrary.Controls.TabPage;
 
 namespace Talrevan.Client.ApplicationBase.Gui.Components
 {

@@ -19,7 +19,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
 
         public ExportDialog()
         {
-            lstField.View = View.Details;
+            lstField.View = System.Windows.Forms.View.Details;
             lstField.CheckBoxes = true;
             lstField.FullRowSelect = true;
             lstField.Columns.Add("序号", 50, HorizontalAlignment.Left);

@@ -268,7 +268,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
             txtBody.Size = new Size(302, 330);
             txtBody.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left;
 
-            lstAddress.View = View.Details;
+            lstAddress.View = System.Windows.Forms.View.Details;
             lstAddress.FullRowSelect = true;
             lstAddress.Columns.Add("邮件地址", 160, HorizontalAlignment.Left);
             lstAddress.Columns.Add("状态", 50, HorizontalAlignment.Left);

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
+using Talrevan.Business;
 using Talrevan.Business.Application.Entities;
 using TabPage = Talrevan.Client.UI.MagicLibrary.Controls.TabPage;
 
@@ -29,7 +30,8 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
                 if (column.DataType != typeof(string) || Array.IndexOf(HiddenFields, column.ColumnName) >= 0)
                     continue;
                 Label label = new Label();
-                label.Text = column.Caption + "：";
+                DataRow legend = CustomizeManager.Instance.GetFieldLegendRow(column.ColumnName);
+                label.Text = (legend == null ? column.ColumnName : legend["LegendName"]) + "：";
                 label.TextAlign = ContentAlignment.MiddleRight;
                 label.Location = new Point(8, y);
                 label.Size = new Size(90, 21);
