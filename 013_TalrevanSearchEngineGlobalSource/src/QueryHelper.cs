@@ -1,6 +1,5 @@
 using System;
 using Talrevan.SearchEngine.Core;
-using Talrevan.SearchEngine.Core.Control;
 
 namespace Talrevan.SearchEngine.GlobalSources
 {

@@ -1,5 +1,7 @@
 using System;
 using System.Configuration;
+using System.IO;
+using System.Reflection;
 
 namespace Talrevan.Business
 {
@@ -21,6 +23,18 @@ namespace Talrevan.Business
 			if (typeName == null)
 				return null;
 			return Activator.CreateInstance(Type.GetType(typeName, true));
+		}
+
+		/// <summary>
+		/// Creates the search engine host of a site's Block. The Block is the engine's name, e.g. "AquaFind":
+		/// the plug-in Talrevan.SearchEngine.AquaFind.dll in the application's folder, whose host is
+		/// Talrevan.SearchEngine.AquaFind.SearchEngineHost.
+		/// </summary>
+		public static object CreateInstanceByBlock(string block)
+		{
+			string name = "Talrevan.SearchEngine." + block;
+			Assembly assembly = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name + ".dll"));
+			return Activator.CreateInstance(assembly.GetType(name + ".SearchEngineHost", true));
 		}
 	}
 }

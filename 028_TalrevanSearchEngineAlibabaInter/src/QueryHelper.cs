@@ -1,7 +1,6 @@
 using System;
 using Talrevan.SearchEngine.Core;
 using Talrevan.SearchEngine.Core.Components;
-using Talrevan.SearchEngine.Core.Exceptions;
 
 namespace Talrevan.SearchEngine.AlibabaInternational
 {

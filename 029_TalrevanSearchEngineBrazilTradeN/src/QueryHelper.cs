@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using System.Text;
 using Talrevan.SearchEngine.Core;
-using Talrevan.SearchEngine.Core.Utility;
 
 namespace Talrevan.SearchEngine.BrazilTradeNet
 {

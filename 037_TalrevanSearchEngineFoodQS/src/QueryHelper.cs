@@ -1,4 +1,3 @@
-using Talrevan.SearchEngine.Entity;
 using Talrevan.Business;
 
 namespace Talrevan.SearchEngine.FoodQS

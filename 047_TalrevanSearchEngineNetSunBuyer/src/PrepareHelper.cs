@@ -1,7 +1,6 @@
 using System.Text;
 using System.Text.RegularExpressions;
 using Talrevan.SearchEngine.Core;
-using Talrevan.SearchEngine.Core.Entity;
 using Talrevan.SearchEngine.Core.Components;
 
 namespace Talrevan.SearchEngine.NetSunBuyer

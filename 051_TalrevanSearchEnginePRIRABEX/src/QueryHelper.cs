@@ -1,5 +1,4 @@
 using Talrevan.SearchEngine.Core.Components;
-using Talrevan.SearchEngine.Core.Execution;
 
 
 

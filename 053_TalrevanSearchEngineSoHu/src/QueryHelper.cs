@@ -2,10 +2,6 @@ using System;
 using System.Web;
 using Talrevan.SearchEngine.Core.Components;
 using Talrevan.SearchEngine.Core;
-using Talrevan.Common;
-using Talrevan.SearchEngine.Core.Configuration;
-using Talrevan.SearchEngine.Business;
-using Talrevan.SearchEngine.Business.Config.Entity;
 namespace Talrevan.SearchEngine.SoHu
 {
     public class QueryHelper : Talrevan.SearchEngine.Core.QueryHelper

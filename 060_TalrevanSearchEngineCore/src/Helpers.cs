@@ -360,6 +360,8 @@ namespace Talrevan.SearchEngine.Core
                     row[column] = Guid.NewGuid();
                 else if (column.DataType == typeof(DateTime))
                     row[column] = DateTime.Now;
+                else if (column.DataType.IsValueType)
+                    row[column] = Activator.CreateInstance(column.DataType);
             }
             return row;
         }
