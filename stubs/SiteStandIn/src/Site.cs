@@ -1,0 +1,152 @@
+// Stand-in for the target web sites (trade and job directories), which can't be reached here. It answers
+// every host the search engines are pointed at (WebCatcher's server setting) with search result pages and
+// company detail pages computed from a small data set and the request's parameters.
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Net;
+using System.Text;
+using System.Threading;
+using System.Web;
+
+namespace SiteStandIn
+{
+    public class Site
+    {
+        private static readonly string[] Cities = { "上海", "广州", "深圳", "宁波", "青岛" };
+        private static readonly string[] Provinces = { "上海", "广东", "广东", "浙江", "山东" };
+        private static readonly string[] Trades = { "紧固件", "水产", "服装", "电子", "机械", "化工", "食品", "包装", "塑料", "纺织" };
+        private static readonly string[] Surnames = { "王", "李", "张", "刘", "陈", "杨", "黄", "赵", "周", "吴" };
+
+        /// <summary>The sites stood in for, by host: the encoding of their pages and their results per page.</summary>
+        private static readonly Dictionary<string, object[]> Sites = new Dictionary<string, object[]> {
+            { "www.aquafind.example", new object[] { "utf-8", 40 } },
+            { "www.careertimes.example", new object[] { "utf-8", 5 } },
+            { "www.chinafastener.example", new object[] { "gb2312", 3 } },
+        };
+
+        private HttpListener listener = new HttpListener();
+
+        /// <summary>The usage: SiteStandIn.exe [port] (default 18090).</summary>
+        public static void Main(string[] args)
+        {
+            int port = args.Length > 0 ? int.Parse(args[0]) : 18090;
+            new Site().Start(port);
+            Console.WriteLine("Site stand-in on http://127.0.0.1:" + port + "/");
+            Thread.Sleep(Timeout.Infinite);
+        }
+
+        public void Start(int port)
+        {
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Start();
+            new Thread(Serve) { IsBackground = true }.Start();
+        }
+
+        public void Stop()
+        {
+            listener.Close();
+        }
+
+        private void Serve()
+        {
+            while (listener.IsListening)
+            {
+                HttpListenerContext context;
+                try { context = listener.GetContext(); }
+                catch (Exception) { return; }
+                ThreadPool.QueueUserWorkItem(delegate { Answer(context); });
+            }
+        }
+
+        /// <summary>
+        /// /company/{id}.html is a detail page; any other path is a search. Values come from the query string
+        /// and a form body, in the site's encoding.
+        /// </summary>
+        private void Answer(HttpListenerContext context)
+        {
+            HttpListenerRequest request = context.Request;
+            string query = request.Url.Query.TrimStart('?');
+            if (request.HttpMethod == "POST")
+                query += "&" + new System.IO.StreamReader(request.InputStream).ReadToEnd();
+            object[] site;
+            if (!Sites.TryGetValue(request.Url.Host, out site))
+                site = new object[] { "utf-8", 10 };
+            Encoding encoding = Encoding.GetEncoding((string)site[0]);
+            NameValueCollection values = HttpUtility.ParseQueryString(query, encoding);
+            string path = request.Url.AbsolutePath.ToLower();
+            int id;
+            string html;
+            if (path.StartsWith("/company/") && int.TryParse(path.Substring(9).Replace(".html", ""), out id) && id >= 0 && id < 50)
+                html = Detail(id, encoding);
+            else if (path.StartsWith("/company/"))
+            {
+                context.Response.StatusCode = 404;
+                html = "<html><body>Not found</body></html>";
+            }
+            else
+                html = Results(values, (int)site[1], encoding);
+            byte[] body = encoding.GetBytes(html);
+            context.Response.ContentType = "text/html; charset=" + encoding.WebName;
+            context.Response.ContentLength64 = body.Length;
+            context.Response.OutputStream.Write(body, 0, body.Length);
+            context.Response.Close();
+        }
+
+        /// <summary>
+        /// The companies whose name or trade holds the keyword (q, keyword or category), one page of them:
+        /// the page by page (from 1), ll/start/offset (from 0) or first (from 1).
+        /// </summary>
+        private string Results(NameValueCollection values, int size, Encoding encoding)
+        {
+            string keyword = values["q"] ?? values["keyword"] ?? values["category"] ?? "";
+            int offset = 0;
+            if (values["page"] != null) offset = (int.Parse(values["page"]) - 1) * size;
+            else if ((values["ll"] ?? values["start"] ?? values["offset"]) != null) offset = int.Parse(values["ll"] ?? values["start"] ?? values["offset"]);
+            else if (values["first"] != null) offset = int.Parse(values["first"]) - 1;
+            List<int> found = new List<int>();
+            for (int id = 0; id < 50; id++)
+                if (Name(id).Contains(keyword) || Trades[id % 10].Contains(keyword))
+                    found.Add(id);
+            StringBuilder html = new StringBuilder("<html><head><meta http-equiv=\"Content-Type\" content=\"text/html; charset=" + encoding.WebName + "\"></head><body>\n");
+            html.Append("<p>共 " + found.Count + " 家企业</p>\n<ul>\n");
+            for (int i = Math.Max(offset, 0); i < found.Count && i < offset + size; i++)
+                html.Append("<li><a href=\"/company/" + found[i] + ".html\">" + Name(found[i]) + "</a></li>\n");
+            html.Append("</ul>\n");
+            if (offset + size < found.Count)
+                html.Append("<a class=\"next\" href=\"?page=" + (offset / size + 2) + "\">下一页</a>\n");
+            return html.Append("</body></html>").ToString();
+        }
+
+        private static string Name(int id)
+        {
+            return Cities[id / 10] + Surnames[id % 10] + "氏" + Trades[id % 10] + "有限公司";
+        }
+
+        /// <summary>A company's page; its e-mail is also written by a script one character at a time.</summary>
+        private string Detail(int id, Encoding encoding)
+        {
+            string person = Surnames[id % 10] + "先生";
+            string email = "sales" + id + "@trade" + (id % 10) + ".example";
+            string[][] rows = {
+                new string[] { "name", "公司名称", Name(id) },
+                new string[] { "person", "联系人", person },
+                new string[] { "phone", "电话", "0" + (21 + id / 10) + "-5" + (1000000 + id * 7919 % 1000000) },
+                new string[] { "fax", "传真", "0" + (21 + id / 10) + "-6" + (1000000 + id * 6007 % 1000000) },
+                new string[] { "address", "地址", Cities[id / 10] + "市工业路" + (id + 1) + "号" },
+                new string[] { "province", "省份", Provinces[id / 10] },
+                new string[] { "city", "城市", Cities[id / 10] },
+                new string[] { "industry", "行业", Trades[id % 10] },
+                new string[] { "web", "网址", "http://www.company" + id + ".example" },
+                new string[] { "email", "Email", email },
+            };
+            StringBuilder html = new StringBuilder("<html><head><meta http-equiv=\"Content-Type\" content=\"text/html; charset=" + encoding.WebName + "\"><title>" + Name(id) + "</title></head><body>\n<table>\n");
+            foreach (string[] row in rows)
+                html.Append("<tr><td>" + row[1] + "：</td><td id=\"" + row[0] + "\">" + row[2] + "</td></tr>\n");
+            html.Append("</table>\n电子邮件：<script>var mail_str='';");
+            foreach (char c in email)
+                html.Append("mail_str+='" + c + "';");
+            return html.Append("document.write(mail_str);</script>\n</body></html>").ToString();
+        }
+    }
+}
