@@ -69,12 +69,16 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.ListView
                 {
                     m_subject.DataChanged -= new EventHandler(m_subject_DataChanged);
                     m_subject.ItemChanged -= new EventHandler(m_subject_ItemChanged);
+                    if (m_subject is PageableSubject)
+                        ((PageableSubject)m_subject).PageIndexChanged -= new EventHandler(Renumber);
                 }
                 m_subject = value;
                 if (m_subject != null)
                 {
                     m_subject.DataChanged += new EventHandler(m_subject_DataChanged);
                     m_subject.ItemChanged += new EventHandler(m_subject_ItemChanged);
+                    if (m_subject is PageableSubject)
+                        ((PageableSubject)m_subject).PageIndexChanged += new EventHandler(Renumber);
                 }
                 m_subject_DataChanged(this, EventArgs.Empty);
             }
@@ -99,11 +103,10 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.ListView
             this.Items.Clear();
             if (m_subject != null && m_subject.CurrentView != null)
             {
-                int start = m_subject is PageableSubject ? Math.Max(((PageableSubject)m_subject).CurrentPageIndex, 0) * ((PageableSubject)m_subject).PageSize : 0;
                 foreach (DataRowView rowView in m_subject.CurrentView)
                 {
                     string[] subItems = new string[this.Columns.Count];
-                    subItems[0] = (++start).ToString();
+                    subItems[0] = string.Empty;
                     for (int i = 1; i < this.Columns.Count; i++)
                     {
                         string field = (string)this.Columns[i].Tag;
@@ -115,6 +118,18 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.ListView
                 }
             }
             this.EndUpdate();
+            Renumber(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// The page index changes after the page's rows arrive, so the numbers follow it here.
+        /// </summary>
+        private void Renumber(object sender, EventArgs e)
+        {
+            PageableSubject subject = m_subject as PageableSubject;
+            int start = subject == null ? 0 : Math.Max(subject.CurrentPageIndex, 0) * subject.PageSize;
+            for (int i = 0; i < this.Items.Count; i++)
+                this.Items[i].Text = (start + i + 1).ToString();
         }
 
         private void m_subject_ItemChanged(object sender, EventArgs e)
