@@ -49,8 +49,8 @@ namespace Talrevan.Client.UI.Controls.WorkingDesk
 
             panelControl.Dock = DockStyle.Top;
             panelControl.Height = 27;
-            CommandLabel[] labels = { lblCommandDetail, lblCommandNew, lblCommandList };
-            string[] texts = { "详细", "新建", "列表" };
+            CommandLabel[] labels = { lblCommandList, lblCommandNew, lblCommandDetail };
+            string[] texts = { "列表", "新建", "详细" };
             for (int i = 0; i < labels.Length; i++)
             {
                 labels[i].Text = texts[i];
