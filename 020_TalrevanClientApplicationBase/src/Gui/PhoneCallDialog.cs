@@ -20,33 +20,11 @@ namespace Talrevan.Client.ApplicationBase.Gui
 
         public PhoneCallDialog()
         {
-            Label lblMyPhone = new Label();
-            lblMyPhone.Text = "本机号码：";
-            lblMyPhone.Location = new Point(10, 14);
-            lblMyPhone.Size = new Size(70, 21);
-            txtMyPhone.Location = new Point(85, 12);
-            txtMyPhone.Size = new Size(200, 21);
-            Label lblPhone = new Label();
-            lblPhone.Text = "对方号码：";
-            lblPhone.Location = new Point(10, 44);
-            lblPhone.Size = new Size(70, 21);
-            txtPhone.Location = new Point(85, 42);
-            txtPhone.Size = new Size(200, 21);
-            Button btnCall = new Button();
-            btnCall.Text = "拨打";
-            btnCall.Location = new Point(129, 78);
-            btnCall.Click += new EventHandler(btnCall_Click);
-            Button btnCancel = new Button();
-            btnCancel.Text = "取消";
-            btnCancel.Location = new Point(210, 78);
-            btnCancel.DialogResult = DialogResult.Cancel;
-            this.Controls.AddRange(new Control[] { lblMyPhone, txtMyPhone, lblPhone, txtPhone, btnCall, btnCancel });
-            this.CancelButton = btnCancel;
-            this.ClientSize = new Size(300, 115);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = this.MinimizeBox = false;
-            this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "拨打电话";
+            DialogLayout.AddRow(this, "本机号码：", txtMyPhone, 12);
+            DialogLayout.AddRow(this, "对方号码：", txtPhone, 42);
+            DialogLayout.AddButton(this, "拨打", 149, 78, new EventHandler(btnCall_Click));
+            DialogLayout.AddButton(this, "取消", 230, 78, null);
+            DialogLayout.Finish(this, 320, 115, "拨打电话");
             this.Load += delegate { txtPhone.Text = phone; };
         }
 

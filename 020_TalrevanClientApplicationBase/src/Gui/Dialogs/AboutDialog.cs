@@ -22,18 +22,9 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
                 + ConfigurationSettings.AppSettings["Talrevan.Product.Company"] + "\r\n"
                 + ConfigurationSettings.AppSettings["Talrevan.Product.Company.Web"] + "\r\n"
                 + ConfigurationSettings.AppSettings["ContactInformation"];
-            Button btnOK = new Button();
-            btnOK.Text = "确定";
-            btnOK.Location = new Point(309, 132);
-            btnOK.DialogResult = DialogResult.OK;
             this.Controls.Add(lblInfo);
-            this.Controls.Add(btnOK);
-            this.AcceptButton = this.CancelButton = btnOK;
-            this.ClientSize = new Size(400, 170);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = this.MinimizeBox = false;
-            this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "关于";
+            this.AcceptButton = DialogLayout.AddButton(this, "确定", 309, 132, null);
+            DialogLayout.Finish(this, 400, 170, "关于");
         }
     }
 }

@@ -22,34 +22,12 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
             TextBox[] boxes = { txtOldPassword, txtNewPassword, txtConfirm };
             for (int i = 0; i < boxes.Length; i++)
             {
-                Label label = new Label();
-                label.Text = captions[i];
-                label.TextAlign = ContentAlignment.MiddleRight;
-                label.Location = new Point(10, 20 + i * 30);
-                label.Size = new Size(90, 21);
-                boxes[i].Location = new Point(105, 20 + i * 30);
-                boxes[i].Size = new Size(180, 21);
                 boxes[i].PasswordChar = '*';
-                this.Controls.Add(label);
-                this.Controls.Add(boxes[i]);
+                DialogLayout.AddRow(this, captions[i], boxes[i], 20 + i * 30);
             }
-            Button btnOK = new Button();
-            btnOK.Text = "确定";
-            btnOK.Location = new Point(129, 115);
-            btnOK.Click += new EventHandler(btnOK_Click);
-            Button btnCancel = new Button();
-            btnCancel.Text = "取消";
-            btnCancel.Location = new Point(210, 115);
-            btnCancel.DialogResult = DialogResult.Cancel;
-            this.Controls.Add(btnOK);
-            this.Controls.Add(btnCancel);
-            this.AcceptButton = btnOK;
-            this.CancelButton = btnCancel;
-            this.ClientSize = new Size(300, 155);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = this.MinimizeBox = false;
-            this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "修改密码";
+            DialogLayout.AddButton(this, "确定", 149, 115, new EventHandler(btnOK_Click));
+            DialogLayout.AddButton(this, "取消", 230, 115, null);
+            DialogLayout.Finish(this, 320, 155, "修改密码");
         }
 
         private void btnOK_Click(object sender, EventArgs e)

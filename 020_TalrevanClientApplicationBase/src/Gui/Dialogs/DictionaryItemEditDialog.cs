@@ -15,18 +15,10 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
 
         public DictionaryItemEditDialog()
         {
-            Label lblName = new Label();
-            lblName.Text = "名称：";
-            lblName.Location = new Point(10, 16);
-            lblName.Size = new Size(50, 21);
-            txtName.Location = new Point(65, 14);
-            txtName.Size = new Size(220, 21);
             chkDefault.Text = "默认值";
-            chkDefault.Location = new Point(65, 42);
-            Button btnOK = new Button();
-            btnOK.Text = "确定";
-            btnOK.Location = new Point(129, 76);
-            btnOK.Click += delegate
+            DialogLayout.AddRow(this, "名称：", txtName, 14);
+            DialogLayout.AddRow(this, string.Empty, chkDefault, 42);
+            DialogLayout.AddButton(this, "确定", 149, 76, delegate
             {
                 if (txtName.Text.Trim().Length == 0)
                 {
@@ -34,19 +26,9 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
                     return;
                 }
                 this.DialogResult = DialogResult.OK;
-            };
-            Button btnCancel = new Button();
-            btnCancel.Text = "取消";
-            btnCancel.Location = new Point(210, 76);
-            btnCancel.DialogResult = DialogResult.Cancel;
-            this.Controls.AddRange(new Control[] { lblName, txtName, chkDefault, btnOK, btnCancel });
-            this.AcceptButton = btnOK;
-            this.CancelButton = btnCancel;
-            this.ClientSize = new Size(300, 112);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = this.MinimizeBox = false;
-            this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "字典项";
+            });
+            DialogLayout.AddButton(this, "取消", 230, 76, null);
+            DialogLayout.Finish(this, 320, 112, "字典项");
         }
 
         public string ItemName

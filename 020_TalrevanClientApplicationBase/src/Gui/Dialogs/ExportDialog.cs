@@ -40,40 +40,22 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
                 lstField.Items.Add(item);
             }
 
-            Label lblFile = new Label();
-            lblFile.Text = "导出文件：";
-            lblFile.Location = new Point(10, 282);
-            lblFile.Size = new Size(80, 21);
-            txtFile.Location = new Point(95, 280);
-            txtFile.Size = new Size(240, 21);
+            this.Controls.Add(lstField);
+            DialogLayout.AddRow(this, "导出文件：", txtFile, 280);
+            txtFile.Width = 200;
             Button btnBrowse = new Button();
             btnBrowse.Text = "...";
-            btnBrowse.Location = new Point(340, 279);
-            btnBrowse.Size = new Size(50, 23);
+            btnBrowse.Location = new Point(310, 279);
+            btnBrowse.Size = new Size(80, 23);
             btnBrowse.Click += new EventHandler(btnBrowse_Click);
-            Label lblMaxSize = new Label();
-            lblMaxSize.Text = "每个文件最多：";
-            lblMaxSize.Location = new Point(10, 312);
-            lblMaxSize.Size = new Size(80, 21);
-            numMaxSize.Location = new Point(95, 310);
+            this.Controls.Add(btnBrowse);
             numMaxSize.Minimum = 1;
             numMaxSize.Maximum = 1000000;
             numMaxSize.Value = 5000;
-            Button btnOK = new Button();
-            btnOK.Text = "导出";
-            btnOK.Location = new Point(234, 345);
-            btnOK.Click += new EventHandler(btnOK_Click);
-            Button btnCancel = new Button();
-            btnCancel.Text = "取消";
-            btnCancel.Location = new Point(315, 345);
-            btnCancel.DialogResult = DialogResult.Cancel;
-            this.Controls.AddRange(new Control[] { lstField, lblFile, txtFile, btnBrowse, lblMaxSize, numMaxSize, btnOK, btnCancel });
-            this.CancelButton = btnCancel;
-            this.ClientSize = new Size(400, 380);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = this.MinimizeBox = false;
-            this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "导出数据";
+            DialogLayout.AddRow(this, "每个文件最多：", numMaxSize, 310);
+            DialogLayout.AddButton(this, "导出", 234, 345, new EventHandler(btnOK_Click));
+            DialogLayout.AddButton(this, "取消", 315, 345, null);
+            DialogLayout.Finish(this, 400, 380, "导出数据");
         }
 
         public string File

@@ -22,36 +22,20 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
             AddFileRow("源文件：", txtSource, 14, false);
             AddFileRow("保存为：", txtTarget, 44, true);
             lblResult.Location = new Point(10, 78);
-            lblResult.Size = new Size(280, 21);
-            Button btnProcess = new Button();
-            btnProcess.Text = "处理";
-            btnProcess.Location = new Point(229, 104);
-            btnProcess.Click += new EventHandler(btnProcess_Click);
-            Button btnClose = new Button();
-            btnClose.Text = "关闭";
-            btnClose.Location = new Point(310, 104);
-            btnClose.DialogResult = DialogResult.Cancel;
-            this.Controls.AddRange(new Control[] { lblResult, btnProcess, btnClose });
-            this.CancelButton = btnClose;
-            this.ClientSize = new Size(395, 140);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = this.MinimizeBox = false;
-            this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "文件去重";
+            lblResult.Size = new Size(360, 21);
+            this.Controls.Add(lblResult);
+            DialogLayout.AddButton(this, "处理", 229, 104, new EventHandler(btnProcess_Click));
+            DialogLayout.AddButton(this, "关闭", 310, 104, null);
+            DialogLayout.Finish(this, 395, 140, "文件去重");
         }
 
         private void AddFileRow(string caption, TextBox box, int y, bool save)
         {
-            Label label = new Label();
-            label.Text = caption;
-            label.Location = new Point(10, y + 2);
-            label.Size = new Size(60, 21);
-            box.Location = new Point(75, y);
-            box.Size = new Size(250, 21);
+            DialogLayout.AddRow(this, caption, box, y);
             Button btnBrowse = new Button();
             btnBrowse.Text = "...";
-            btnBrowse.Location = new Point(330, y - 1);
-            btnBrowse.Size = new Size(55, 23);
+            btnBrowse.Location = new Point(310, y - 1);
+            btnBrowse.Size = new Size(75, 23);
             btnBrowse.Click += delegate
             {
                 using (FileDialog dialog = save ? (FileDialog)new SaveFileDialog() : new OpenFileDialog())
@@ -61,7 +45,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
                         box.Text = dialog.FileName;
                 }
             };
-            this.Controls.AddRange(new Control[] { label, box, btnBrowse });
+            this.Controls.Add(btnBrowse);
         }
 
         /// <summary>

@@ -15,16 +15,11 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
     /// </summary>
     public class LoginForm : AbstractForm
     {
-        private Label lblUserName;
-        private Label lblPassword;
-        private Label lblServer;
         private Label lblActivateCode;
-        private TextBox txtUserName;
-        private TextBox txtPassword;
-        private TextBox txtServer;
-        private TextBox txtActivateCode;
-        private Button btnOK;
-        private Button btnCancel;
+        private TextBox txtUserName = new TextBox();
+        private TextBox txtPassword = new TextBox();
+        private TextBox txtServer = new TextBox();
+        private TextBox txtActivateCode = new TextBox();
 
         public LoginForm()
         {
@@ -103,66 +98,17 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
 
         private void InitializeComponent()
         {
-            this.lblUserName = new Label();
-            this.lblPassword = new Label();
-            this.lblServer = new Label();
-            this.lblActivateCode = new Label();
-            this.txtUserName = new TextBox();
-            this.txtPassword = new TextBox();
-            this.txtServer = new TextBox();
-            this.txtActivateCode = new TextBox();
-            this.btnOK = new Button();
-            this.btnCancel = new Button();
-
-            this.lblUserName.Text = "用户名：";
-            this.lblUserName.Location = new Point(20, 20);
-            this.lblUserName.Size = new Size(70, 21);
-            this.lblUserName.TextAlign = ContentAlignment.MiddleRight;
-            this.txtUserName.Location = new Point(95, 20);
-            this.txtUserName.Size = new Size(200, 21);
-
-            this.lblPassword.Text = "密码：";
-            this.lblPassword.Location = new Point(20, 50);
-            this.lblPassword.Size = new Size(70, 21);
-            this.lblPassword.TextAlign = ContentAlignment.MiddleRight;
-            this.txtPassword.Location = new Point(95, 50);
-            this.txtPassword.Size = new Size(200, 21);
             this.txtPassword.PasswordChar = '*';
-
-            this.lblServer.Text = "服务器：";
-            this.lblServer.Location = new Point(20, 80);
-            this.lblServer.Size = new Size(70, 21);
-            this.lblServer.TextAlign = ContentAlignment.MiddleRight;
-            this.txtServer.Location = new Point(95, 80);
-            this.txtServer.Size = new Size(200, 21);
-
-            this.lblActivateCode.Text = "激活码：";
-            this.lblActivateCode.Location = new Point(20, 110);
-            this.lblActivateCode.Size = new Size(70, 21);
-            this.lblActivateCode.TextAlign = ContentAlignment.MiddleRight;
-            this.lblActivateCode.Visible = false;
-            this.txtActivateCode.Location = new Point(95, 110);
-            this.txtActivateCode.Size = new Size(200, 21);
-            this.txtActivateCode.Visible = false;
-
-            this.btnOK.Text = "登录";
-            this.btnOK.Location = new Point(139, 145);
-            this.btnOK.Size = new Size(75, 25);
-            this.btnOK.Click += new EventHandler(btnOK_Click);
-            this.btnCancel.Text = "取消";
-            this.btnCancel.Location = new Point(220, 145);
-            this.btnCancel.Size = new Size(75, 25);
-            this.btnCancel.DialogResult = DialogResult.Cancel;
-
-            this.Controls.AddRange(new Control[] { lblUserName, txtUserName, lblPassword, txtPassword, lblServer, txtServer, lblActivateCode, txtActivateCode, btnOK, btnCancel });
-            this.AcceptButton = this.btnOK;
-            this.CancelButton = this.btnCancel;
-            this.ClientSize = new Size(320, 185);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
+            DialogLayout.AddRow(this, "用户名：", txtUserName, 20);
+            DialogLayout.AddRow(this, "密码：", txtPassword, 50);
+            DialogLayout.AddRow(this, "服务器：", txtServer, 80);
+            this.lblActivateCode = DialogLayout.AddRow(this, "激活码：", txtActivateCode, 110);
+            this.lblActivateCode.Visible = this.txtActivateCode.Visible = false;
+            DialogLayout.AddButton(this, "登录", 149, 145, new EventHandler(btnOK_Click));
+            DialogLayout.AddButton(this, "取消", 230, 145, null);
+            DialogLayout.Finish(this, 320, 185, "登录");
+            this.ShowInTaskbar = true;
             this.StartPosition = FormStartPosition.CenterScreen;
-            this.Text = "登录";
         }
     }
 }

@@ -17,24 +17,10 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
             calendar.MaxSelectionCount = 1;
             calendar.Location = new Point(8, 8);
             calendar.DateSelected += delegate { this.DialogResult = DialogResult.OK; };
-            Button btnOK = new Button();
-            btnOK.Text = "确定";
-            btnOK.DialogResult = DialogResult.OK;
-            Button btnCancel = new Button();
-            btnCancel.Text = "取消";
-            btnCancel.DialogResult = DialogResult.Cancel;
             this.Controls.Add(calendar);
-            btnOK.Location = new Point(calendar.Right - 160, calendar.Bottom + 8);
-            btnCancel.Location = new Point(calendar.Right - 75, calendar.Bottom + 8);
-            this.Controls.Add(btnOK);
-            this.Controls.Add(btnCancel);
-            this.AcceptButton = btnOK;
-            this.CancelButton = btnCancel;
-            this.ClientSize = new Size(calendar.Right + 8, btnOK.Bottom + 8);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = this.MinimizeBox = false;
-            this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "选择日期";
+            Button btnOK = DialogLayout.AddButton(this, "确定", calendar.Right - 160, calendar.Bottom + 8, delegate { this.DialogResult = DialogResult.OK; });
+            DialogLayout.AddButton(this, "取消", calendar.Right - 75, calendar.Bottom + 8, null);
+            DialogLayout.Finish(this, calendar.Right + 8, btnOK.Bottom + 8, "选择日期");
         }
 
         public DateTime SelectedDate

@@ -20,31 +20,14 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
 
         public SMSDialog()
         {
-            Label lblPhone = new Label();
-            lblPhone.Text = "手机号码：";
-            lblPhone.Location = new Point(10, 14);
-            lblPhone.Size = new Size(70, 21);
-            txtPhone.Location = new Point(85, 12);
-            txtPhone.Size = new Size(200, 21);
             txtMessage.Multiline = true;
             txtMessage.MaxLength = 70;
-            txtMessage.Location = new Point(10, 42);
-            txtMessage.Size = new Size(275, 90);
-            Button btnSend = new Button();
-            btnSend.Text = "发送";
-            btnSend.Location = new Point(129, 142);
-            btnSend.Click += new EventHandler(btnSend_Click);
-            Button btnCancel = new Button();
-            btnCancel.Text = "取消";
-            btnCancel.Location = new Point(210, 142);
-            btnCancel.DialogResult = DialogResult.Cancel;
-            this.Controls.AddRange(new Control[] { lblPhone, txtPhone, txtMessage, btnSend, btnCancel });
-            this.CancelButton = btnCancel;
-            this.ClientSize = new Size(300, 180);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = this.MinimizeBox = false;
-            this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "发送短信";
+            txtMessage.Size = new Size(200, 90);
+            DialogLayout.AddRow(this, "手机号码：", txtPhone, 12);
+            DialogLayout.AddRow(this, "短信内容：", txtMessage, 42);
+            DialogLayout.AddButton(this, "发送", 149, 142, new EventHandler(btnSend_Click));
+            DialogLayout.AddButton(this, "取消", 230, 142, null);
+            DialogLayout.Finish(this, 320, 180, "发送短信");
             this.Load += delegate { txtPhone.Text = phone; };
         }
 

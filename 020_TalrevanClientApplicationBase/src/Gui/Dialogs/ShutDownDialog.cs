@@ -19,18 +19,9 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
         {
             lblTip.Location = new Point(16, 16);
             lblTip.Size = new Size(268, 40);
-            Button btnCancel = new Button();
-            btnCancel.Text = "取消关机";
-            btnCancel.Location = new Point(199, 64);
-            btnCancel.DialogResult = DialogResult.Cancel;
             this.Controls.Add(lblTip);
-            this.Controls.Add(btnCancel);
-            this.CancelButton = btnCancel;
-            this.ClientSize = new Size(300, 100);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = this.MinimizeBox = false;
-            this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "关机";
+            DialogLayout.AddButton(this, "取消关机", 199, 64, null);
+            DialogLayout.Finish(this, 300, 100, "关机");
             timer.Interval = 1000;
             timer.Tick += new EventHandler(timer_Tick);
             this.Load += delegate { ShowTip(); timer.Start(); };
