@@ -309,7 +309,7 @@ namespace Talrevan.Client.UI.MagicLibrary.Controls
                 DrawIDETabBorder(page, g, rect);
             else
                 ControlPaint.DrawBorder(g, rect, SystemColors.ControlDark, ButtonBorderStyle.Solid);
-            TextRenderer.DrawText(g, page.Title, Font, rect, highlightText ? SystemColors.HighlightText : ForeColor,
+            TextRenderer.DrawText(g, page.Title, Font, rect, highlightText ? SystemColors.HighlightText : page.Selected ? SystemColors.ControlText : ForeColor,
                 TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
         }
 
