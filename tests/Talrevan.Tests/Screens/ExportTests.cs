@@ -1,0 +1,56 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using Talrevan.Business;
+using Talrevan.Client.ApplicationBase.Business;
+using Talrevan.Client.ApplicationBase.Gui.Dialogs;
+using Talrevan.Client.Pattern;
+using Talrevan.Tests.Server;
+using Xunit;
+
+namespace Talrevan.Tests.Screens
+{
+    /// <summary>
+    /// Export of the company view: the fields chosen in the export dialog, for the companies the
+    /// company subject's filter lists (CompanyService in process).
+    /// </summary>
+    [Collection("Database")]
+    public class ExportTests
+    {
+        [Fact]
+        public void ExportWritesTheChosenFieldsOfTheListedCompanies()
+        {
+            string key = "导出" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            for (int i = 1; i <= 2; i++)
+            {
+                Talrevan.Business.Application.Entities.CompanyData data = ServerContext.NewCompany(key + "公司" + i, "联系人" + i, "浙江");
+                data.Companys[0].Phone = "0571-000" + i;
+                ServiceInterfaces.Company.Merge(data);
+            }
+            ServiceInterfaces.Company.Merge(ServerContext.NewCompany("别家" + key.Substring(2), "联系人", "浙江"));
+            if (SubjectManager.Subjects.GetSubject(typeof(CompanySubject)) == null)
+                SubjectManager.Subjects.AddSubject(new CompanySubject());
+            ((CompanySubject)SubjectManager.Subjects.GetSubject(typeof(CompanySubject))).Keyword = key;
+
+            string file = Path.Combine(Path.GetTempPath(), key + ".txt");
+            using (ExportDialog dialog = new ExportDialog())
+            {
+                foreach (ListViewItem item in dialog.ListView.Items)
+                {
+                    string field = ((DataRow)item.Tag)["Field"].ToString();
+                    item.Checked = field == "FullName" || field == "Phone";
+                }
+                dialog.File = file;
+                ExportHelper export = new ExportHelper(dialog.File, dialog.ListView);
+                export.MaxSize = dialog.MaxSize;
+                Assert.Equal(0, Modal.Dismissing(export.Export));
+            }
+            string[] lines = File.ReadAllLines(file, Encoding.Default);
+            File.Delete(file);
+            Array.Sort(lines, StringComparer.Ordinal);
+            Assert.Equal(new[] { key + "公司1\t0571-0001", key + "公司2\t0571-0002" }, lines);
+        }
+    }
+}
