@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Talrevan.Business;
 using Talrevan.Client.ApplicationBase.Business;
 using Talrevan.Client.ApplicationBase.Gui.Dialogs;
+using Talrevan.Client.Core.AddIns;
 using Talrevan.Client.Pattern;
 using Talrevan.Tests.Server;
 using Xunit;
@@ -13,12 +14,50 @@ using Xunit;
 namespace Talrevan.Tests.Screens
 {
     /// <summary>
-    /// Export of the company view: the fields chosen in the export dialog, for the companies the
-    /// company subject's filter lists (CompanyService in process).
+    /// The company view's dialogs against CompanyService in process.
     /// </summary>
     [Collection("Database")]
-    public class ExportTests
+    public class CompanyViewTests
     {
+        private static CompanySubject Subject()
+        {
+            if (SubjectManager.Subjects.GetSubject(typeof(CompanySubject)) == null)
+                SubjectManager.Subjects.AddSubject(new CompanySubject());
+            return (CompanySubject)SubjectManager.Subjects.GetSubject(typeof(CompanySubject));
+        }
+
+        private static Control FindField(Control parent, string field)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                Control found = field.Equals(control.Tag) ? control : FindField(control, field);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void EditDialogSavesTheChangedFields()
+        {
+            new ScreenTests().Dispose();
+            AddInTreeSingleton.AddInTree = new AddInTree(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Talrevan.Client.addin"));
+            Subject();
+            Talrevan.Business.Application.Entities.CompanyData data = ServerContext.NewCompany("编辑" + Guid.NewGuid().ToString("N"), "联系人", "浙江");
+            ServiceInterfaces.Company.Merge(data);
+            Guid id = data.Companys[0].CompanyId;
+            using (CompanyEditDialog dialog = new CompanyEditDialog())
+            {
+                dialog.LoadData(id);
+                Assert.Equal("联系人", FindField(dialog, "Person").Text);
+                FindField(dialog, "Phone").Text = "0571-87654321";
+                dialog.SaveAndExit();
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+            }
+            AddInTreeSingleton.AddInTree = null;
+            Assert.Equal("0571-87654321", ServiceInterfaces.Company.GetCompanyById(id).Companys[0].Phone);
+        }
+
         [Fact]
         public void ExportWritesTheChosenFieldsOfTheListedCompanies()
         {
@@ -30,9 +69,7 @@ namespace Talrevan.Tests.Screens
                 ServiceInterfaces.Company.Merge(data);
             }
             ServiceInterfaces.Company.Merge(ServerContext.NewCompany("别家" + key.Substring(2), "联系人", "浙江"));
-            if (SubjectManager.Subjects.GetSubject(typeof(CompanySubject)) == null)
-                SubjectManager.Subjects.AddSubject(new CompanySubject());
-            ((CompanySubject)SubjectManager.Subjects.GetSubject(typeof(CompanySubject))).Keyword = key;
+            Subject().Keyword = key;
 
             string file = Path.Combine(Path.GetTempPath(), key + ".txt");
             using (ExportDialog dialog = new ExportDialog())
