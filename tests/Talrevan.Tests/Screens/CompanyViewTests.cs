@@ -6,7 +6,9 @@ using System.Windows.Forms;
 using Talrevan.Business;
 using Talrevan.Client.ApplicationBase.Business;
 using Talrevan.Client.ApplicationBase.Gui.Dialogs;
+using Talrevan.Client.ApplicationBase.Gui.Controls.ListView;
 using Talrevan.Client.Core.AddIns;
+using Talrevan.Client.Core.Services;
 using Talrevan.Client.Pattern;
 using Talrevan.Tests.Server;
 using Xunit;
@@ -88,6 +90,32 @@ namespace Talrevan.Tests.Screens
             File.Delete(file);
             Array.Sort(lines, StringComparer.Ordinal);
             Assert.Equal(new[] { key + "公司1\t0571-0001", key + "公司2\t0571-0002" }, lines);
+        }
+
+        [Fact]
+        public void CompanyListShowsTheSubjectsPageAndPrintsCheckedWithinTheTrialQuota()
+        {
+            new ScreenTests().Dispose();
+            string key = "列表" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            for (int i = 1; i <= 3; i++)
+                ServiceInterfaces.Company.Merge(ServerContext.NewCompany(key + "公司" + i, "联系人", "浙江"));
+            CompanySubject subject = Subject();
+            subject.Keyword = key;
+            subject.Reset();
+            using (CompanyListView list = new CompanyListView())
+            {
+                list.Subject = subject;
+                subject.GetFirstPage();
+                Assert.Equal(3, list.Items.Count);
+                Assert.Equal("1", list.Items[0].Text);
+
+                list.Items[0].Checked = list.Items[2].Checked = true;
+                PropertyService properties = (PropertyService)ServiceManager.Services.GetService(typeof(PropertyService));
+                properties.SetProperty("Talrevan.Client.ApplicationBase.PrinterCounter", 299);
+                Assert.Equal(1, Modal.Dismissing(list.PrintAllCheckedCompany));
+                Assert.Equal(299, properties.GetProperty("Talrevan.Client.ApplicationBase.PrinterCounter", 0));
+                list.Subject = null;
+            }
         }
     }
 }
