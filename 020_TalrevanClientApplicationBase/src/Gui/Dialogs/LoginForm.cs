@@ -11,7 +11,7 @@ using Talrevan.Client.UI;
 namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
 {
     /// <summary>
-    /// 登录窗体：通过服务器的身份验证服务登录，成功后设置调用者凭据和用户设置。
+    /// 登录窗体：通过服务器的身份验证服务登录，成功后设置调用者凭据和用户设置，并同步用户的网站。
     /// </summary>
     public class LoginForm : AbstractForm
     {
@@ -70,6 +70,9 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
                     throw new UnauthorizedAccessException("该帐号尚未激活，请输入激活码后重新登录！");
                 }
                 ServiceInterfaces.Authentication.UpdateSignInCounter();
+                // The user's sites fill the source lists of the views opened next.
+                UserSettings.Instance.IsOnline = true;
+                TargetWebDataCacher.Instance.Synchronize();
             }
             catch (Exception ex)
             {
@@ -77,7 +80,6 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
                 MessageBox.Show(this, "登录失败：" + ex.Message, "登录", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }
-            UserSettings.Instance.IsOnline = true;
             return true;
         }
 
