@@ -101,7 +101,14 @@ namespace Talrevan.Client.ApplicationBase.Gui.Components
             }
             else
             {
-                document.Print();
+                try
+                {
+                    document.Print();
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show("打印失败：" + ex.Message, "打印", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
             }
         }
 
