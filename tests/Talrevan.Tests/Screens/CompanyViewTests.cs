@@ -1,0 +1,121 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using Talrevan.Business;
+using Talrevan.Client.ApplicationBase.Business;
+using Talrevan.Client.ApplicationBase.Gui.Dialogs;
+using Talrevan.Client.ApplicationBase.Gui.Controls.ListView;
+using Talrevan.Client.Core.AddIns;
+using Talrevan.Client.Core.Services;
+using Talrevan.Client.Pattern;
+using Talrevan.Tests.Server;
+using Xunit;
+
+namespace Talrevan.Tests.Screens
+{
+    /// <summary>
+    /// The company view's dialogs against CompanyService in process.
+    /// </summary>
+    [Collection("Database")]
+    public class CompanyViewTests
+    {
+        private static CompanySubject Subject()
+        {
+            if (SubjectManager.Subjects.GetSubject(typeof(CompanySubject)) == null)
+                SubjectManager.Subjects.AddSubject(new CompanySubject());
+            return (CompanySubject)SubjectManager.Subjects.GetSubject(typeof(CompanySubject));
+        }
+
+        private static Control FindField(Control parent, string field)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                Control found = field.Equals(control.Tag) ? control : FindField(control, field);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void EditDialogSavesTheChangedFields()
+        {
+            new ScreenTests().Dispose();
+            AddInTreeSingleton.AddInTree = new AddInTree(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Talrevan.Client.addin"));
+            Subject();
+            Talrevan.Business.Application.Entities.CompanyData data = ServerContext.NewCompany("编辑" + Guid.NewGuid().ToString("N"), "联系人", "浙江");
+            ServiceInterfaces.Company.Merge(data);
+            Guid id = data.Companys[0].CompanyId;
+            using (CompanyEditDialog dialog = new CompanyEditDialog())
+            {
+                dialog.LoadData(id);
+                Assert.Equal("联系人", FindField(dialog, "Person").Text);
+                FindField(dialog, "Phone").Text = "0571-87654321";
+                dialog.SaveAndExit();
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+            }
+            AddInTreeSingleton.AddInTree = null;
+            Assert.Equal("0571-87654321", ServiceInterfaces.Company.GetCompanyById(id).Companys[0].Phone);
+        }
+
+        [Fact]
+        public void ExportWritesTheChosenFieldsOfTheListedCompanies()
+        {
+            string key = "导出" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            for (int i = 1; i <= 2; i++)
+            {
+                Talrevan.Business.Application.Entities.CompanyData data = ServerContext.NewCompany(key + "公司" + i, "联系人" + i, "浙江");
+                data.Companys[0].Phone = "0571-000" + i;
+                ServiceInterfaces.Company.Merge(data);
+            }
+            ServiceInterfaces.Company.Merge(ServerContext.NewCompany("别家" + key.Substring(2), "联系人", "浙江"));
+            Subject().Keyword = key;
+
+            string file = Path.Combine(Path.GetTempPath(), key + ".txt");
+            using (ExportDialog dialog = new ExportDialog())
+            {
+                foreach (ListViewItem item in dialog.ListView.Items)
+                {
+                    string field = ((DataRow)item.Tag)["Field"].ToString();
+                    item.Checked = field == "FullName" || field == "Phone";
+                }
+                dialog.File = file;
+                ExportHelper export = new ExportHelper(dialog.File, dialog.ListView);
+                export.MaxSize = dialog.MaxSize;
+                Assert.Equal(0, Modal.Dismissing(export.Export));
+            }
+            string[] lines = File.ReadAllLines(file, Encoding.Default);
+            File.Delete(file);
+            Array.Sort(lines, StringComparer.Ordinal);
+            Assert.Equal(new[] { key + "公司1\t0571-0001", key + "公司2\t0571-0002" }, lines);
+        }
+
+        [Fact]
+        public void CompanyListShowsTheSubjectsPageAndPrintsCheckedWithinTheTrialQuota()
+        {
+            new ScreenTests().Dispose();
+            string key = "列表" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            for (int i = 1; i <= 3; i++)
+                ServiceInterfaces.Company.Merge(ServerContext.NewCompany(key + "公司" + i, "联系人", "浙江"));
+            CompanySubject subject = Subject();
+            subject.Keyword = key;
+            subject.Reset();
+            using (CompanyListView list = new CompanyListView())
+            {
+                list.Subject = subject;
+                subject.GetFirstPage();
+                Assert.Equal(3, list.Items.Count);
+                Assert.Equal("1", list.Items[0].Text);
+
+                list.Items[0].Checked = list.Items[2].Checked = true;
+                PropertyService properties = (PropertyService)ServiceManager.Services.GetService(typeof(PropertyService));
+                properties.SetProperty("Talrevan.Client.ApplicationBase.PrinterCounter", 299);
+                Assert.Equal(1, Modal.Dismissing(list.PrintAllCheckedCompany));
+                Assert.Equal(299, properties.GetProperty("Talrevan.Client.ApplicationBase.PrinterCounter", 0));
+                list.Subject = null;
+            }
+        }
+    }
+}
