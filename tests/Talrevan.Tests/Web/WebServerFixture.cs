@@ -11,13 +11,16 @@ namespace Talrevan.Tests.Web
 {
 	/// <summary>
 	/// Starts the web host (062) on a free port of 127.0.0.1 and the SMS/phone gateway stand-in on 18081 (the port
-	/// the web root's settings name; another test run's stand-in there serves as well), and gives the tests a client AppDomain whose settings (Web/remote.config)
+	/// the web root's settings name), and gives the tests a client AppDomain whose settings (Web/remote.config)
 	/// map every I*Service to its 018 adapter. The database must be up (019 Database/start-db.sh).
 	/// </summary>
 	public sealed class WebServerFixture : IDisposable
 	{
 		public readonly int Port = FreePort();
-		private readonly string Outbox = Path.Combine(Path.GetTempPath(), "talrevan-sms-" + Guid.NewGuid().ToString("N") + ".txt");
+		/// <summary>
+		/// Shared by every run's stand-in: Mono lets two of them listen on 18081 at once, and either may answer.
+		/// </summary>
+		private static readonly string Outbox = Path.Combine(Path.GetTempPath(), "talrevan-sms-outbox.txt");
 		private readonly Process host, gateway;
 		private readonly AppDomain client;
 		private readonly RemoteRunner runner;
@@ -114,7 +117,6 @@ namespace Talrevan.Tests.Web
 			foreach (Process process in new Process[] { host, gateway })
 				if (!process.HasExited)
 					process.Kill();
-			File.Delete(Outbox);
 			AppDomain.Unload(client);
 		}
 	}
