@@ -14,8 +14,8 @@ namespace Talrevan.SearchEngine.Core
     public class WebCatcher
     {
         /// <summary>
-        /// When set (e.g. "http://127.0.0.1:18090"), every request goes to this server instead, with the
-        /// site's own host name in the Host header.
+        /// When set (e.g. "http://127.0.0.1:18085"), every request goes to this server instead, the site's
+        /// host name becoming the first step of the path: http://site/a?b is fetched as http://127.0.0.1:18085/site/a?b.
         /// </summary>
         public const string ServerSetting = "Talrevan.SearchEngine.Core.WebCatcher.Server";
 
@@ -30,21 +30,9 @@ namespace Talrevan.SearchEngine.Core
             Encoding pageEncoding = encoding == null || encoding.Length == 0 ? Encoding.Default : Encoding.GetEncoding(encoding);
             Uri uri = new Uri(url);
             string server = ConfigurationSettings.AppSettings[ServerSetting];
-            HttpWebRequest request;
             if (server != null && server.Length > 0)
-            {
-                Uri to = new Uri(server);
-                UriBuilder mapped = new UriBuilder(uri);
-                mapped.Scheme = to.Scheme;
-                mapped.Host = to.Host;
-                mapped.Port = to.Port;
-                request = (HttpWebRequest)WebRequest.Create(mapped.Uri);
-                request.Host = uri.Authority;
-            }
-            else
-            {
-                request = (HttpWebRequest)WebRequest.Create(uri);
-            }
+                uri = new Uri(server.TrimEnd('/') + "/" + uri.Authority + uri.PathAndQuery);
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(uri);
             request.UserAgent = "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.1)";
             request.CookieContainer = cookies;
             request.Timeout = 60000;

@@ -27,10 +27,10 @@ namespace SiteStandIn
 
         private HttpListener listener = new HttpListener();
 
-        /// <summary>The usage: SiteStandIn.exe [port] (default 18090).</summary>
+        /// <summary>The usage: SiteStandIn.exe [port] (default 18085).</summary>
         public static void Main(string[] args)
         {
-            int port = args.Length > 0 ? int.Parse(args[0]) : 18090;
+            int port = args.Length > 0 ? int.Parse(args[0]) : 18085;
             new Site().Start(port);
             Console.WriteLine("Site stand-in on http://127.0.0.1:" + port + "/");
             Thread.Sleep(Timeout.Infinite);
@@ -60,7 +60,7 @@ namespace SiteStandIn
         }
 
         /// <summary>
-        /// /company/{id}.html is a detail page; any other path is a search. Values come from the query string
+        /// /{site}/company/{id}.html is a detail page; any other path is a search. Values come from the query string
         /// and a form body, in the site's encoding.
         /// </summary>
         private void Answer(HttpListenerContext context)
@@ -69,12 +69,15 @@ namespace SiteStandIn
             string query = request.Url.Query.TrimStart('?');
             if (request.HttpMethod == "POST")
                 query += "&" + new System.IO.StreamReader(request.InputStream).ReadToEnd();
+            // The first step of the path names the site (http://site/a is asked as /site/a).
+            string path = request.Url.AbsolutePath.ToLower();
+            string host = path.Split('/')[1];
+            path = path.Substring(host.Length + 1);
             object[] site;
-            if (!Sites.TryGetValue(request.Url.Host, out site))
+            if (!Sites.TryGetValue(host, out site))
                 site = new object[] { "utf-8", 10 };
             Encoding encoding = Encoding.GetEncoding((string)site[0]);
             NameValueCollection values = HttpUtility.ParseQueryString(query, encoding);
-            string path = request.Url.AbsolutePath.ToLower();
             int id;
             string html;
             if (path.StartsWith("/company/") && int.TryParse(path.Substring(9).Replace(".html", ""), out id) && id >= 0 && id < 50)
