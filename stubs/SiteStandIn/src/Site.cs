@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web;
 
@@ -60,7 +61,7 @@ namespace SiteStandIn
         }
 
         /// <summary>
-        /// /{site}/company/{id}.html is a detail page; any other path is a search. Values come from the query string
+        /// /{site}/company/{id}... (e.g. /company/7.html, /company/7/contact.html) is a company's page; any other path is a search. Values come from the query string
         /// and a form body, in the site's encoding.
         /// </summary>
         private void Answer(HttpListenerContext context)
@@ -78,10 +79,10 @@ namespace SiteStandIn
                 site = new object[] { "utf-8", 10 };
             Encoding encoding = Encoding.GetEncoding((string)site[0]);
             NameValueCollection values = HttpUtility.ParseQueryString(query, encoding);
-            int id;
+            Match company = Regex.Match(path, @"^/company/(\d+)");
             string html;
-            if (path.StartsWith("/company/") && int.TryParse(path.Substring(9).Replace(".html", ""), out id) && id >= 0 && id < 50)
-                html = Detail(id, encoding);
+            if (company.Success && int.Parse(company.Groups[1].Value) < 50)
+                html = Detail(int.Parse(company.Groups[1].Value), encoding);
             else if (path.StartsWith("/company/"))
             {
                 context.Response.StatusCode = 404;
