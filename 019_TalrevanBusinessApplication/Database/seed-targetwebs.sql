@@ -22,6 +22,7 @@ insert into targetwebs (targetwebid, name, url, category, creationtime, block) v
   ('c0000000-0000-0000-0000-000000000032', 'CommerceTW', 'http://www.commercetw.example', '行业网站', '2008-01-01', 'CommerceTW'),
   ('c0000000-0000-0000-0000-000000000033', 'Common', 'http://www.common.example', '行业网站', '2008-01-01', 'Common'),
   ('c0000000-0000-0000-0000-000000000035', 'DIYTrade', 'http://www.diytrade.example', '行业网站', '2008-01-01', 'DIYTrade'),
+  ('c0000000-0000-0000-0000-000000000036', 'EC', 'http://www.ec.example', '行业网站', '2008-01-01', 'EC'),
   ('c0000000-0000-0000-0000-000000000037', 'FoodQS', 'http://www.foodqs.example', '行业网站', '2008-01-01', 'FoodQS'),
   ('c0000000-0000-0000-0000-000000000040', 'HC360', 'http://www.hc360.example', '行业网站', '2008-01-01', 'HC360'),
   ('c0000000-0000-0000-0000-000000000042', 'Job5156', 'http://www.job5156.example', '招聘网站', '2008-01-01', 'Job5156'),
