@@ -12,7 +12,7 @@ using System.Web;
 
 namespace SiteStandIn
 {
-    public class Site
+    public class Site : MarshalByRefObject
     {
         private static readonly string[] Cities = { "上海", "广州", "深圳", "宁波", "青岛" };
         private static readonly string[] Provinces = { "上海", "广东", "广东", "浙江", "山东" };
