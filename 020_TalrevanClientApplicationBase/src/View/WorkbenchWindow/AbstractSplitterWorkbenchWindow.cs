@@ -4,9 +4,7 @@ using System;
 using System.Windows.Forms;
 using Talrevan.Client.Win32;
 using Talrevan.Client.Pattern;
-using Talrevan.Client.Environment;
 using Talrevan.Client.Base.Gui;
-using Talrevan.Client.Pattern.Ioc;
 using Talrevan.Client.ApplicationBase.Gui.Components;
 using Talrevan.Client.UI.Controls.WorkingDesk;
 #endregion
@@ -66,7 +64,7 @@ namespace Talrevan.Client.ApplicationBase.View.WorkbenchWindow
             // subclass getter may set Subject, and ConfigureSubject binds recordNavCtrl.
             recordNavCtrl = new Talrevan.Client.UI.Controls.RecordNavCtrl();
             this.recordNavCtrl.NavigationType =
-                Talrevan.Client.UI.Controls.RecordNavCtrl.NavigationTypeEnum.DetailNavigation;
+                Talrevan.Client.UI.Controls.RecordNavCtrl.NavigationTypeEnum.Record;
             this.panelControl.Controls.Add(this.recordNavCtrl);
             //设定子类提供分析面板
             this.ListControl =
