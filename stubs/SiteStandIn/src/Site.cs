@@ -6,12 +6,13 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web;
 
 namespace SiteStandIn
 {
-    public class Site
+    public class Site : MarshalByRefObject
     {
         private static readonly string[] Cities = { "上海", "广州", "深圳", "宁波", "青岛" };
         private static readonly string[] Provinces = { "上海", "广东", "广东", "浙江", "山东" };
@@ -27,10 +28,10 @@ namespace SiteStandIn
 
         private HttpListener listener = new HttpListener();
 
-        /// <summary>The usage: SiteStandIn.exe [port] (default 18090).</summary>
+        /// <summary>The usage: SiteStandIn.exe [port] (default 18085).</summary>
         public static void Main(string[] args)
         {
-            int port = args.Length > 0 ? int.Parse(args[0]) : 18090;
+            int port = args.Length > 0 ? int.Parse(args[0]) : 18085;
             new Site().Start(port);
             Console.WriteLine("Site stand-in on http://127.0.0.1:" + port + "/");
             Thread.Sleep(Timeout.Infinite);
@@ -60,7 +61,7 @@ namespace SiteStandIn
         }
 
         /// <summary>
-        /// /company/{id}.html is a detail page; any other path is a search. Values come from the query string
+        /// /{site}/company/{id}... (e.g. /company/7.html, /company/7/contact.html) is a company's page; any other path is a search. Values come from the query string
         /// and a form body, in the site's encoding.
         /// </summary>
         private void Answer(HttpListenerContext context)
@@ -69,16 +70,19 @@ namespace SiteStandIn
             string query = request.Url.Query.TrimStart('?');
             if (request.HttpMethod == "POST")
                 query += "&" + new System.IO.StreamReader(request.InputStream).ReadToEnd();
+            // The first step of the path names the site (http://site/a is asked as /site/a).
+            string path = request.Url.AbsolutePath.ToLower();
+            string host = path.Split('/')[1];
+            path = path.Substring(host.Length + 1);
             object[] site;
-            if (!Sites.TryGetValue(request.Url.Host, out site))
+            if (!Sites.TryGetValue(host, out site))
                 site = new object[] { "utf-8", 10 };
             Encoding encoding = Encoding.GetEncoding((string)site[0]);
             NameValueCollection values = HttpUtility.ParseQueryString(query, encoding);
-            string path = request.Url.AbsolutePath.ToLower();
-            int id;
+            Match company = Regex.Match(path, @"^/company/(\d+)");
             string html;
-            if (path.StartsWith("/company/") && int.TryParse(path.Substring(9).Replace(".html", ""), out id) && id >= 0 && id < 50)
-                html = Detail(id, encoding);
+            if (company.Success && int.Parse(company.Groups[1].Value) < 50)
+                html = Detail(int.Parse(company.Groups[1].Value), encoding);
             else if (path.StartsWith("/company/"))
             {
                 context.Response.StatusCode = 404;

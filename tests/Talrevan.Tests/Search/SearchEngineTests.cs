@@ -1,0 +1,173 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Net;
+using System.Threading;
+using Talrevan.Business;
+using Talrevan.Business.Application.Entities;
+using Talrevan.Business.Security;
+using Talrevan.Security;
+using Talrevan.SearchEngine.Core;
+using Xunit;
+
+namespace Talrevan.Tests.Search
+{
+	/// <summary>
+	/// Searches as the client runs them: the signed-in trial user's site list gives the Block, ObjectFactory
+	/// creates that engine's host, Load takes the site's configuration from the server, Start runs the search
+	/// against the site stand-in, and every record comes out of SearchedDataQueue with its merge status.
+	/// </summary>
+	[Collection("Database")]
+	public class SearchEngineTests : IClassFixture<SearchFixture>
+	{
+		private readonly SearchFixture fixture;
+
+		public SearchEngineTests(SearchFixture fixture)
+		{
+			this.fixture = fixture;
+		}
+
+		private const string AquaFind = "c0000000-0000-0000-0000-000000000003";
+
+		/// <summary>Signs in as the trial user and creates and loads the host of one of the user's sites.</summary>
+		private static AbstractSearchEngineHost Load(string targetWebId)
+		{
+			CallerCredentials credentials = new CallerCredentials();
+			credentials.Name = "trial";
+			credentials.Password = "trial";
+			credentials.OrganizationCode = "";
+			ServiceFactory.CallerCredentials = credentials;
+			foreach (TargetWebData.TargetWebsRow row in ServiceInterfaces.Configuration.GetAvailableTargetWebByUserId().TargetWebs.Rows)
+			{
+				if (row.TargetWebId != new Guid(targetWebId))
+					continue;
+				ISearchEngineHost host = (ISearchEngineHost)ObjectFactory.CreateInstanceByBlock(row.Block);
+				host.SearchEngine.Load(row.TargetWebId);
+				host.SearchEngine.Reset();
+				Assert.Equal(row.Url, "http://" + host.SearchEngine.TargetWeb.Name);
+				return (AbstractSearchEngineHost)host;
+			}
+			throw new Exception("The trial user has no site " + targetWebId);
+		}
+
+		/// <summary>Runs a whole search and gives the queued records' rows, each with its status.</summary>
+		private static List<DataRow> Search(AbstractSearchEngineHost host)
+		{
+			ManualResetEvent finished = new ManualResetEvent(false);
+			host.SearchEngine.Finished += delegate { finished.Set(); };
+			VisitedTargetUrlQueue.SingletonInstance.Reset();
+			host.Start();
+			Assert.True(finished.WaitOne(120000));
+			Assert.Equal(0, host.SearchEngine.BadThreadCounter);
+			List<DataRow> rows = new List<DataRow>();
+			while (host.SearchEngine.SearchedDataQueue.Count > 0)
+			{
+				CompanyData data = (CompanyData)host.SearchEngine.SearchedDataQueue.Dequeue();
+				DataRow row = data.Tables[0].Rows[0];
+				row.Table.Columns.Add("Status", typeof(int)).DefaultValue = data.ExtendedProperties["Status"];
+				row["Status"] = data.ExtendedProperties["Status"];
+				rows.Add(row);
+			}
+			return rows;
+		}
+
+		[Fact]
+		public void AquaFindReadsBothResultPagesAndMergesEachCompany()
+		{
+			fixture.Run(() =>
+			{
+				AbstractSearchEngineHost host = Load(AquaFind);
+				List<DataRow> rows = Search(host);
+				// 40 links on the page at ll=0, 10 at ll=40, none at ll=80.
+				Assert.Equal(50, rows.Count);
+				Assert.Equal(3, host.SearchEngine.NavigateHelper.CurrentPageIndex);
+				DataRow first = rows.Find(r => (string)r["Url"] == "http://www.aquafind.example/company/41.html");
+				Assert.Equal("青岛李氏水产有限公司", first["FullName"]);
+				Assert.Equal("sales41@trade1.example", first["EmailAddress"]);
+				Assert.Equal("山东", first["Province"]);
+				Assert.Equal("www.aquafind.example", first["FromWeb"]);
+				// The Company service adapter sends the merge without waiting for it and reports Success;
+				// the company reaches the server's store.
+				Assert.All(rows, r => Assert.Equal((int)DataSaveResult.Success, r["Status"]));
+				for (int i = 0; i < 100 && !ServiceInterfaces.Company.CheckUrl((string)first["Url"]); i++)
+					Thread.Sleep(200);
+				Assert.True(ServiceInterfaces.Company.CheckUrl((string)first["Url"]));
+			});
+		}
+
+		[Fact]
+		public void CareerTimesCollectsEveryAddressWithItsOwnParser()
+		{
+			fixture.Run(() =>
+			{
+				AbstractSearchEngineHost host = Load("c0000000-0000-0000-0000-000000000016");
+				List<DataRow> rows = Search(host);
+				// The ten companies named 上海, five to a page.
+				Assert.Equal(10, rows.Count);
+				Assert.Equal(3, host.SearchEngine.NavigateHelper.CurrentPageIndex);
+				DataRow row = rows.Find(r => (string)r["Url"] == "http://www.careertimes.example/company/7.html");
+				Assert.Equal("上海赵氏包装有限公司", row["FullName"]);
+				Assert.Equal("sales7@trade7.example", row["EmailAddress"]);
+				Assert.Equal("", row["Description"]);
+			});
+		}
+
+		[Fact]
+		public void ChinaFastenerBuildsTheAddressFromTheScriptOfAGb2312Page()
+		{
+			fixture.Run(() =>
+			{
+				AbstractSearchEngineHost host = Load("c0000000-0000-0000-0000-000000000015");
+				List<DataRow> rows = Search(host);
+				// Five fastener companies, three to a page.
+				Assert.Equal(5, rows.Count);
+				DataRow row = rows.Find(r => (string)r["Url"] == "http://www.chinafastener.example/company/30.html");
+				Assert.Equal("宁波王氏紧固件有限公司", row["FullName"]);
+				Assert.Equal("sales30@trade0.example", row["EmailAddress"]);
+			});
+		}
+
+		[Fact]
+		public void StopEndsTheSearch()
+		{
+			fixture.Run(() =>
+			{
+				AbstractSearchEngineHost host = Load(AquaFind);
+				ManualResetEvent finished = new ManualResetEvent(false);
+				bool stopping = false;
+				host.SearchEngine.StopingThread += delegate { stopping = true; };
+				host.SearchEngine.Finished += delegate { finished.Set(); };
+				host.SearchEngine.BeforeParseTargetUrl += delegate { host.SearchEngine.IsStopByUser = true; host.Stop(); };
+				VisitedTargetUrlQueue.SingletonInstance.Reset();
+				host.Start();
+				Assert.True(finished.WaitOne(60000));
+				Assert.True(stopping);
+				Assert.True(host.CurrentThread.Join(5000));
+				// The page being read when Stop came is the only one read.
+				Assert.Equal(1, host.SearchEngine.SearchedDataQueue.Count);
+			});
+		}
+
+		[Fact]
+		public void ASiteThatCannotLoadFailsAsTheClientReportsIt()
+		{
+			fixture.Run(() =>
+			{
+				// An engine the application doesn't have: the client's "搜索引擎加载失败" message.
+				Assert.ThrowsAny<Exception>(() => ObjectFactory.CreateInstanceByBlock("NoSuchEngine"));
+				// A server out of reach: the client's "无法连接到服务器" message.
+				AbstractSearchEngineHost host = Load(AquaFind);
+				string server = UserSettings.Instance.Server;
+				UserSettings.Instance.Server = "http://127.0.0.1:9";
+				try
+				{
+					Assert.Throws<WebException>(() => host.SearchEngine.Load(new Guid(AquaFind)));
+				}
+				finally
+				{
+					UserSettings.Instance.Server = server;
+				}
+			});
+		}
+	}
+}
