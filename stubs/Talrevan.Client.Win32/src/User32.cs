@@ -36,6 +36,12 @@ namespace Talrevan.Client.Win32
             return 0;
         }
 
+        /// <summary>X11 has no title-bar flashing: the window is left as it is; returns 0 (was not active).</summary>
+        public static int FlashWindow(int hWnd, int bInvert)
+        {
+            return 0;
+        }
+
         /// <summary>A key-down of Tab sent to a form moves the focus to its next control.</summary>
         public static bool SendNotifyMessage(int hWnd, int msg, int wParam, int lParam)
         {

@@ -218,8 +218,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
         #endregion  构造函数
 
         #region  外置函数方法
-        [DllImport("User32.dll", EntryPoint = "FlashWindow")]
-        public static extern int FlashWindow(int hwnd, int bInvert);
+        public static int FlashWindow(int hwnd, int bInvert) { return Talrevan.Client.Win32.User32.FlashWindow(hwnd, bInvert); }
         #endregion
 
         #region  公共方法
