@@ -1,5 +1,5 @@
-// Replaces the Windows shell wrappers: ShellExecute opens through the desktop (Process.Start, which is
-// xdg-open on Mono), the shell autocomplete object becomes Windows Forms autocomplete.
+// Replaces the Windows shell wrappers: ShellExecute opens through the desktop's opener (xdg-open; this
+// Mono's own shell execute finds none), the shell autocomplete object becomes Windows Forms autocomplete.
 using System;
 using System.Diagnostics;
 using System.Windows.Forms;
@@ -17,7 +17,7 @@ namespace Talrevan.Client.Shell
 
         public void Execute()
         {
-            Process.Start(new ProcessStartInfo(path) { UseShellExecute = true });
+            Process.Start(new ProcessStartInfo("xdg-open", "\"" + path + "\"") { UseShellExecute = false });
         }
     }
 

@@ -209,6 +209,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
             //--设置定时器Tick事件执行间隔
             timer = new System.Timers.Timer();
             timer.Elapsed += new System.Timers.ElapsedEventHandler(timer_Elapsed);
+            timer.SynchronizingObject = this;  // the list is updated on the window's thread (X11 takes no calls from two threads)
             // The list and counters refresh every 2 seconds.
             timer.Interval = 2000;
             //--启动定时器
