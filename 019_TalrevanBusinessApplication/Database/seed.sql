@@ -80,3 +80,5 @@ insert into t_company (companyid, fullname, address, phone, fax, mobilephone, em
   ('d0000000-0000-0000-0000-000000000003', '杭州西湖通讯设备厂', '杭州市西湖区文三路3号', '0571-88000001', '0571-88000002',
    '13900000003', '', 'www.xihu.example', '', '通讯产品', '生产型', '手机 电子通讯设备',
    '500-999', '浙江', '杭州', 'http://127.0.0.1/company/3', '127.0.0.1', '电子', localtimestamp);
+-- The directory's companies came from plain GET pages (the search list opens Url with its Method).
+update t_company set method = 'Get', postdata = '';
