@@ -4,6 +4,7 @@ using System.Threading;
 using System.Xml;
 using Talrevan.Business;
 using Talrevan.Business.Application.Entities;
+using Talrevan.Client.Core.Services;
 using Talrevan.SearchEngine.Core.Components;
 
 namespace Talrevan.SearchEngine.Core
@@ -133,6 +134,21 @@ namespace Talrevan.SearchEngine.Core
             }
         }
 
+        /// <summary>
+        /// True when the record lacks a field whose filter box the user ticked in the client
+        /// (properties Talrevan.SearchEngine.Core.Filter.&lt;field&gt;).
+        /// </summary>
+        private static bool IsFilteredOut(CompanyData company)
+        {
+            PropertyService properties = (PropertyService)ServiceManager.Services.GetService(typeof(PropertyService));
+            if (properties == null)
+                return false;
+            foreach (string field in new string[] { "Person", "Phone", "Fax", "EmailAddress", "Web", "MobilePhone" })
+                if (properties.GetProperty("Talrevan.SearchEngine.Core.Filter." + field, false) && company.Tables[0].Rows[0][field].ToString().Length == 0)
+                    return true;
+            return false;
+        }
+
         /// <summary>Reads every queued target page not yet visited.</summary>
         private void ParseTargetUrls()
         {
@@ -146,7 +162,7 @@ namespace Talrevan.SearchEngine.Core
                 try
                 {
                     CompanyData company = targetPageHelper.Process(group);
-                    if (company == null)
+                    if (company == null || IsFilteredOut(company))
                         continue;
                     int status = ServiceInterfaces.Company.Merge(company);
                     CompanyData copy = (CompanyData)company.Copy();

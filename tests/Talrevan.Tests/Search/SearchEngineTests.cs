@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Net;
 using System.Threading;
 using Talrevan.Business;
 using Talrevan.Business.Application.Entities;
 using Talrevan.Business.Security;
+using Talrevan.Client.Core.Services;
 using Talrevan.Security;
 using Talrevan.SearchEngine.Core;
 using Xunit;
@@ -28,6 +30,7 @@ namespace Talrevan.Tests.Search
 		}
 
 		private const string AquaFind = "c0000000-0000-0000-0000-000000000003";
+		private const string ChinaFastener = "c0000000-0000-0000-0000-000000000015";
 
 		/// <summary>Signs in as the trial user and creates and loads the host of one of the user's sites.</summary>
 		private static AbstractSearchEngineHost Load(string targetWebId)
@@ -117,13 +120,36 @@ namespace Talrevan.Tests.Search
 		{
 			fixture.Run(() =>
 			{
-				AbstractSearchEngineHost host = Load("c0000000-0000-0000-0000-000000000015");
+				AbstractSearchEngineHost host = Load(ChinaFastener);
 				List<DataRow> rows = Search(host);
 				// Five fastener companies, three to a page.
 				Assert.Equal(5, rows.Count);
 				DataRow row = rows.Find(r => (string)r["Url"] == "http://www.chinafastener.example/company/30.html");
 				Assert.Equal("宁波王氏紧固件有限公司", row["FullName"]);
 				Assert.Equal("sales30@trade0.example", row["EmailAddress"]);
+			});
+		}
+
+		[Fact]
+		public void RecordsLackingAFieldTheUserFiltersOnAreDropped()
+		{
+			fixture.Run(() =>
+			{
+				PropertyService properties = new PropertyService(Path.GetTempPath());
+				ServiceManager.Services.AddService(properties);
+				try
+				{
+					properties.SetProperty("Talrevan.SearchEngine.Core.Filter.Person", true);
+					Assert.Equal(5, Search(Load(ChinaFastener)).Count);
+					// No company of the site gives a mobile phone.
+					properties.SetProperty("Talrevan.SearchEngine.Core.Filter.MobilePhone", true);
+					Assert.Empty(Search(Load(ChinaFastener)));
+				}
+				finally
+				{
+					properties.SetProperty("Talrevan.SearchEngine.Core.Filter.Person", false);
+					properties.SetProperty("Talrevan.SearchEngine.Core.Filter.MobilePhone", false);
+				}
 			});
 		}
 
