@@ -11,6 +11,7 @@ insert into targetwebs (targetwebid, name, url, category, creationtime, block) v
   ('c0000000-0000-0000-0000-000000000011', 'NPE', 'http://www.npe.example', '行业网站', '2008-01-01', 'NPE'),
   ('c0000000-0000-0000-0000-000000000012', 'BELROTRO', 'http://www.belrotro.example', '行业网站', '2008-01-01', 'BELROTRO'),
   ('c0000000-0000-0000-0000-000000000013', 'GlobalSources', 'http://www.globalsources.example', '行业网站', '2008-01-01', 'GlobalSources'),
+  ('c0000000-0000-0000-0000-000000000014', 'Zallavik', 'http://www.listings.example', '行业网站', '2008-01-01', 'Zallavik'),
   ('c0000000-0000-0000-0000-000000000015', '紧固件网', 'http://www.chinafastener.example', '行业网站', '2008-01-01', 'ChinaFastener'),
   ('c0000000-0000-0000-0000-000000000016', '招聘时报', 'http://www.careertimes.example', '招聘网站', '2008-01-01', 'CareerTimes'),
   ('c0000000-0000-0000-0000-000000000024', '21Page', 'http://www.21page.example', '行业网站', '2008-01-01', '_21Page'),
