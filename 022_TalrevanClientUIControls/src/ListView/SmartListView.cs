@@ -89,14 +89,23 @@ namespace Talrevan.Client.UI.Controls.ListView
 		}
 
 		// Let the last column fill the remaining width when painting in details view
+		private int filledWidth = -1;
+
 		protected override void WndProc(ref Message message)
 		{
 			if (message.Msg == WM_PAINT)
 			{
 				// Width -2 makes the last column fill the remaining client width; setting it on
-				// every paint keeps it filled after resizes and after AutoSize.
-				if (base.View == System.Windows.Forms.View.Details && base.Columns.Count > 0)
+				// a paint after a resize or an AutoSize keeps it filled. Mono repaints on every
+				// set, so it is set only when the space to fill has changed.
+				int fill = base.ClientSize.Width;
+				for (int i = 0; i < base.Columns.Count - 1; i++)
+					fill -= base.Columns[i].Width;
+				if (base.View == System.Windows.Forms.View.Details && base.Columns.Count > 0 && fill != filledWidth)
+				{
+					filledWidth = fill;
 					base.Columns[base.Columns.Count - 1].Width = -2;
+				}
 			}
 
 			base.WndProc(ref message);
