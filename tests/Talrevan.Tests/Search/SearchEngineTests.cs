@@ -89,12 +89,12 @@ namespace Talrevan.Tests.Search
 				Assert.Equal("sales41@trade1.example", first["EmailAddress"]);
 				Assert.Equal("山东", first["Province"]);
 				Assert.Equal("www.aquafind.example", first["FromWeb"]);
-				// The Company service adapter sends the merge without waiting for it and reports Success;
-				// the company reaches the server's store.
-				Assert.All(rows, r => Assert.Equal((int)DataSaveResult.Success, r["Status"]));
-				for (int i = 0; i < 100 && !ServiceInterfaces.Company.CheckUrl((string)first["Url"]); i++)
-					Thread.Sleep(200);
+				// Each company is merged into the local store as it is read, with its status; a second search
+				// finds every one of them there already.
+				Assert.Contains(rows, r => (int)r["Status"] == (int)DataSaveResult.Success);
 				Assert.True(ServiceInterfaces.Company.CheckUrl((string)first["Url"]));
+				host.SearchEngine.Reset();
+				Assert.All(Search(host), r => Assert.NotEqual((int)DataSaveResult.Success, r["Status"]));
 			});
 		}
 
