@@ -80,6 +80,9 @@ namespace Talrevan.Tests.Search
 			fixture.Run(() =>
 			{
 				AbstractSearchEngineHost host = Load(AquaFind);
+				// Companies an earlier run stored would come back as repeats.
+				foreach (CompanyData.CompanysRow old in ServiceInterfaces.Company.GetAllCompany("", "", "", "", "", "", "www.aquafind.example").Companys)
+					ServiceInterfaces.Company.DeleteCompanyById(old.CompanyId);
 				List<DataRow> rows = Search(host);
 				// 40 links on the page at ll=0, 10 at ll=40, none at ll=80.
 				Assert.Equal(50, rows.Count);
