@@ -68,7 +68,7 @@ namespace MiroRex.Mail
                 strMessage.AppendFormat("{0}: {1}{2}", header.Name, IsAscii(header.Value) ? header.Value : ConvertHeader(header.Value, emailMessage.BodyEncoding), CrLf);
 
             strMessage.AppendFormat("MIME-Version: 1.0{0}", CrLf);
-            strMessage.AppendFormat("Content-Type: multipart/mixed; boundary=\"{0}\"{1}", boundaryGuid, CrLf);
+            strMessage.AppendFormat("Content-Type: multipart/mixed; boundary=\"{0}\"{1}{1}", boundaryGuid, CrLf);
             strMessage.AppendFormat("This is a multi-part message in MIME format.{0}{1}", CrLf, CrLf);
 
             strMessage.AppendFormat("--{0}{1}", boundaryGuid, CrLf);

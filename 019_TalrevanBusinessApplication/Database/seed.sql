@@ -1,10 +1,11 @@
 -- Seed data: lookups, industries, customize tables, two users and a few companies of the central database.
 
 insert into d_province (referenceid, name, code, pycode, countryid, isdefault, positionorder) values
-  ('00000000-0000-0000-0000-000000000000', '全部', '', '', null, true, 0),
   ('1a000000-0000-0000-0000-000000000001', '北京', '11', 'BJ', 'c0000000-0000-0000-0000-000000000086', false, 1),
   ('1a000000-0000-0000-0000-000000000002', '广东', '44', 'GD', 'c0000000-0000-0000-0000-000000000086', false, 2),
-  ('1a000000-0000-0000-0000-000000000003', '浙江', '33', 'ZJ', 'c0000000-0000-0000-0000-000000000086', false, 3);
+  ('1a000000-0000-0000-0000-000000000003', '浙江', '33', 'ZJ', 'c0000000-0000-0000-0000-000000000086', false, 3),
+  ('1a000000-0000-0000-0000-000000000004', '上海', '31', 'SH', 'c0000000-0000-0000-0000-000000000086', false, 4),
+  ('1a000000-0000-0000-0000-000000000005', '山东', '37', 'SD', 'c0000000-0000-0000-0000-000000000086', false, 5);
 
 insert into d_city (referenceid, name, provinceid, pycode, isdefault, positionorder) values
   ('00000000-0000-0000-0000-000000000000', '全部', null, '', true, 0),
@@ -12,7 +13,9 @@ insert into d_city (referenceid, name, provinceid, pycode, isdefault, positionor
   ('1b000000-0000-0000-0000-000000000002', '广州', '1a000000-0000-0000-0000-000000000002', 'GZ', false, 2),
   ('1b000000-0000-0000-0000-000000000003', '深圳', '1a000000-0000-0000-0000-000000000002', 'SZ', false, 3),
   ('1b000000-0000-0000-0000-000000000004', '杭州', '1a000000-0000-0000-0000-000000000003', 'HZ', false, 4),
-  ('1b000000-0000-0000-0000-000000000005', '宁波', '1a000000-0000-0000-0000-000000000003', 'NB', false, 5);
+  ('1b000000-0000-0000-0000-000000000005', '宁波', '1a000000-0000-0000-0000-000000000003', 'NB', false, 5),
+  ('1b000000-0000-0000-0000-000000000006', '上海', '1a000000-0000-0000-0000-000000000004', 'SH', false, 6),
+  ('1b000000-0000-0000-0000-000000000007', '青岛', '1a000000-0000-0000-0000-000000000005', 'QD', false, 7);
 
 insert into industry (id, parentid, industry, depth) values
   ('1', '0', '电子', 1),
@@ -70,15 +73,15 @@ values ('a0000000-0000-0000-0000-000000000004', 'newuser', 'ACT-1234', 1, false,
 
 -- Companies of the central database.
 insert into t_company (companyid, fullname, address, phone, fax, mobilephone, emailaddress, web, person,
-  industrytype, businesstype, businessscope, employeenumber, province, city, url, fromweb, category, creationtime) values
+  industrytype, industrytype1, industrytype2, businesstype, businessscope, employeenumber, province, city, url, fromweb, category, creationtime) values
   ('d0000000-0000-0000-0000-000000000001', '北京华星电子有限公司', '北京市海淀区中关村大街1号', '010-62000001', '010-62000002',
-   '13800000001', 'sales@huaxing.example', 'www.huaxing.example', '王经理', '电子元器件', '生产型', '集成电路 电容器',
+   '13800000001', 'sales@huaxing.example', 'www.huaxing.example', '王经理', '电子', '电子元器件', '集成电路', '生产型', '集成电路 电容器',
    '100-499', '北京', '北京', 'http://127.0.0.1/company/1', '127.0.0.1', '电子', localtimestamp - interval '2 days'),
   ('d0000000-0000-0000-0000-000000000002', '广州南方泵业有限公司', '广州市天河区天河路2号', '020-87000001', '',
-   '', 'info@nanfang.example', '', '陈先生', '通用机械', '贸易型', '泵 阀门',
+   '', 'info@nanfang.example', '', '陈先生', '机械', '通用机械', '泵', '贸易型', '泵 阀门',
    '50-99', '广东', '广州', 'http://127.0.0.1/company/2', '127.0.0.1', '机械', localtimestamp - interval '40 days'),
   ('d0000000-0000-0000-0000-000000000003', '杭州西湖通讯设备厂', '杭州市西湖区文三路3号', '0571-88000001', '0571-88000002',
-   '13900000003', '', 'www.xihu.example', '', '通讯产品', '生产型', '手机 电子通讯设备',
+   '13900000003', '', 'www.xihu.example', '', '电子', '通讯产品', '手机', '生产型', '手机 电子通讯设备',
    '500-999', '浙江', '杭州', 'http://127.0.0.1/company/3', '127.0.0.1', '电子', localtimestamp);
 -- The directory's companies came from plain GET pages (the search list opens Url with its Method).
 update t_company set method = 'Get', postdata = '';

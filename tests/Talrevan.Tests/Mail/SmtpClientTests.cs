@@ -102,6 +102,7 @@ namespace Talrevan.Tests.Mail
                 Assert.Equal(new[] { "AUTH LOGIN", "dXNlcg==", "c2VjcmV0", "MAIL FROM:<from@example.test>",
                     "RCPT TO:<ann@example.test>", "RCPT TO:<bob@example.test>", "DATA", "QUIT" }, server.Commands.Skip(1));
                 Assert.StartsWith("From: \"Talrevan\" <from@example.test>\r\nTo: \"Ann\" <ann@example.test>\r\nTo: <bob@example.test>\r\nSubject: Greetings\r\n", server.Data);
+                Assert.Matches("\r\nContent-Type: multipart/mixed; boundary=\"[^\"]+\"\r\n\r\nThis is a multi-part", server.Data);
                 Assert.Contains("Content-Transfer-Encoding: quoted-printable\r\n\r\nHello\r\n.a line that starts with a dot", server.Data);
                 Assert.Contains("Content-Disposition: attachment; filename=\"note.txt\"\r\n\r\n" + Convert.ToBase64String(Encoding.UTF8.GetBytes("attached words")), server.Data);
             }
