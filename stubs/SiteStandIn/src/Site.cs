@@ -61,8 +61,8 @@ namespace SiteStandIn
         }
 
         /// <summary>
-        /// /{site}/company/{id}... (e.g. /company/7.html, /company/7/contact.html) is a company's page; any other path is a search. Values come from the query string
-        /// and a form body, in the site's encoding.
+        /// /{site}/company/{id}... (e.g. /company/7.html, /company/7/contact.html) and the company pages of CompanyPage are a company's page; any other path is a search.
+        /// Values come from the query string and a form body, in the site's encoding (gb2312 on .cn sites not listed).
         /// </summary>
         private void Answer(HttpListenerContext context)
         {
@@ -76,20 +76,21 @@ namespace SiteStandIn
             path = path.Substring(host.Length + 1);
             object[] site;
             if (!Sites.TryGetValue(host, out site))
-                site = new object[] { "utf-8", 10 };
+                site = new object[] { host.EndsWith(".cn") ? "gb2312" : "utf-8", 10 };
             Encoding encoding = Encoding.GetEncoding((string)site[0]);
             NameValueCollection values = HttpUtility.ParseQueryString(query, encoding);
-            Match company = Regex.Match(path, @"^/company/(\d+)");
+            Catalog(path, values);
+            Match company = Regex.Match(path + request.Url.Query, CompanyPage, RegexOptions.IgnoreCase);
             string html;
             if (company.Success && int.Parse(company.Groups[1].Value) < 50)
-                html = Detail(int.Parse(company.Groups[1].Value), encoding);
+                html = Detail(int.Parse(company.Groups[1].Value), host, encoding);
             else if (path.StartsWith("/company/"))
             {
                 context.Response.StatusCode = 404;
                 html = "<html><body>Not found</body></html>";
             }
             else
-                html = Results(values, (int)site[1], encoding);
+                html = Results(path, values, (int)site[1], encoding);
             byte[] body = encoding.GetBytes(html);
             context.Response.ContentType = "text/html; charset=" + encoding.WebName;
             context.Response.ContentLength64 = body.Length;
@@ -98,12 +99,12 @@ namespace SiteStandIn
         }
 
         /// <summary>
-        /// The companies whose name or trade holds the keyword (q, keyword or category), one page of them:
-        /// the page by page (from 1), ll/start/offset (from 0) or first (from 1).
+        /// The companies whose name or trade holds the keyword (q, keyword, category or TypeID), one page of them:
+        /// the page by page (from 1), ll/start/offset (from 0) or first (from 1); then a link to the next page and one to each page.
         /// </summary>
-        private string Results(NameValueCollection values, int size, Encoding encoding)
+        private string Results(string path, NameValueCollection values, int size, Encoding encoding)
         {
-            string keyword = values["q"] ?? values["keyword"] ?? values["category"] ?? "";
+            string keyword = values["q"] ?? values["keyword"] ?? values["category"] ?? values["TypeID"] ?? "";
             int offset = 0;
             if (values["page"] != null) offset = (int.Parse(values["page"]) - 1) * size;
             else if ((values["ll"] ?? values["start"] ?? values["offset"]) != null) offset = int.Parse(values["ll"] ?? values["start"] ?? values["offset"]);
@@ -118,7 +119,9 @@ namespace SiteStandIn
                 html.Append("<li><a href=\"/company/" + found[i] + ".html\">" + Name(found[i]) + "</a></li>\n");
             html.Append("</ul>\n");
             if (offset + size < found.Count)
-                html.Append("<a class=\"next\" href=\"?page=" + (offset / size + 2) + "\">下一页</a>\n");
+                html.Append("<a href=\"" + Address(path, values, encoding, offset / size + 2) + "\"><b>下一页 Display more companies</b></a>\n");
+            for (int page = 1; page <= (found.Count + size - 1) / size; page++)
+                html.Append("<a href=\"" + Address(path, values, encoding, page) + "\">" + page + "</a>\n");
             return html.Append("</body></html>").ToString();
         }
 
@@ -128,7 +131,7 @@ namespace SiteStandIn
         }
 
         /// <summary>A company's page; its e-mail is also written by a script one character at a time.</summary>
-        private string Detail(int id, Encoding encoding)
+        private string Detail(int id, string host, Encoding encoding)
         {
             string person = Surnames[id % 10] + "先生";
             string email = "sales" + id + "@trade" + (id % 10) + ".example";
@@ -147,10 +150,45 @@ namespace SiteStandIn
             StringBuilder html = new StringBuilder("<html><head><meta http-equiv=\"Content-Type\" content=\"text/html; charset=" + encoding.WebName + "\"><title>" + Name(id) + "</title></head><body>\n<table>\n");
             foreach (string[] row in rows)
                 html.Append("<tr><td>" + row[1] + "：</td><td id=\"" + row[0] + "\">" + row[2] + "</td></tr>\n");
-            html.Append("</table>\n电子邮件：<script>var mail_str='';");
+            html.Append("</table>\n" + Pages(id, host) + "电子邮件：<script>var mail_str='';");
             foreach (char c in email)
                 html.Append("mail_str+='" + c + "';");
             return html.Append("document.write(mail_str);</script>\n</body></html>").ToString();
+        }
+
+        /// <summary>The company pages the sites link to by the company's id in their path or query (Groups[1] is the id).</summary>
+        private const string CompanyPage = @"(?:^/company/(?:contact)?|/companyjs/|/companyinfo/|userid=|sourceid=|position=)(\d+)";
+
+        /// <summary>A company's links to its other pages: contact page, card, message form, profile script, showroom, position.</summary>
+        private static string Pages(int id, string host)
+        {
+            string site = "http://" + host;
+            return "<p><a href=\"" + site + "/company/contact" + id + ".html\">联系方式</a> <a href=\"" + site + "/www/Js_Card_Info.php?UserID=" + id + "&Position=Company\">名片</a> "
+                + "<a href=\"" + site + "/www/sendmessage/SendMail.php?UserID=" + id + "\">留言</a> <a href=\"/companyjs/" + id + ".js\">简介</a> "
+                + "<a href=\"/showroom/s" + id + "/companyinfo/" + id + ".html\">公司信息</a> <a href=\"positionindex.jsp?position=" + id + "\">招聘职位</a></p>\n";
+        }
+
+        /// <summary>A catalog address, /catalog/item{trade}/{name}-{page}.html, searches that trade (its index) and gives that page.</summary>
+        private static void Catalog(string path, NameValueCollection values)
+        {
+            Match catalog = Regex.Match(path, @"^/catalog/item(\d)/.*-(\d+)\.html$");
+            if (catalog.Success)
+            {
+                values["category"] = Trades[int.Parse(catalog.Groups[1].Value)];
+                values["page"] = catalog.Groups[2].Value;
+            }
+        }
+
+        /// <summary>The address of another page of the same search: the page in the path (...-{page}.html) or page= in the query.</summary>
+        private static string Address(string path, NameValueCollection values, Encoding encoding, int page)
+        {
+            if (Regex.IsMatch(path, @"-\d+\.html$"))
+                return Regex.Replace(path, @"-\d+\.html$", "-" + page + ".html");
+            string query = "page=" + page;
+            foreach (string name in values.AllKeys)
+                if (name != null && name.ToLower() != "page")
+                    query += "&" + name + "=" + HttpUtility.UrlEncode(values[name], encoding);
+            return path.Substring(path.LastIndexOf('/') + 1) + "?" + query;
         }
     }
 }
