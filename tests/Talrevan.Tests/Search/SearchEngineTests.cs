@@ -134,6 +134,22 @@ namespace Talrevan.Tests.Search
 		}
 
 		[Fact]
+		public void AnEngineOnItsOwnHostPagesByItsCatalogAddressAndRewritesTheWebAddress()
+		{
+			fixture.Run(() =>
+			{
+				// Part 046, whose code names its site's host: the stand-in answers it through the server setting.
+				List<DataRow> rows = Search(Load("c0000000-0000-0000-0000-000000000046"));
+				// Five companies in each of the two categories, each read with its showroom page.
+				Assert.Equal(10, rows.Count);
+				DataRow row = rows.Find(r => ((string)r["Url"]).EndsWith("/showroom/s16/companyinfo/16.html"));
+				Assert.Equal("广州黄氏食品有限公司", row["FullName"]);
+				Assert.Equal("食品", row["IndustryType"]);
+				Assert.EndsWith("/redirect.do?action=com&sourceId=16", (string)row["Web"]);
+			});
+		}
+
+		[Fact]
 		public void RecordsLackingAFieldTheUserFiltersOnAreDropped()
 		{
 			fixture.Run(() =>
