@@ -9,12 +9,6 @@ namespace Talrevan.SearchEngine.DepThai
 	/// </summary>
 	public class QueryHelper : Talrevan.SearchEngine.Core.QueryHelper
 	{
-        /// <summary>
-        /// Static, so one option cursor is shared by every instance and advances once per Query
-        /// call.
-        /// </summary>
-        private static int index = 0;
-
 		public QueryHelper()
 		{
 		}
@@ -22,17 +16,6 @@ namespace Talrevan.SearchEngine.DepThai
         public override bool Query(string queryString)
         {
             string where_condition = "++category_id++like+%27%25%23<%=first%>%23%25%27+and+&sub_category_id=<%=second%>&category_id=<%=first%>&count_rec=<%=third%>&temp_sub_cate=<%=second%>&where_condition=++category_id++like+%27%25%23<%=first%>%23%25%27+and+&bg_color=%23FF9966";
-            // Each option value must hold at least three comma-separated parts, or indexing below
-            // throws.
-            string[] parameters = base.SearchEngine.TargetWeb.CurrentQueryCondition.Paramters[0].Options[index].Value.Split(',');
-
-            // Advances even when Query later returns false, so an option is consumed per call.
-            index++;
-
-            where_condition = where_condition.Replace("<%=first%>", parameters[0]);
-            where_condition = where_condition.Replace("<%=second%>", parameters[1]);
-            where_condition = where_condition.Replace("<%=third%>", parameters[2]);
-
             // On resume, skip conditions until the saved query string comes round again; this
             // never ends if it does not appear.
             if (base.SearchEngine.IsContinue && queryString.Length > 0)
@@ -52,6 +35,14 @@ namespace Talrevan.SearchEngine.DepThai
             // Null from Next() means the conditions are exhausted and the search is over.
             if (queryString == null)
                 return false;
+
+            // The option of this query must hold at least three comma-separated parts, or indexing
+            // below throws.
+            string[] parameters = base.SearchEngine.TargetWeb.CurrentQueryCondition.Paramters[0].SelectedOption.Value.Split(',');
+
+            where_condition = where_condition.Replace("<%=first%>", parameters[0]);
+            where_condition = where_condition.Replace("<%=second%>", parameters[1]);
+            where_condition = where_condition.Replace("<%=third%>", parameters[2]);
 
             base.OnQuerying(new QueryEventArgs(queryString));
 

@@ -110,6 +110,7 @@ namespace Talrevan.SearchEngine.JCTrans
                 string formAction = SearchEngine.TargetWeb.Prepare.SignInForm.Action;
                 string formEncoding = SearchEngine.TargetWeb.Prepare.SignInForm.Encoding;
                 HttpMethod method = SearchEngine.TargetWeb.Prepare.SignInForm.Method;
+                SearchEngine.WebCatcher.GetPage(formAction, method, formData, formEncoding);
                return true;
             }
         }
