@@ -8,7 +8,8 @@ namespace Talrevan.SearchEngine.Core.UI
 {
     /// <summary>
     /// Asks for the sign-in form's verification code: shows each parameter's picture (Src) and takes what
-    /// the user reads from it as the parameter's value.
+    /// the user reads from it as the parameter's value; the user name and password (type text or password)
+    /// are shown with their configured values to change.
     /// </summary>
     public class SignInDialog : Form
     {
@@ -28,20 +29,30 @@ namespace Talrevan.SearchEngine.Core.UI
             int y = 10;
             foreach (Parameter parameter in SignInForm.Parameters)
             {
-                if (parameter.Src.Length == 0) continue;
-                PictureBox picture = new PictureBox();
+                Control picture;
+                if (parameter.Src.Length > 0)
+                {
+                    picture = new PictureBox();
+                    try
+                    {
+                        // Through the engine's catcher (its site and session); ISO-8859-1 keeps each byte one character.
+                        string data = SearchEngine.WebCatcher.GetPage(parameter.Src, HttpMethod.Get, string.Empty, "iso-8859-1");
+                        ((PictureBox)picture).Image = Image.FromStream(new System.IO.MemoryStream(System.Text.Encoding.GetEncoding("iso-8859-1").GetBytes(data)));
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+                else if (parameter.Type == "text" || parameter.Type == "password")
+                    picture = new Label() { Text = parameter.Text };
+                else
+                    continue;
                 picture.Location = new Point(10, y);
                 picture.Size = new Size(120, 30);
-                try
-                {
-                    using (WebClient client = new WebClient())
-                        picture.Image = Image.FromStream(new System.IO.MemoryStream(client.DownloadData(parameter.Src)));
-                }
-                catch (Exception)
-                {
-                }
                 TextBox code = new TextBox();
                 code.Location = new Point(140, y + 5);
+                code.Text = parameter.Src.Length > 0 ? string.Empty : parameter.Value;
+                code.UseSystemPasswordChar = parameter.Type == "password";
                 code.Tag = parameter;
                 code.TextChanged += delegate { ((Parameter)code.Tag).Value = code.Text; };
                 Controls.Add(picture);
