@@ -4,6 +4,8 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -79,6 +81,11 @@ namespace SiteStandIn
                 site = new object[] { "utf-8", 10 };
             Encoding encoding = Encoding.GetEncoding((string)site[0]);
             NameValueCollection values = HttpUtility.ParseQueryString(query, encoding);
+            if (path.EndsWith("/pic.cgi"))
+            {
+                Picture(values["id"], context.Response);
+                return;
+            }
             Match company = Regex.Match(path, @"^/company/(\d+)");
             string html;
             if (company.Success && int.Parse(company.Groups[1].Value) < 50)
@@ -89,7 +96,7 @@ namespace SiteStandIn
                 html = "<html><body>Not found</body></html>";
             }
             else
-                html = Results(values, (int)site[1], encoding);
+                html = Forms(host, path, values, context, encoding) ?? Results(values, (int)site[1], encoding);
             byte[] body = encoding.GetBytes(html);
             context.Response.ContentType = "text/html; charset=" + encoding.WebName;
             context.Response.ContentLength64 = body.Length;
@@ -120,6 +127,102 @@ namespace SiteStandIn
             if (offset + size < found.Count)
                 html.Append("<a class=\"next\" href=\"?page=" + (offset / size + 2) + "\">下一页</a>\n");
             return html.Append("</body></html>").ToString();
+        }
+
+        /// <summary>The stand-in's own account on the sites that sign in.</summary>
+        public const string Member = "member", Password = "secret";
+        /// <summary>The hidden form state its ASP.NET pages give and take back (no + / =, which some engines post unencoded).</summary>
+        private const string ViewState = "dDwtMTA4MzI3OTA2Mzs7Pg";
+        private static readonly string[] SignInHosts = { "trade.jctrans.com", "www.netsun.com" };
+        private readonly List<string> members = new List<string>();
+        private int sessions = 1000;
+
+        /// <summary>The code the verification picture of a sign-in session shows.</summary>
+        public static string Code(string session)
+        {
+            return (int.Parse(session) * 7919 % 9000 + 1000).ToString();
+        }
+
+        /// <summary>
+        /// The pages of the sites that post forms or sign in, or null for a plain search. .../login.* gives a
+        /// session (cookie sid) and the form Form1 with its hidden fields, and takes the sign-in posted to it: the
+        /// account, and where posted the view state and the picture's code (v_secret), else 403. The listings of
+        /// the sign-in sites need a signed-in session. frmPesqEmpBras.aspx gives its search form and answers it
+        /// posted back (later pages by __EVENTTARGET ..._ctlN); search_result.asp lists count_rec companies of the
+        /// trade in the posted where_condition (#n#); elst_area.aspx?id= lists a city, five to a page;
+        /// Per_Search.php gives the form postFrm holding the keyword.
+        /// </summary>
+        private string Forms(string host, string path, NameValueCollection values, HttpListenerContext context, Encoding encoding)
+        {
+            Cookie session = context.Request.Cookies["sid"];
+            bool login = System.IO.Path.GetFileNameWithoutExtension(path) == "login";
+            if (login && context.Request.HttpMethod == "GET")
+            {
+                string id = Interlocked.Increment(ref sessions).ToString();
+                context.Response.AppendCookie(new Cookie("sid", id, "/"));
+                return Form("Form1", path, "__VIEWSTATE", ViewState, "v_id", id, "v_digest", Guid.NewGuid().ToString("N"));
+            }
+            if (login)
+            {
+                if (values["username"] != Member || values["password"] != Password || (values["__VIEWSTATE"] ?? ViewState) != ViewState
+                    || session == null || (values["v_secret"] ?? Code(session.Value)) != Code(session.Value))
+                {
+                    context.Response.StatusCode = 403;
+                    return "<html><body>用户名、密码或验证码错误</body></html>";
+                }
+                lock (members)
+                    members.Add(session.Value);
+                return "<html><body>登录成功</body></html>";
+            }
+            lock (members)
+                if (Array.IndexOf(SignInHosts, host) >= 0 && (session == null || !members.Contains(session.Value)))
+                    return "<html><body>请先登录</body></html>";
+            if (path.EndsWith("/frmpesqempbras.aspx"))
+            {
+                Match page = Regex.Match(values["__EVENTTARGET"] ?? "", @"_ctl(\d+)$");
+                if (context.Request.HttpMethod == "GET" || (!page.Success && values["__VIEWSTATE"] != ViewState))
+                    return Form("frmPesqEmpBras", path, "__VIEWSTATE", ViewState, "__EVENTTARGET", "", "txtProduto", values["txtProduto"] ?? "");
+                return Results(new NameValueCollection { { "keyword", values["txtProduto"] }, { "page", page.Success ? page.Groups[1].Value : "1" } }, 10, encoding);
+            }
+            if (path.EndsWith("/search_result.asp"))
+            {
+                Match trade = Regex.Match(values["where_condition"] ?? "", @"#(\d+)#");
+                if (!trade.Success)
+                    return "<html><body>没有符合条件的企业</body></html>";
+                return Results(new NameValueCollection { { "keyword", Trades[int.Parse(trade.Groups[1].Value)] } }, int.Parse(values["count_rec"]), encoding);
+            }
+            if (path.EndsWith("/elst_area.aspx"))
+                return Results(new NameValueCollection { { "keyword", Cities[int.Parse(values["id"])] }, { "page", values["page"] ?? "1" } }, 5, encoding);
+            if (path.EndsWith("/per_search.php"))
+                return Form("postFrm", "Per_ListSearchResult.php", "keyword", values["keyword"] ?? "", "page", "1");
+            return null;
+        }
+
+        /// <summary>A page holding one form of hidden fields (name, value, name, value, ...).</summary>
+        private static string Form(string name, string action, params string[] fields)
+        {
+            StringBuilder html = new StringBuilder("<html><body>\n<form name=\"" + name + "\" method=\"post\" action=\"" + action + "\">\n");
+            for (int i = 0; i < fields.Length; i += 2)
+                html.Append("<input type=hidden name=" + fields[i] + " value=\"" + HttpUtility.HtmlAttributeEncode(fields[i + 1]) + "\">\n");
+            return html.Append("</form>\n</body></html>").ToString();
+        }
+
+        /// <summary>The verification picture (PNG) of session id: its code in black on white.</summary>
+        private static void Picture(string id, HttpListenerResponse response)
+        {
+            using (Bitmap picture = new Bitmap(80, 30))
+            using (Graphics graphics = Graphics.FromImage(picture))
+            using (Font font = new Font(FontFamily.GenericMonospace, 14))
+            using (System.IO.MemoryStream png = new System.IO.MemoryStream())
+            {
+                graphics.Clear(Color.White);
+                graphics.DrawString(Code(id), font, Brushes.Black, 8, 4);
+                picture.Save(png, ImageFormat.Png);
+                response.ContentType = "image/png";
+                response.ContentLength64 = png.Length;
+                response.OutputStream.Write(png.ToArray(), 0, (int)png.Length);
+                response.Close();
+            }
         }
 
         private static string Name(int id)
