@@ -3,13 +3,18 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Net;
+using System.Text.RegularExpressions;
 using System.Threading;
+using System.Windows.Forms;
+using SiteStandIn;
 using Talrevan.Business;
 using Talrevan.Business.Application.Entities;
 using Talrevan.Business.Security;
 using Talrevan.Client.Core.Services;
 using Talrevan.Security;
 using Talrevan.SearchEngine.Core;
+using Talrevan.SearchEngine.Core.Components;
+using Talrevan.SearchEngine.Core.UI;
 using Xunit;
 
 namespace Talrevan.Tests.Search
@@ -53,13 +58,15 @@ namespace Talrevan.Tests.Search
 			throw new Exception("The trial user has no site " + targetWebId);
 		}
 
-		/// <summary>Runs a whole search and gives the queued records' rows, each with its status.</summary>
-		private static List<DataRow> Search(AbstractSearchEngineHost host)
+		/// <summary>Runs a whole search (and started, once it runs) and gives the queued records' rows, each with its status.</summary>
+		private static List<DataRow> Search(AbstractSearchEngineHost host, Action started = null)
 		{
 			ManualResetEvent finished = new ManualResetEvent(false);
 			host.SearchEngine.Finished += delegate { finished.Set(); };
 			VisitedTargetUrlQueue.SingletonInstance.Reset();
 			host.Start();
+			if (started != null)
+				started();
 			Assert.True(finished.WaitOne(120000));
 			Assert.Equal(0, host.SearchEngine.BadThreadCounter);
 			List<DataRow> rows = new List<DataRow>();
@@ -72,6 +79,26 @@ namespace Talrevan.Tests.Search
 				rows.Add(row);
 			}
 			return rows;
+		}
+
+		/// <summary>
+		/// Waits for the search's sign-in dialog, types the password and the code of the stand-in's picture (the
+		/// session its address names), and accepts.
+		/// </summary>
+		private static void SignIn(AbstractSearchEngineHost host, string password)
+		{
+			SignInDialog dialog;
+			// It is the only window of this domain.
+			while ((dialog = Application.OpenForms.Count > 0 ? Application.OpenForms[0] as SignInDialog : null) == null)
+				Thread.Sleep(100);
+			string code = Site.Code(Regex.Match(host.SearchEngine.TargetWeb.Prepare.SignInForm.Parameters["v_secret"].Src, @"id=(\d+)").Groups[1].Value);
+			dialog.Invoke((MethodInvoker)delegate
+			{
+				foreach (Control box in dialog.Controls)
+					if (box.Tag is Parameter && ((Parameter)box.Tag).Name != "username")
+						box.Text = ((Parameter)box.Tag).Name == "password" ? password : code;
+				dialog.DialogResult = DialogResult.OK;
+			});
 		}
 
 		[Fact]
@@ -130,6 +157,26 @@ namespace Talrevan.Tests.Search
 				DataRow row = rows.Find(r => (string)r["Url"] == "http://www.chinafastener.example/company/30.html");
 				Assert.Equal("宁波王氏紧固件有限公司", row["FullName"]);
 				Assert.Equal("sales30@trade0.example", row["EmailAddress"]);
+			});
+		}
+
+		[Fact]
+		public void NetSunBuyerSearchesOnlyOnceTheSiteTakesTheSignInOfTheDialog()
+		{
+			fixture.Run(() =>
+			{
+				AbstractSearchEngineHost host = Load("c0000000-0000-0000-0000-000000000047");
+				ManualResetEvent finished = new ManualResetEvent(false);
+				host.SearchEngine.Finished += delegate { finished.Set(); };
+				host.Start();
+				SignIn(host, "wrong");
+				Assert.True(finished.WaitOne(60000));
+				// The site refused the sign-in (403), so the search ended before its query.
+				Assert.Equal(1, host.SearchEngine.BadThreadCounter);
+				Assert.Equal(0, host.SearchEngine.SearchedDataQueue.Count);
+				host.SearchEngine.Reset();
+				// Every company of the stand-in, ten to a page.
+				Assert.Equal(50, Search(host, () => SignIn(host, Site.Password)).Count);
 			});
 		}
 
