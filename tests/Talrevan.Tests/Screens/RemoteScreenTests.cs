@@ -1,9 +1,13 @@
 using System;
+using System.Configuration;
+using System.Data;
+using System.Data.SqlClient;
 using System.Net;
 using System.Text;
 using System.Windows.Forms;
 using Talrevan.Business;
 using Talrevan.Business.Security;
+using Microsoft.ApplicationBlocks.Data;
 using Talrevan.Client.ApplicationBase.Gui.Dialogs;
 using Talrevan.Security;
 using Talrevan.Tests.Web;
@@ -45,6 +49,40 @@ namespace Talrevan.Tests.Screens
                     Assert.True(form.SignIn());
                     Assert.Equal("trial", ServiceFactory.CallerCredentials.Name);
                     Assert.True(UserSettings.Instance.IsOnline);
+                }
+            });
+        }
+
+        [Fact]
+        public void LoginActivatesTheNewUserWithItsCodeOnly()
+        {
+            SqlHelper.ExecuteNonQuery(ConfigurationSettings.AppSettings["Talrevan.Server.Data.Sql.SqlDataAccessLogicComponent.ConnectionString"], CommandType.Text,
+                "update users set isactivated = false, password = null where username = @UserName", new SqlParameter("@UserName", "newuser"));
+            server.Run(() =>
+            {
+                ServiceFactory.CallerCredentials = null;
+                using (LoginForm form = new LoginForm())
+                {
+                    form.Show();
+                    form.UserName = "newuser";
+                    form.Password = "新密码";
+                    TextBox code = null;
+                    foreach (Control control in form.Controls)
+                        if (control is TextBox)
+                            code = (TextBox)control;
+                    Assert.False(code.Visible);
+                    bool signedIn = true;
+                    Assert.Equal(1, Modal.Dismissing(() => signedIn = form.SignIn()));
+                    Assert.True(code.Visible);
+
+                    code.Text = "ACT-0000";
+                    Assert.Equal(1, Modal.Dismissing(() => signedIn = form.SignIn()));
+                    Assert.False(signedIn);
+                    Assert.Null(ServiceFactory.CallerCredentials);
+
+                    code.Text = "ACT-1234";
+                    Assert.True(form.SignIn());
+                    Assert.Equal("newuser", ServiceFactory.CallerCredentials.Name);
                 }
             });
         }

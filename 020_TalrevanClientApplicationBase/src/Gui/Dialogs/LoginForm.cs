@@ -55,19 +55,18 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
             ServiceFactory.CallerCredentials = credentials;
             try
             {
-                if (txtActivateCode.Visible && txtActivateCode.Text.Trim().Length > 0)
+                // An account not yet activated is activated with the code and the password typed, then signed in.
+                if (!ServiceInterfaces.Authentication.GetActivateStatus(name))
                 {
+                    lblActivateCode.Visible = txtActivateCode.Visible = true;
+                    if (txtActivateCode.Text.Trim().Length == 0)
+                        throw new UnauthorizedAccessException("该帐号尚未激活，请输入激活码后重新登录！");
                     ServiceInterfaces.Authentication.Activate(name, password, txtActivateCode.Text.Trim());
                 }
                 AuthenticationData data = ServiceInterfaces.Authentication.AuthenticateUser(name, password, organizationCode);
                 if (data == null || data.Tables[0].Rows.Count == 0)
                 {
                     throw new UnauthorizedAccessException("用户名或密码错误！");
-                }
-                if (!ServiceInterfaces.Authentication.GetActivateStatus(name))
-                {
-                    lblActivateCode.Visible = txtActivateCode.Visible = true;
-                    throw new UnauthorizedAccessException("该帐号尚未激活，请输入激活码后重新登录！");
                 }
                 ServiceInterfaces.Authentication.UpdateSignInCounter();
                 // The user's sites fill the source lists of the views opened next.
