@@ -154,7 +154,7 @@ namespace Talrevan.Tests.Web
 			{
 				string text = (string)AppDomain.CurrentDomain.GetData("message");
 				ICommunicationService trial = (ICommunicationService)ServiceFactory.Create(typeof(ICommunicationService), Credentials("trial", "trial"));
-				Assert.Throws<SMSServiceNotRegisteException>(() => trial.SendSMS("13800000000", text));
+				Assert.Equal("您的帐号尚未开通短信服务！", Assert.Throws<SMSServiceNotRegisteException>(() => trial.SendSMS("13800000000", text)).Message);
 				ICommunicationService full = (ICommunicationService)ServiceFactory.Create(typeof(ICommunicationService), Credentials("full", "full"));
 				full.SendSMS("13800000000", text);
 			});

@@ -16,11 +16,17 @@ namespace Talrevan.Business.Application.Exceptions
 	[Serializable]
 	public class SMSServiceNotRegisteException : ApplicationException
 	{
+		public SMSServiceNotRegisteException() : base("您的帐号尚未开通短信服务！")
+		{
+		}
 	}
 
 	[Serializable]
 	public class PhoneCallServiceNotRegisteException : ApplicationException
 	{
+		public PhoneCallServiceNotRegisteException() : base("您的帐号尚未开通电话服务！")
+		{
+		}
 	}
 
 	[Serializable]
