@@ -6,7 +6,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using Npgsql;
 using NpgsqlTypes;
 
@@ -23,6 +26,7 @@ namespace Microsoft.ApplicationBlocks.Data
 	///   the columns of the function's one row; its refcursor columns are the result sets, in order.
 	/// - Result columns get back the exact case of their names (PostgreSQL folds them to lower case) from the
 	///   database's table columncase.
+	/// - A database error reaches the caller as SqlClient's SqlException with the database's message.
 	/// </summary>
 	public sealed class SqlHelper
 	{
@@ -100,6 +104,51 @@ namespace Microsoft.ApplicationBlocks.Data
 		private delegate object Step(NpgsqlCommand command, int affected);
 
 		private static object Run(string connectionString, CommandType commandType, string commandText, SqlParameter[] parameters, Step step)
+		{
+			try
+			{
+				return Execute(connectionString, commandType, commandText, parameters, step);
+			}
+			catch (PostgresException e)
+			{
+				throw DatabaseError.Exception(e.MessageText);
+			}
+		}
+
+		/// <summary>
+		/// SqlException has no public constructor: one with a message is made through its serialization
+		/// contract, this object serializing as a SqlException with that message.
+		/// </summary>
+		[Serializable]
+		private sealed class DatabaseError : ISerializable
+		{
+			private readonly string message;
+
+			private DatabaseError(string message)
+			{
+				this.message = message;
+			}
+
+			public static SqlException Exception(string message)
+			{
+				BinaryFormatter formatter = new BinaryFormatter();
+				using (MemoryStream stream = new MemoryStream())
+				{
+					formatter.Serialize(stream, new DatabaseError(message));
+					stream.Position = 0;
+					return (SqlException)formatter.Deserialize(stream);
+				}
+			}
+
+			public void GetObjectData(SerializationInfo info, StreamingContext context)
+			{
+				new Exception(message).GetObjectData(info, context);
+				info.SetType(typeof(SqlException));
+				info.AddValue("Errors", null);
+			}
+		}
+
+		private static object Execute(string connectionString, CommandType commandType, string commandText, SqlParameter[] parameters, Step step)
 		{
 			using (NpgsqlConnection connection = new NpgsqlConnection(ToNpgsql(connectionString)))
 			{
