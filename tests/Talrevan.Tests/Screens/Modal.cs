@@ -8,9 +8,9 @@ namespace Talrevan.Tests.Screens
     {
         /// <summary>
         /// Runs the action on this thread and closes every window it opens modally (message boxes); returns
-        /// how many were closed.
+        /// how many were closed, their captions added to the list given.
         /// </summary>
-        public static int Dismissing(Action action)
+        public static int Dismissing(Action action, List<string> captions = null)
         {
             // A quit that an earlier Application.Exit (StartUp.Main refusing to start) left in this
             // thread's queue would end the next modal loop at once; an empty modal run takes it.
@@ -34,6 +34,8 @@ namespace Talrevan.Tests.Screens
                         if (!before.Contains(form) && form.Modal)
                         {
                             closed++;
+                            if (captions != null)
+                                captions.Add(form.Text);
                             form.Close();
                         }
                     }

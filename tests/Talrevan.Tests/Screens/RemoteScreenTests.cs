@@ -1,13 +1,17 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
+using System.IO;
 using System.Net;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Talrevan.Business;
 using Talrevan.Business.Security;
 using Microsoft.ApplicationBlocks.Data;
+using Talrevan.Client.ApplicationBase.Gui.Controls.Panel;
 using Talrevan.Client.ApplicationBase.Gui.Dialogs;
 using Talrevan.Security;
 using Talrevan.Tests.Web;
@@ -56,8 +60,10 @@ namespace Talrevan.Tests.Screens
         [Fact]
         public void LoginActivatesTheNewUserWithItsCodeOnly()
         {
-            SqlHelper.ExecuteNonQuery(ConfigurationSettings.AppSettings["Talrevan.Server.Data.Sql.SqlDataAccessLogicComponent.ConnectionString"], CommandType.Text,
-                "update users set isactivated = false, password = null where username = @UserName", new SqlParameter("@UserName", "newuser"));
+            // newuser stays not activated before and after, as the other tests take it.
+            Action reset = () => SqlHelper.ExecuteNonQuery(ConfigurationSettings.AppSettings["Talrevan.Server.Data.Sql.SqlDataAccessLogicComponent.ConnectionString"],
+                CommandType.Text, "update users set isactivated = false, password = null where username = @UserName", new SqlParameter("@UserName", "newuser"));
+            reset();
             server.Run(() =>
             {
                 ServiceFactory.CallerCredentials = null;
@@ -83,6 +89,37 @@ namespace Talrevan.Tests.Screens
                     code.Text = "ACT-1234";
                     Assert.True(form.SignIn());
                     Assert.Equal("newuser", ServiceFactory.CallerCredentials.Name);
+                }
+            });
+            reset();
+        }
+
+        [Fact]
+        public void OneKeySearchShowsTheDatabaseErrorOfItsKeyword()
+        {
+            server.Run(() =>
+            {
+                CallerCredentials credentials = new CallerCredentials();
+                credentials.Name = credentials.Password = "trial";
+                credentials.OrganizationCode = "";
+                ServiceFactory.CallerCredentials = credentials;
+                int count = 0;
+                Assert.Contains("contains", Assert.Throws<SqlException>(() => ServiceInterfaces.Authentication.GetCompanys("Keyword=电子 北京&PageIndex=0", ref count)).Message);
+                // The client's own start, its sign-in dismissed: its services, and its program as the entry
+                // assembly, beside which the panels read their pages.
+                Modal.Dismissing(() => AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Talrevan.Client.StartUp.exe")));
+            });
+            // A body of its own: Mono makes the result list the query reports to as it compiles the body naming it.
+            server.Run(() =>
+            {
+                Assert.NotNull(SearchListPanel.Instance);
+                using (OneKeyPanel panel = new OneKeyPanel())
+                {
+                    panel.Controls.Find("txtKeyword", true)[0].Text = "电子 北京";
+                    List<string> captions = new List<string>();
+                    // The query its start button runs on a worker thread, here on this one.
+                    Modal.Dismissing(() => typeof(OneKeyPanel).GetMethod("Query", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, null), captions);
+                    Assert.Equal(new[] { "查询出错" }, captions);
                 }
             });
         }
