@@ -1,9 +1,17 @@
 using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
 using System.Net;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Talrevan.Business;
 using Talrevan.Business.Security;
+using Microsoft.ApplicationBlocks.Data;
+using Talrevan.Client.ApplicationBase.Gui.Controls.Panel;
 using Talrevan.Client.ApplicationBase.Gui.Dialogs;
 using Talrevan.Security;
 using Talrevan.Tests.Web;
@@ -45,6 +53,73 @@ namespace Talrevan.Tests.Screens
                     Assert.True(form.SignIn());
                     Assert.Equal("trial", ServiceFactory.CallerCredentials.Name);
                     Assert.True(UserSettings.Instance.IsOnline);
+                }
+            });
+        }
+
+        [Fact]
+        public void LoginActivatesTheNewUserWithItsCodeOnly()
+        {
+            // newuser stays not activated before and after, as the other tests take it.
+            Action reset = () => SqlHelper.ExecuteNonQuery(ConfigurationSettings.AppSettings["Talrevan.Server.Data.Sql.SqlDataAccessLogicComponent.ConnectionString"],
+                CommandType.Text, "update users set isactivated = false, password = null where username = @UserName", new SqlParameter("@UserName", "newuser"));
+            reset();
+            server.Run(() =>
+            {
+                ServiceFactory.CallerCredentials = null;
+                using (LoginForm form = new LoginForm())
+                {
+                    form.Show();
+                    form.UserName = "newuser";
+                    form.Password = "新密码";
+                    TextBox code = null;
+                    foreach (Control control in form.Controls)
+                        if (control is TextBox)
+                            code = (TextBox)control;
+                    Assert.False(code.Visible);
+                    bool signedIn = true;
+                    Assert.Equal(1, Modal.Dismissing(() => signedIn = form.SignIn()));
+                    Assert.True(code.Visible);
+
+                    code.Text = "ACT-0000";
+                    Assert.Equal(1, Modal.Dismissing(() => signedIn = form.SignIn()));
+                    Assert.False(signedIn);
+                    Assert.Null(ServiceFactory.CallerCredentials);
+
+                    code.Text = "ACT-1234";
+                    Assert.True(form.SignIn());
+                    Assert.Equal("newuser", ServiceFactory.CallerCredentials.Name);
+                }
+            });
+            reset();
+        }
+
+        [Fact]
+        public void OneKeySearchShowsTheDatabaseErrorOfItsKeyword()
+        {
+            server.Run(() =>
+            {
+                CallerCredentials credentials = new CallerCredentials();
+                credentials.Name = credentials.Password = "trial";
+                credentials.OrganizationCode = "";
+                ServiceFactory.CallerCredentials = credentials;
+                int count = 0;
+                Assert.Contains("contains", Assert.Throws<SqlException>(() => ServiceInterfaces.Authentication.GetCompanys("Keyword=电子 北京&PageIndex=0", ref count)).Message);
+                // The client's own start, its sign-in dismissed: its services, and its program as the entry
+                // assembly, beside which the panels read their pages.
+                Modal.Dismissing(() => AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Talrevan.Client.StartUp.exe")));
+            });
+            // A body of its own: Mono makes the result list the query reports to as it compiles the body naming it.
+            server.Run(() =>
+            {
+                Assert.NotNull(SearchListPanel.Instance);
+                using (OneKeyPanel panel = new OneKeyPanel())
+                {
+                    panel.Controls.Find("txtKeyword", true)[0].Text = "电子 北京";
+                    List<string> captions = new List<string>();
+                    // The query its start button runs on a worker thread, here on this one.
+                    Modal.Dismissing(() => typeof(OneKeyPanel).GetMethod("Query", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, null), captions);
+                    Assert.Equal(new[] { "查询出错" }, captions);
                 }
             });
         }
