@@ -69,7 +69,9 @@ begin
   end if;
   select * into stored from company c where c.fullname = mergecompany.fullname and not c.isdeleted limit 1;
   if not found then
-    insert into company values (coalesce(companyid, gen_random_uuid()), fullname, address, phone, fax, mobilephone,
+    -- a company the user deleted keeps its row (isdeleted), so the one collected again takes a new id
+    insert into company values (case when companyid is null or exists (select from company c
+      where c.companyid = mergecompany.companyid) then gen_random_uuid() else companyid end, fullname, address, phone, fax, mobilephone,
       emailaddress, web, person, artificialperson, industrytype, industrytype1, industrytype2, businesstype,
       businessscope, employeenumber, annualrevenue, membertype, postalcode, province, city, description, url,
       method, postdata, fromweb, category, localtimestamp, localtimestamp, false);
