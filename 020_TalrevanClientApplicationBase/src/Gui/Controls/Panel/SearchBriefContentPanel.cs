@@ -83,12 +83,14 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
             btnStart = new Button();
             btnStart.FlatStyle = FlatStyle.System;
             btnStart.Name = "btnStart";
+            btnStart.Height = 24;  // 23 pixels draw no text with the tab's 12-pixel font under Mono
             btnStart.Text = "开始搜索";
             btnStart.Click +=new EventHandler(btnStart_Click);
 
             btnStop = new Button();
             btnStop.FlatStyle = FlatStyle.System;
             btnStop.Name = "btnStop";
+            btnStop.Height = 24;
             btnStop.Text = "停止搜索";
             // Stop is enabled only between the engine's Starting and Finished events.
             btnStop.Enabled = false;

@@ -413,6 +413,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
 			this.btnCancel.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.btnCancel.Location = new System.Drawing.Point(104, 556);
 			this.btnCancel.Name = "btnCancel";
+			this.btnCancel.Size = new System.Drawing.Size(75, 24);
 			this.btnCancel.TabIndex = 70;
 			this.btnCancel.Text = "停止搜索";
 			this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
@@ -423,6 +424,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
 			this.btnQuery.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.btnQuery.Location = new System.Drawing.Point(8, 556);
 			this.btnQuery.Name = "btnQuery";
+			this.btnQuery.Size = new System.Drawing.Size(75, 24);
 			this.btnQuery.TabIndex = 69;
 			this.btnQuery.Text = "开始搜索";
 			this.btnQuery.Click += new System.EventHandler(this.btnQuery_Click);
