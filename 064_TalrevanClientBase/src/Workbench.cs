@@ -184,7 +184,7 @@ namespace Talrevan.Client.GuiBase.Services
         public DefaultStatusBarService()
         {
             message.AutoSize = StatusBarPanelAutoSize.Spring;
-            progress.Width = 200;
+            progress.AutoSize = StatusBarPanelAutoSize.Contents;
             statusBar.Panels.AddRange(new StatusBarPanel[] { message, progress });
             statusBar.ShowPanels = true;
             statusBar.Dock = DockStyle.Bottom;
