@@ -1,6 +1,8 @@
 using System;
 using System.Windows.Forms;
 using Talrevan.Client.Pattern;
+using Talrevan.Client.Core.AddIns;
+using Talrevan.Client.UI.MagicLibrary.Menus;
 
 namespace Talrevan.Client.ApplicationBase.Gui.Components
 {
@@ -51,9 +53,14 @@ namespace Talrevan.Client.ApplicationBase.Gui.Components
 
         private void EditPanel_DataChanged(object sender, EventArgs e)
         {
-            // Rebuilt so that items whose condition reads the Save.Enable property follow it.
+            // Toolbar and menu are rebuilt so that items whose condition reads the Save.Enable property follow it.
             if (ToolBarPath != null)
                 CreateToolBars();
+            if (MenuPath != null)
+            {
+                m_topMenu.MenuCommands.Clear();
+                m_topMenu.MenuCommands.AddRange((MenuCommand[])AddInTreeSingleton.AddInTree.GetTreeNode(MenuPath).BuildChildItems(this).ToArray(typeof(MenuCommand)));
+            }
         }
     }
 }
