@@ -270,7 +270,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
                         part += "</tr>";
                         content += part;
                         size++;
-                        if (size > maxSize)
+                        if (size >= maxSize)
                         {
                             i = j + 1;
                             if (i == ds.Tables[0].Rows.Count)
@@ -280,7 +280,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
                             break;
                         }
                     }
-                    if (size <= maxSize && currentRecordIndex < recordCounter)
+                    if (size < maxSize && currentRecordIndex < recordCounter)
                     {
                         page++;
                         ds = (DataSet)ServiceInterfaces.Company.GetCompanys(companySubject.Keyword, companySubject.StartDate, companySubject.EndDate, companySubject.Category, companySubject.Province, companySubject.City, companySubject.FromWeb, 100, page,  ref recordCounter);
@@ -387,7 +387,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
                             content = content + part + "\r\n";
 
                         }
-                        if (size > maxSize)
+                        if (size >= maxSize)
                         {
                             i = j + 1;
                             if (i == ds.Tables[0].Rows.Count)
@@ -399,7 +399,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
 
                     }
 
-                    if (size <= maxSize && currentRecordIndex < recordCounter)
+                    if (size < maxSize && currentRecordIndex < recordCounter)
                     {
                         page++;
                         ds = (DataSet)ServiceInterfaces.Company.GetCompanys(companySubject.Keyword, companySubject.StartDate, companySubject.EndDate, companySubject.Category, companySubject.Province, companySubject.City, companySubject.FromWeb, 100, page,  ref recordCounter);

@@ -96,7 +96,8 @@ namespace Talrevan.Client.ApplicationBase.View.WorkbenchWindow
         /// </summary>
         private void uv_Progressing(object sender, EventArgs e)
         {
-            this.dlgProgress.Tip = "正在导出数据:第" + this.uv.CurrentRecordIndex.ToString() + "条共" + this.uv.RecordCounter.ToString() + "条";
+            // Raised on the export thread; the dialog is set on the window's thread (X11 takes no calls from two threads).
+            this.BeginInvoke(new MethodInvoker(delegate { this.dlgProgress.Tip = "正在导出数据:第" + this.uv.CurrentRecordIndex.ToString() + "条共" + this.uv.RecordCounter.ToString() + "条"; }));
         }
 
         /// <summary>
@@ -104,9 +105,12 @@ namespace Talrevan.Client.ApplicationBase.View.WorkbenchWindow
         /// </summary>
         private void uv_Finished(object sender, EventArgs e)
         {
-            this.dlgProgress.Tip = "数据导出完毕！";
-            this.dlgProgress.Visible = false;
-            this.dlgProgress.Close();
+            this.BeginInvoke(new MethodInvoker(delegate
+            {
+                this.dlgProgress.Tip = "数据导出完毕！";
+                this.dlgProgress.Visible = false;
+                this.dlgProgress.Close();
+            }));
         }
 
         private void lblCommandNew_Click(object sender, EventArgs e)
@@ -123,15 +127,15 @@ namespace Talrevan.Client.ApplicationBase.View.WorkbenchWindow
             uv.MaxSize = dlg.MaxSize;
             uv.Progressing += new EventHandler(uv_Progressing);
             uv.Finished += new EventHandler(uv_Finished);
-            // The export runs on a separate thread so the form stays responsive. uv and
-            // dlgProgress are replaced on every export.
-            Thread wthread = new Thread(new ThreadStart(uv.Export));
-            wthread.Start();
             dlgProgress = new ExportProgressDialog();
             // The progress dialog is owned by the workbench form so it stays above it.
             this.dlgProgress.Owner = (Form)WorkbenchSingleton.Workbench;
             this.dlgProgress.Closed += new EventHandler(dlgProgress_Closed);
             this.dlgProgress.Show();
+            // The export runs on a separate thread so the form stays responsive. uv and
+            // dlgProgress are replaced on every export.
+            Thread wthread = new Thread(new ThreadStart(uv.Export));
+            wthread.Start();
         }
 
         void dlgProgress_Closed(object sender, EventArgs e)
