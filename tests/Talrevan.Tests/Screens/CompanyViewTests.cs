@@ -1,15 +1,19 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Talrevan.Business;
 using Talrevan.Client.ApplicationBase.Business;
 using Talrevan.Client.ApplicationBase.Gui.Dialogs;
 using Talrevan.Client.ApplicationBase.Gui.Controls.ListView;
+using Talrevan.Client.ApplicationBase.View.WorkbenchWindow;
 using Talrevan.Client.Core.AddIns;
 using Talrevan.Client.Core.Services;
 using Talrevan.Client.Pattern;
+using Talrevan.Client.UI.MagicLibrary.Menus;
 using Talrevan.Tests.Server;
 using Xunit;
 
@@ -28,11 +32,12 @@ namespace Talrevan.Tests.Screens
             return (CompanySubject)SubjectManager.Subjects.GetSubject(typeof(CompanySubject));
         }
 
+        /// <summary>The control bound to the field, or else the one showing that text.</summary>
         private static Control FindField(Control parent, string field)
         {
             foreach (Control control in parent.Controls)
             {
-                Control found = field.Equals(control.Tag) ? control : FindField(control, field);
+                Control found = field.Equals(control.Tag) || field == control.Text ? control : FindField(control, field);
                 if (found != null)
                     return found;
             }
@@ -53,6 +58,7 @@ namespace Talrevan.Tests.Screens
                 dialog.LoadData(id);
                 Assert.Equal("联系人", FindField(dialog, "Person").Text);
                 FindField(dialog, "Phone").Text = "0571-87654321";
+                Assert.True(dialog.Controls.OfType<MenuControl>().Single().MenuCommands[0].MenuCommands[0].Enabled);
                 dialog.SaveAndExit();
                 Assert.Equal(DialogResult.OK, dialog.DialogResult);
             }
@@ -90,6 +96,53 @@ namespace Talrevan.Tests.Screens
             File.Delete(file);
             Array.Sort(lines, StringComparer.Ordinal);
             Assert.Equal(new[] { key + "公司1\t0571-0001", key + "公司2\t0571-0002" }, lines);
+        }
+
+        [Fact]
+        public void ExportThroughTheCompanyWindowEndsWithFilesOfTheChosenSize()
+        {
+            string key = "分批" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Subject().Keyword = key;
+            Subject().Reset();
+            TargetWebDataCacher.Instance.Synchronize();
+            string file = Path.Combine(Path.GetTempPath(), key + ".txt");
+            using (new ScreenTests())
+            using (Form form = new Form())
+            {
+                CompanyWorkbenchWindow window = null;
+                // the trial notice as the list loads, the export dialog, then the offer to open the folder of the two files
+                Assert.Equal(3, Modal.Dismissing(delegate
+                {
+                    window = new CompanyWorkbenchWindow();
+                    form.Controls.Add(window);
+                    form.Show();
+                    // added once the window shows an empty list: a shown company page is encoded through Mono's
+                    // System.Web, which swaps this test host's configuration for its own
+                    for (int i = 1; i <= 25; i++)
+                        ServiceInterfaces.Company.Merge(ServerContext.NewCompany(key + "公司" + i, "联系人", "浙江"));
+                    typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(FindField(window, "导出"), new object[] { EventArgs.Empty });
+                    for (DateTime end = DateTime.Now.AddSeconds(60); Application.OpenForms.OfType<ExportProgressDialog>().Any() && DateTime.Now < end; )
+                        Application.DoEvents();
+                }, delegate(Form dialog)
+                {
+                    ExportDialog export = dialog as ExportDialog;
+                    if (export == null)
+                        return;
+                    foreach (ListViewItem item in export.ListView.Items)
+                        item.Checked = ((DataRow)item.Tag)["Field"].ToString() == "FullName";
+                    export.File = file;
+                    export.MaxSize = 20;
+                    export.AcceptButton.PerformClick();
+                }));
+                Assert.Empty(Application.OpenForms.OfType<ExportProgressDialog>());
+                window.DetailPanel.Subject = null;  // shows no company page of the later tests' records (see above)
+            }
+            string[] first = File.ReadAllLines(file.Replace(".txt", "_1.txt"), Encoding.Default);
+            string[] second = File.ReadAllLines(file.Replace(".txt", "_2.txt"), Encoding.Default);
+            File.Delete(file.Replace(".txt", "_1.txt"));
+            File.Delete(file.Replace(".txt", "_2.txt"));
+            Assert.Equal(new[] { 20, 5 }, new[] { first.Length, second.Length });
+            Assert.Equal(25, first.Concat(second).Distinct().Count(name => name.StartsWith(key + "公司")));
         }
 
         [Fact]

@@ -8,9 +8,9 @@ namespace Talrevan.Tests.Screens
     {
         /// <summary>
         /// Runs the action on this thread and closes every window it opens modally (message boxes); returns
-        /// how many were closed.
+        /// how many were closed. answer first sees each such window; one it gives a DialogResult stays to end itself.
         /// </summary>
-        public static int Dismissing(Action action)
+        public static int Dismissing(Action action, Action<Form> answer = null)
         {
             // A quit that an earlier Application.Exit (StartUp.Main refusing to start) left in this
             // thread's queue would end the next modal loop at once; an empty modal run takes it.
@@ -34,7 +34,10 @@ namespace Talrevan.Tests.Screens
                         if (!before.Contains(form) && form.Modal)
                         {
                             closed++;
-                            form.Close();
+                            if (answer != null)
+                                answer(form);
+                            if (form.DialogResult == DialogResult.None)
+                                form.Close();
                         }
                     }
                 };

@@ -30,6 +30,8 @@ namespace Talrevan.Tests.Screens
                 ServiceManager.Services.AddService(new MessageService());
             if (ServiceManager.Services.GetService(typeof(ResourceService)) == null)
                 ServiceManager.Services.AddService(new ResourceService());
+            if (ServiceManager.Services.GetService(typeof(StringParserService)) == null)
+                ServiceManager.Services.AddService(new StringParserService());
             properties = (PropertyService)ServiceManager.Services.GetService(typeof(PropertyService));
             AddInTreeSingleton.AddInTree = new AddInTree(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Talrevan.Client.addin"));
         }

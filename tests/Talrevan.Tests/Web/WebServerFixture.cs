@@ -117,7 +117,8 @@ namespace Talrevan.Tests.Web
 			foreach (Process process in new Process[] { host, gateway })
 				if (!process.HasExited)
 					process.Kill();
-			AppDomain.Unload(client);
+			// The client domain stays loaded: its Windows Forms set Xlib's process-wide error handler, which
+			// after an unload points into freed code, and the next X error ends the test host.
 		}
 	}
 
