@@ -111,7 +111,7 @@ namespace Talrevan.Client.UI.MagicLibrary.Menus
         private void Watch(MenuCommand command)
         {
             command.MouseEnter += delegate { if (Selected != null) Selected(command); };
-            command.MouseLeave += delegate { if (Deselected != null) Deselected(command); };
+            command.MouseLeave += delegate { if (Deselected != null && !IsDisposed) Deselected(command); };  // the mouse leaves an item also after its command closed the form
             foreach (ToolStripItem item in command.DropDownItems)
                 if (item is MenuCommand)
                     Watch((MenuCommand)item);
