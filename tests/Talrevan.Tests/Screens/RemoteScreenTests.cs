@@ -118,7 +118,7 @@ namespace Talrevan.Tests.Screens
                     panel.Controls.Find("txtKeyword", true)[0].Text = "电子 北京";
                     List<string> captions = new List<string>();
                     // The query its start button runs on a worker thread, here on this one.
-                    Modal.Dismissing(() => typeof(OneKeyPanel).GetMethod("Query", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, null), captions);
+                    Modal.Dismissing(() => typeof(OneKeyPanel).GetMethod("Query", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, null), form => captions.Add(form.Text));
                     Assert.Equal(new[] { "查询出错" }, captions);
                 }
             });
