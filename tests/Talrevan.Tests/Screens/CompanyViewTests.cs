@@ -110,7 +110,7 @@ namespace Talrevan.Tests.Screens
             using (Form form = new Form())
             {
                 CompanyWorkbenchWindow window = null;
-                // the trial notice as the list loads, the export dialog, then the offer to open the folder of the two files
+                // the trial notice as the list loads, the export dialog, then the offer to open the folder of the four files
                 Assert.Equal(3, Modal.Dismissing(delegate
                 {
                     window = new CompanyWorkbenchWindow();
@@ -118,7 +118,7 @@ namespace Talrevan.Tests.Screens
                     form.Show();
                     // added once the window shows an empty list: a shown company page is encoded through Mono's
                     // System.Web, which swaps this test host's configuration for its own
-                    for (int i = 1; i <= 25; i++)
+                    for (int i = 1; i <= 130; i++)
                         ServiceInterfaces.Company.Merge(ServerContext.NewCompany(key + "公司" + i, "联系人", "浙江"));
                     typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(FindField(window, "导出"), new object[] { EventArgs.Empty });
                     for (DateTime end = DateTime.Now.AddSeconds(60); Application.OpenForms.OfType<ExportProgressDialog>().Any() && DateTime.Now < end; )
@@ -131,18 +131,17 @@ namespace Talrevan.Tests.Screens
                     foreach (ListViewItem item in export.ListView.Items)
                         item.Checked = ((DataRow)item.Tag)["Field"].ToString() == "FullName";
                     export.File = file;
-                    export.MaxSize = 20;
+                    export.MaxSize = 40;  // files that end within the list's pages of 100
                     export.AcceptButton.PerformClick();
                 }));
                 Assert.Empty(Application.OpenForms.OfType<ExportProgressDialog>());
                 window.DetailPanel.Subject = null;  // shows no company page of the later tests' records (see above)
             }
-            string[] first = File.ReadAllLines(file.Replace(".txt", "_1.txt"), Encoding.Default);
-            string[] second = File.ReadAllLines(file.Replace(".txt", "_2.txt"), Encoding.Default);
-            File.Delete(file.Replace(".txt", "_1.txt"));
-            File.Delete(file.Replace(".txt", "_2.txt"));
-            Assert.Equal(new[] { 20, 5 }, new[] { first.Length, second.Length });
-            Assert.Equal(25, first.Concat(second).Distinct().Count(name => name.StartsWith(key + "公司")));
+            string[][] files = Enumerable.Range(1, 4).Select(n => File.ReadAllLines(file.Replace(".txt", "_" + n + ".txt"), Encoding.Default)).ToArray();
+            for (int n = 1; n <= 4; n++)
+                File.Delete(file.Replace(".txt", "_" + n + ".txt"));
+            Assert.Equal(new[] { 40, 40, 40, 10 }, files.Select(lines => lines.Length));
+            Assert.Equal(130, files.SelectMany(lines => lines).Distinct().Count(name => name.StartsWith(key + "公司")));
         }
 
         [Fact]

@@ -284,6 +284,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
                     {
                         page++;
                         ds = (DataSet)ServiceInterfaces.Company.GetCompanys(companySubject.Keyword, companySubject.StartDate, companySubject.EndDate, companySubject.Category, companySubject.Province, companySubject.City, companySubject.FromWeb, 100, page,  ref recordCounter);
+                        i = 0;
                         if (ds.Tables[0].Rows.Count == 0)
                         {
                             // An empty page stops filling this file. The rows already collected
@@ -291,7 +292,8 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
                             break;
                         }
                     }
-                    else page++;
+                    // the next page only once this one is used up (i back at 0)
+                    else if (i == 0) page++;
                 }
 
                 string actFile = string.Empty;
@@ -403,10 +405,12 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
                     {
                         page++;
                         ds = (DataSet)ServiceInterfaces.Company.GetCompanys(companySubject.Keyword, companySubject.StartDate, companySubject.EndDate, companySubject.Category, companySubject.Province, companySubject.City, companySubject.FromWeb, 100, page,  ref recordCounter);
+                        i = 0;
                         if (ds.Tables[0].Rows.Count == 0)
                             break;
                     }
-                    else page++;
+                    // the next page only once this one is used up (i back at 0)
+                    else if (i == 0) page++;
                 }
 
                 string actFile = string.Empty;
