@@ -94,7 +94,7 @@ namespace Talrevan.SearchEngine.Core
 
         /// <summary>
         /// One row per parameter of the current condition: a text box for typed values, else a list of its
-        /// options headed by "全部" (all of them).
+        /// options, headed by "全部" (all of them) where there are several.
         /// </summary>
         protected void CreateConditionPanel()
         {
@@ -124,7 +124,8 @@ namespace Talrevan.SearchEngine.Core
                 {
                     ComboBox combo = new ComboBox();
                     combo.DropDownStyle = ComboBoxStyle.DropDownList;
-                    combo.Items.Add("全部");
+                    if (parameter.Options.Count > 1)
+                        combo.Items.Add("全部");
                     foreach (Option option in parameter.Options)
                         combo.Items.Add(option.Text);
                     combo.Tag = parameter;

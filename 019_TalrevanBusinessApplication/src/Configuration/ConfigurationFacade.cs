@@ -29,13 +29,13 @@ namespace Talrevan.Business.Configuration
 		{
 			DataRow user = GetUser(userName);
 			if (user == null || !(user["Password"] is string) || (string)user["Password"] != Hash(password))
-				throw new UnauthorizedAccessException("Wrong user name or password.");
+				throw new UnauthorizedAccessException("用户名或密码错误！");
 			if (!(bool)user["IsActivated"])
-				throw new UnauthorizedAccessException("The account is not activated.");
+				throw new UnauthorizedAccessException("该帐号尚未激活！");
 			if ((bool)user["IsLocked"])
-				throw new UnauthorizedAccessException("The account is locked.");
+				throw new UnauthorizedAccessException("该帐号已被锁定！");
 			if ((bool)user["IsProhibited"])
-				throw new UnauthorizedAccessException("The account is prohibited.");
+				throw new UnauthorizedAccessException("该帐号已被禁用！");
 			return ToAuthenticationData(user);
 		}
 
@@ -45,10 +45,14 @@ namespace Talrevan.Business.Configuration
 			return user == null ? new AuthenticationData() : ToAuthenticationData(user);
 		}
 
+		/// <summary>
+		/// False only for an account that waits for its activation code; a name that doesn't exist has
+		/// nothing to activate, and its sign-in is refused like a wrong password.
+		/// </summary>
 		public bool GetActivateStatus(string userName)
 		{
 			DataRow user = GetUser(userName);
-			return user != null && (bool)user["IsActivated"];
+			return user == null || (bool)user["IsActivated"];
 		}
 
 		/// <summary>
@@ -59,7 +63,7 @@ namespace Talrevan.Business.Configuration
 		{
 			DataRow user = GetUser(userName);
 			if (user == null || (bool)user["IsActivated"] || !(user["ActivateCode"] is string) || (string)user["ActivateCode"] != activateCode)
-				throw new UnauthorizedAccessException("Wrong user name or activation code.");
+				throw new UnauthorizedAccessException("用户名或激活码错误！");
 			UserDalc.ActivateUser(userName, Hash(newPassword));
 		}
 

@@ -70,14 +70,20 @@ namespace Talrevan.Tests.Screens
                 using (LoginForm form = new LoginForm())
                 {
                     form.Show();
-                    form.UserName = "newuser";
-                    form.Password = "新密码";
                     TextBox code = null;
                     foreach (Control control in form.Controls)
                         if (control is TextBox)
                             code = (TextBox)control;
-                    Assert.False(code.Visible);
+                    // A name that doesn't exist is refused like a wrong password, with no code asked.
+                    form.UserName = "trialx";
+                    form.Password = "trial";
                     bool signedIn = true;
+                    Assert.Equal(1, Modal.Dismissing(() => signedIn = form.SignIn()));
+                    Assert.False(signedIn);
+                    Assert.False(code.Visible);
+
+                    form.UserName = "newuser";
+                    form.Password = "新密码";
                     Assert.Equal(1, Modal.Dismissing(() => signedIn = form.SignIn()));
                     Assert.True(code.Visible);
 

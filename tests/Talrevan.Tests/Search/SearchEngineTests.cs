@@ -160,13 +160,32 @@ namespace Talrevan.Tests.Search
 			});
 		}
 
+		/// <summary>The choices of the condition panel's lists, as the client shows them.</summary>
+		private static List<string> Choices(AbstractSearchEngineHost host)
+		{
+			List<string> choices = new List<string>();
+			foreach (Control control in host.GetPanel().Controls[0].Controls)
+				if (control is ComboBox)
+					foreach (object item in ((ComboBox)control).Items)
+						choices.Add((string)item);
+			return choices;
+		}
+
 		[Fact]
 		public void AnEngineOnItsOwnHostPagesByItsCatalogAddressAndRewritesTheWebAddress()
 		{
 			fixture.Run(() =>
 			{
+				// Each list shows 全部 once: heading several choices, where it searches each of them, or as a
+				// site's only choice (Alibaba's four lists). ChaQY's 全部 goes through its ten trades, the whole site.
+				Assert.Equal(new[] { "全部", "全部", "全部", "全部" }, Choices(Load("c0000000-0000-0000-0000-000000000027")));
+				AbstractSearchEngineHost chaQY = Load("c0000000-0000-0000-0000-000000000002");
+				Assert.Single(Choices(chaQY), "全部");
+				Assert.Equal(50, Search(chaQY).Count);
 				// Part 046, whose code names its site's host: the stand-in answers it through the server setting.
-				List<DataRow> rows = Search(Load("c0000000-0000-0000-0000-000000000046"));
+				AbstractSearchEngineHost host = Load("c0000000-0000-0000-0000-000000000046");
+				Assert.Equal(new[] { "全部", "食品", "机械" }, Choices(host));
+				List<DataRow> rows = Search(host);
 				// Five companies in each of the two categories, each read with its showroom page.
 				Assert.Equal(10, rows.Count);
 				DataRow row = rows.Find(r => ((string)r["Url"]).EndsWith("/showroom/s16/companyinfo/16.html"));

@@ -53,11 +53,14 @@ namespace Talrevan.Tests.Web
 				Assert.Equal(1, user["UserType"]);
 				Assert.False(user.Table.Columns.Contains("Password"));
 
-				Assert.Throws<UnauthorizedAccessException>(() => ServiceInterfaces.Authentication.AuthenticateUser("trial", "wrong", ""));
-				Assert.Throws<UnauthorizedAccessException>(() => ServiceInterfaces.Authentication.AuthenticateUser("nobody", "trial", ""));
-				Assert.Throws<UnauthorizedAccessException>(() => ServiceInterfaces.Authentication.AuthenticateUser("locked", "locked", ""));
+				// The refusals reach the sign-in dialog in the user's language; a name that doesn't exist is a
+				// wrong one, with nothing to activate.
+				Assert.Equal("用户名或密码错误！", Assert.Throws<UnauthorizedAccessException>(() => ServiceInterfaces.Authentication.AuthenticateUser("trial", "wrong", "")).Message);
+				Assert.Equal("用户名或密码错误！", Assert.Throws<UnauthorizedAccessException>(() => ServiceInterfaces.Authentication.AuthenticateUser("nobody", "trial", "")).Message);
+				Assert.Equal("该帐号已被锁定！", Assert.Throws<UnauthorizedAccessException>(() => ServiceInterfaces.Authentication.AuthenticateUser("locked", "locked", "")).Message);
+				Assert.True(ServiceInterfaces.Authentication.GetActivateStatus("nobody"));
 				Assert.False(ServiceInterfaces.Authentication.GetActivateStatus("newuser"));
-				Assert.Throws<UnauthorizedAccessException>(() => ServiceInterfaces.Authentication.Activate("newuser", "secret", "WRONG"));
+				Assert.Equal("用户名或激活码错误！", Assert.Throws<UnauthorizedAccessException>(() => ServiceInterfaces.Authentication.Activate("newuser", "secret", "WRONG")).Message);
 
 				// Every other call signs in with the header the adapter sends.
 				SignIn("trial", "wrong");
