@@ -361,19 +361,23 @@ namespace Talrevan.Client.UI.Controls {
 
         /// <summary>
         /// The value must be a PageableSubject, or the cast throws InvalidCastException. Assigning
-        /// null passes the reference check and then fails when UpdateControls dereferences
-        /// m_subject.
+        /// null detaches the control from its subject and leaves the label and buttons as they are.
         /// </summary>
         public Talrevan.Client.Pattern.ISubject Subject {
             get { return this.m_subject; }
             set {
                 if( (object)value != (object)this.m_subject) {
+                    if( this.m_subject != null ) {
+                        this.m_subject.PageIndexChanged -= new EventHandler(m_subject_PageIndexChanged);
+                        this.m_subject.PositionChanged  -= new EventHandler(m_subject_PositionChanged);
+                    }
                     this.m_subject = (Talrevan.Client.Pattern.PageableSubject)value;
+                    if( this.m_subject == null )
+                        return;
                     
                     // Only the event matching the current NavigationType is subscribed. Changing
                     // NavigationType later does not move the subscription, so set NavigationType
-                    // before Subject. Handlers on a replaced subject are never removed, and that
-                    // subject keeps raising into this control.
+                    // before Subject. The replaced subject's handlers are removed above.
                     this.UpdateControls();
                     if( m_navigationType == NavigationTypeEnum.Page )
                         this.m_subject.PageIndexChanged += new EventHandler(m_subject_PageIndexChanged);

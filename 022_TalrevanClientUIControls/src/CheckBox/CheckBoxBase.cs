@@ -18,9 +18,11 @@ namespace Talrevan.Client.UI.Controls.CheckBox
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
 			base.OnKeyDown(e);
-			// Any key press toggles the check state, including Tab and arrow keys; the event is
-			// still passed on to base first.
-			this.Checked = !(this.Checked);
+			// Any key press but Space toggles the check state, including Tab and arrow keys; the
+			// event is still passed on to base first. Space is left to the base, which toggles on
+			// key-up.
+			if (e.KeyCode != Keys.Space)
+				this.Checked = !(this.Checked);
 		}
 	}
 }

@@ -92,7 +92,7 @@ namespace Talrevan.Client.UI.Controls.CheckBox
 			Rectangle tRect = new Rectangle(cRect.Left, cRect.Top, 13, cRect.Height);
 
 			Graphics gr = this.CreateGraphics();
-			gr.FillRectangle(new SolidBrush(this.BackColor),tRect);
+			using (SolidBrush backBrush = new SolidBrush(this.BackColor)) gr.FillRectangle(backBrush,tRect);
 
 			// With height 18 and box size 9: (18 - 9) / 2 - 1 = 3 by integer division, so the box
 			// top sits at y = 3.
@@ -139,12 +139,13 @@ namespace Talrevan.Client.UI.Controls.CheckBox
 				
 				if (this.Enabled)
 					if (!isHover)
-						gr.FillRectangle(new SolidBrush(this.BackColor), innerBoxRect);
+						using (SolidBrush backBrush = new SolidBrush(this.BackColor)) gr.FillRectangle(backBrush, innerBoxRect);
 					else
-						gr.FillRectangle(new SolidBrush(SystemColors.Window), innerBoxRect);
+						gr.FillRectangle(SystemBrushes.Window, innerBoxRect);
 				else
-					gr.FillRectangle(new SolidBrush(SystemColors.Control), innerBoxRect);
+					gr.FillRectangle(SystemBrushes.Control, innerBoxRect);
 			}
+			gr.Dispose();
 		}
 
 		protected override void WndProc (ref Message m)

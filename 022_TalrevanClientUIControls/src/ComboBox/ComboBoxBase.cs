@@ -126,6 +126,8 @@ namespace Talrevan.Client.UI.Controls.ComboBox
 				GraphicsUnit gu = GraphicsUnit.Pixel;
 				RectangleF srcBounds = img.GetBounds(ref gu);
 				g.DrawImage(img, innerBoxRect, (int)srcBounds.Left, (int)srcBounds.Top, (int)srcBounds.Width, (int)srcBounds.Height, gu);
+				img.Dispose();
+				g.Dispose();
 			}
 		}
 

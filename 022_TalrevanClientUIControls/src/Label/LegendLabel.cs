@@ -247,8 +247,8 @@ namespace Talrevan.Client.UI.Controls.Label
 		{
 			Graphics drawingSurface;
 			StringFormat stringFormat;
-			drawingSurface = Graphics.FromHwnd(this.m_label.Handle);
-			stringFormat = new StringFormat(StringFormat.GenericTypographic);
+			using (drawingSurface = Graphics.FromHwnd(this.m_label.Handle))
+			using (stringFormat = new StringFormat(StringFormat.GenericTypographic))
 			return (int)drawingSurface.MeasureString(this.m_label.Text,m_label.Font, 500, stringFormat).Width;
 		}
 		/// <summary>

@@ -273,10 +273,10 @@ namespace Talrevan.Client.UI.Controls.Miscellaneous
 			Brush brush4 = new LinearGradientBrush(clearPoint, Color2, Color1, 0.0f, true);
 
 			// paint them.
-			graphics_.FillRectangle(new SolidBrush(Color1), left);
+			using (Brush solid = new SolidBrush(Color1)) graphics_.FillRectangle(solid, left);
 			graphics_.FillRectangle(brush1, point1);
 			graphics_.FillRectangle(brush2, point2);
-			graphics_.FillRectangle(new SolidBrush(Color1), point3);
+			using (Brush solid = new SolidBrush(Color1)) graphics_.FillRectangle(solid, point3);
 
 			if (leftEnabled)
 				graphics_.FillRectangle(brush4, clearPoint);
@@ -330,11 +330,13 @@ namespace Talrevan.Client.UI.Controls.Miscellaneous
 
 		protected override void Dispose( bool disposing )
 		{
-			if( disposing && components != null )
+			if( disposing )
 			{
-				graphics_.Dispose();
 				timer_.Stop();
-				components.Dispose();
+				if( graphics_ != null )
+					graphics_.Dispose();
+				if( components != null )
+					components.Dispose();
 			}
 			
 			base.Dispose( disposing );

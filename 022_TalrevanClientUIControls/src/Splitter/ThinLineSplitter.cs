@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -34,7 +35,7 @@ namespace Talrevan.Client.UI.Controls.Splitter
                 {
                     using (Pen penDark = new Pen(Color.FromArgb(240, 240, 240)))
                     {
-                        pe.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(240, 240, 240)), 0, 0, this.Width, this.Height);
+                        using (SolidBrush backBrush = new SolidBrush(Color.FromArgb(240, 240, 240))) pe.Graphics.FillRectangle(backBrush, 0, 0, this.Width, this.Height);
 
                         // Lines run from y = 6 to Height - 33; with Height 200 they end at 167,
                         // under the top handle (y 6..15) and the bottom handle (from y 161).
@@ -48,8 +49,10 @@ namespace Talrevan.Client.UI.Controls.Splitter
 
                         // Resource names must match the embedded file's namespace path and file
                         // name exactly.
-                        Image topMyImage = Image.FromStream(Assembly.GetAssembly(typeof(ThinLineSplitter)).GetManifestResourceStream("Talrevan.Client.UI.Controls.Resources.topsplitterHandler.gif"));
-                        Image buttomMyImage = Image.FromStream(Assembly.GetAssembly(typeof(ThinLineSplitter)).GetManifestResourceStream("Talrevan.Client.UI.Controls.Resources.bottomsplitterHandler.gif"));
+                        Stream topStream = Assembly.GetAssembly(typeof(ThinLineSplitter)).GetManifestResourceStream("Talrevan.Client.UI.Controls.Resources.topsplitterHandler.gif");
+                        Stream buttomStream = Assembly.GetAssembly(typeof(ThinLineSplitter)).GetManifestResourceStream("Talrevan.Client.UI.Controls.Resources.bottomsplitterHandler.gif");
+                        Image topMyImage = Image.FromStream(topStream);
+                        Image buttomMyImage = Image.FromStream(buttomStream);
 
                         GraphicsUnit unitSource = GraphicsUnit.Pixel;
 
@@ -67,6 +70,7 @@ namespace Talrevan.Client.UI.Controls.Splitter
                         // bottom edge; with Height 200 it covers y 161..201.
                         rectDest = new Rectangle(rectDestX, this.Height - 39, 4, 41);
                         pe.Graphics.DrawImage(buttomMyImage, rectDest, (int)rectF.Left, (int)rectF.Top, (int)rectF.Width, (int)rectF.Height, unitSource);
+                        topMyImage.Dispose(); buttomMyImage.Dispose(); topStream.Dispose(); buttomStream.Dispose();
                     }
                 }
             }

@@ -30,7 +30,7 @@ namespace Talrevan.Client.UI.Controls.Tab
 
         /// <summary>
         /// The gradient brushes are rebuilt on every paint because their end points come from the
-        /// current tab and page rectangles.
+        /// current tab and page rectangles, and disposed once that paint has used them.
         /// </summary>
         private LinearGradientBrush bottomShadow;
 
@@ -360,6 +360,7 @@ namespace Talrevan.Client.UI.Controls.Tab
                     // A _shadowGap-sized corner square at the right end of the strip shadow, with
                     // a diagonal fade from the darker extraColor.
                     e.Graphics.FillRectangle(bottomRightShadow, _tabsAreaRect.Right - _shadowGap, _tabsAreaRect.Top + 3, _shadowGap, _shadowGap);
+                    bottomShadow.Dispose(); rightShadow.Dispose(); bottomRightShadow.Dispose();
                 }
                 else if (HideTabsModes.HideAlways == HideTabsMode)
                 {
@@ -378,6 +379,7 @@ namespace Talrevan.Client.UI.Controls.Tab
                     // 绘制一个右边下方阴影
                     bottomRightShadow = new LinearGradientBrush(new Point(_pageAreaRect.Right - _shadowGap, _pageAreaRect.Bottom - 10), new Point(_pageAreaRect.Right, _pageAreaRect.Bottom), extraColor, lightColor);
                     e.Graphics.FillRectangle(bottomRightShadow, _pageAreaRect.Right - _shadowGap, _pageAreaRect.Bottom - _shadowGap, _shadowGap, _shadowGap);
+                    bottomShadow.Dispose(); rightShadow.Dispose(); bottomRightShadow.Dispose();
                 }
             }
 
@@ -442,7 +444,7 @@ namespace Talrevan.Client.UI.Controls.Tab
                         }
                         else//if this IS the first tab
                         {
-                            g.DrawLine(new Pen(tabPageBackColor), rectPage.Left, rectPage.Top, rectPage.Left, rectPage.Bottom - 1);
+                            g.DrawLine(penLight, rectPage.Left, rectPage.Top, rectPage.Left, rectPage.Bottom - 1);
                         }
 
                         //Draw Bottom shadow
@@ -473,7 +475,7 @@ namespace Talrevan.Client.UI.Controls.Tab
                         }
                         else
                         {
-                            g.DrawLine(new Pen(tabPageBackColor), rectPage.Right, rectPage.Top, rectPage.Right, rectPage.Bottom - 1);
+                            g.DrawLine(penLight, rectPage.Right, rectPage.Top, rectPage.Right, rectPage.Bottom - 1);
                         }
 
                         // Paints over the line just above the selected tab with the face colour.
@@ -520,9 +522,10 @@ namespace Talrevan.Client.UI.Controls.Tab
                         }
                         else
                         {
-                            g.DrawLine(new Pen(tabPageBackColor), rectPage.Right, rectPage.Top + 1, rectPage.Right, rectPage.Bottom - 1);
+                            g.DrawLine(penLight, rectPage.Right, rectPage.Top + 1, rectPage.Right, rectPage.Bottom - 1);
                         }
                     }
+                    bottomShadow.Dispose(); selectedBottomShadow.Dispose(); rightShadow.Dispose(); bottomRightShadow.Dispose();
                 }
             }
         }

@@ -16,7 +16,7 @@ namespace Talrevan.Client.UI.Controls.ListView.Sorting
 
 			int result = HandleEmptyStrings(left, right, sortOrder);
 
-			if(result != 0)
+			if(result != 0 || left.Text == string.Empty)
 			{
 				return result;
 			}

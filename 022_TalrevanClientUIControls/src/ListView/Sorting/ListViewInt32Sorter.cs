@@ -16,7 +16,7 @@ namespace Talrevan.Client.UI.Controls.ListView.Sorting
 
 			int result = HandleEmptyStrings(left, right, sortOrder);
 
-			if(result != 0)
+			if(result != 0 || left.Text == string.Empty)
 			{
 				return result;
 			}
@@ -28,12 +28,12 @@ namespace Talrevan.Client.UI.Controls.ListView.Sorting
 													NumberStyles.AllowDecimalPoint | 
 													NumberStyles.AllowThousands | 
 													NumberStyles.AllowLeadingSign | 
-													NumberStyles.AllowTrailingSign) - Int32.Parse(right.Text, NumberStyles.AllowLeadingWhite | 
+													NumberStyles.AllowTrailingSign).CompareTo(Int32.Parse(right.Text, NumberStyles.AllowLeadingWhite | 
 																																																NumberStyles.AllowTrailingWhite | 
 																																																NumberStyles.AllowDecimalPoint | 
 																																																NumberStyles.AllowThousands | 
 																																																NumberStyles.AllowLeadingSign | 
-																																																NumberStyles.AllowTrailingSign);
+																																																NumberStyles.AllowTrailingSign));
 			// Negating the result reverses the order for descending sorts. Empty cells were
 			// already placed by HandleEmptyStrings.
 			if(sortOrder == SortOrder.Descending)

@@ -30,11 +30,15 @@ namespace Talrevan.Client.UI.Controls.ListView.Sorting
 
 		/// <summary>
 		/// In ascending order an empty left sorts first. In descending order it sorts last. When
-		/// both are empty the left check wins, so the result is never 0. Returns 0 only when
-		/// neither side is empty.
+		/// both are empty they sort equal, so callers return the result for an empty left unparsed.
+		/// Otherwise returns 0 only when neither side is empty.
 		/// </summary>
 		protected int HandleEmptyStrings(ListViewItem.ListViewSubItem left, ListViewItem.ListViewSubItem right, SortOrder sortOrder)
 		{
+			if(left.Text == string.Empty && right.Text == string.Empty)
+			{
+				return 0;
+			}
 			if(sortOrder == SortOrder.Ascending)
 			{
 				if(left.Text == string.Empty)
