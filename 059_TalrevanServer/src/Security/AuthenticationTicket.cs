@@ -5,8 +5,9 @@ namespace Talrevan.Server.Security
 	[Serializable]
 	public class AuthenticationTicket
 	{
-		private static string KEY="CHANGEME";
-		private static string VECTOR="CHANGEIV";
+		// DES key and vector, 8 characters each, from the server's settings (web.config).
+		private static string KEY=System.Configuration.ConfigurationSettings.AppSettings["Talrevan.Server.Security.AuthenticationTicket.Key"];
+		private static string VECTOR=System.Configuration.ConfigurationSettings.AppSettings["Talrevan.Server.Security.AuthenticationTicket.Vector"];
 
 		private Guid ticket = Guid.Empty;
 

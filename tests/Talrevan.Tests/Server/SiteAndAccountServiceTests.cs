@@ -1,9 +1,13 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Web;
 using Talrevan.Business;
 using Talrevan.Business.Application.Entities;
 using Talrevan.Business.Configuration.Exceptions;
+using Talrevan.Server.Data.Sql;
+using Talrevan.Server.Security;
 using Xunit;
 
 namespace Talrevan.Tests.Server
@@ -48,6 +52,46 @@ namespace Talrevan.Tests.Server
 			userWebs.UserWebs.Rows.Add(row);
 			ServiceInterfaces.Configuration.SaveUserWeb(userWebs);
 			Assert.Equal(new[] { all[1] }, SiteIds(ServiceInterfaces.Configuration.GetAvailableTargetWebByUserId()));
+
+			// the user removed every site
+			ServiceInterfaces.Configuration.SaveUserWeb(new UserWebData());
+			Assert.Empty(SiteIds(ServiceInterfaces.Configuration.GetAvailableTargetWebByUserId()));
+		}
+
+		[Fact]
+		public void StatementsTakeTheUserOfTheirOwnRequest()
+		{
+			// two users ask for the same statement at once
+			XMLSqlParameterCollection parameters = XMLSqlHelper.Instance.GetStatementById("GetAvailableTargetWebByUserId").Parameters;
+			int wrong = 0;
+			Thread[] users = new Thread[2];
+			for (int t = 0; t < users.Length; t++)
+				(users[t] = new Thread(() =>
+				{
+					Guid userId = Guid.NewGuid();
+					ServerContext.SignIn(userId);
+					for (int i = 0; i < 20000; i++)
+						if (!userId.Equals(parameters.GetValuedParameters(null)["@CurrentUserId"].Value))
+							Interlocked.Increment(ref wrong);
+				})).Start();
+			foreach (Thread user in users)
+				user.Join();
+			Assert.Equal(0, wrong);
+
+			// an anonymous request after a signed-in one
+			ServerContext.SignIn(Guid.NewGuid());
+			ServiceInterfaces.Configuration.BuyTargetWeb(SiteIds(ServiceInterfaces.Configuration.GetAllAvailableTargetWeb("", ""))[0]);
+			HttpContext.Current = null;
+			Assert.Empty(SiteIds(ServiceInterfaces.Configuration.GetAvailableTargetWebByUserId()));
+		}
+
+		[Fact]
+		public void TicketIsEncryptedWithTheConfiguredKey()
+		{
+			Guid id = Guid.NewGuid();
+			string ticket = new AuthenticationTicket(id).ToString();
+			Assert.NotEqual(SecurityUtils.Encrypt(id.ToString(), "CHANGEME", "CHANGEIV"), ticket);
+			Assert.Equal(id.ToString(), SecurityUtils.Decrypt(ticket, "TestKey1", "TestIV01"));
 		}
 
 		[Fact]

@@ -1,6 +1,8 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Web;
+using Talrevan.Security;
 using Talrevan.Business.Application.Data;
 using Talrevan.Server.Data;
 using Talrevan.Server.Data.Sql;
@@ -55,9 +57,9 @@ namespace Talrevan.Business.Application.Data.Sql
 
         public void SaveUserWeb(UserWebData userWebs)
         {
-            // An empty UserWebs table throws here. Saving replaces the whole list: all existing
-            // rows for the first row's user are removed before the rows are reinserted.
-            ClearUserWebByUserId(userWebs.UserWebs[0].UserId);
+            // Saving replaces the whole list: all existing rows for the first row's user (for an
+            // empty list, the signed-in user) are removed before the rows are reinserted.
+            ClearUserWebByUserId(userWebs.UserWebs.Count > 0 ? userWebs.UserWebs[0].UserId : ((UserIdentity)HttpContext.Current.User.Identity).UserId);
             foreach (UserWebData.UserWebsRow row in userWebs.UserWebs)
             {
                 // The statement is fetched again for each row because its parameter collection is

@@ -241,7 +241,9 @@ namespace Talrevan.Server.Data.Sql
       }
       catch(Exception)
       {
-        if (connectionString == FallbackConnectionString)
+        // Only a connection string missing from the .config file falls back to the local database;
+        // any other failure reaches the caller.
+        if (connectionString != null && connectionString.Length > 0)
           throw;
       }
       connectionString = FallbackConnectionString;
@@ -401,7 +403,7 @@ namespace Talrevan.Server.Data.Sql
       
       ActionOptions act = ActionOptions.None;
       int start = context.Start;
-      int end = ((context.Flags & SynchronizationFlags.Batch) != 0)? context.Count:1;
+      int end = start + (((context.Flags & SynchronizationFlags.Batch) != 0)? context.Count:1);
 
       object[] parameters = null;
       if ((context.Flags & SynchronizationFlags.Create) != 0)

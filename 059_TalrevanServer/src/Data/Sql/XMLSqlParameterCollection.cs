@@ -89,22 +89,27 @@ namespace Talrevan.Server.Data.Sql
 		/// </summary>
 		public SqlParameterCollection GetValuedParameters(Object parameterObject)
 		{	
-			// Runs first, so user values land in Value and then take precedence over row and table
-			// values below.
-			SetFixedParametersValue();
+			// The statement and its parameters are shared by every request, so the user values are
+			// set and read under one lock.
+			lock (this)
+			{
+				// Runs first, so user values land in Value and then take precedence over row and table
+				// values below.
+				SetFixedParametersValue();
 			
-			// Hashtable is tested before the reflection fallback, or its entries would be looked
-			// up as properties.
-			if (parameterObject == null)
-				return GetSqlParameters();
-			else if (parameterObject is Hashtable)
-				return GetValuedParametersFromHashtable(parameterObject);
-			else if (parameterObject is DataSet)
-				return GetValuedParametersFromDataSet((DataSet)parameterObject);
-			else if (parameterObject is DataRow)
-				return GetValuedParametersFromDataRow((DataRow)parameterObject);
-			else
-				return GetValuedParametersFromClass(parameterObject);
+				// Hashtable is tested before the reflection fallback, or its entries would be looked
+				// up as properties.
+				if (parameterObject == null)
+					return GetSqlParameters();
+				else if (parameterObject is Hashtable)
+					return GetValuedParametersFromHashtable(parameterObject);
+				else if (parameterObject is DataSet)
+					return GetValuedParametersFromDataSet((DataSet)parameterObject);
+				else if (parameterObject is DataRow)
+					return GetValuedParametersFromDataRow((DataRow)parameterObject);
+				else
+					return GetValuedParametersFromClass(parameterObject);
+			}
 		}
 
 		private SqlParameterCollection GetValuedParametersFromDataSet(DataSet data)
@@ -195,8 +200,8 @@ namespace Talrevan.Server.Data.Sql
 
 		/// <summary>
 		/// Fills user parameters from the signed-in web user. Each lookup has its own try, so a
-		/// missing context or an identity that is not a UserIdentity skips only that one. The ids
-		/// then keep their previous Value, while the full name falls back to an empty string.
+		/// missing context or an identity that is not a UserIdentity clears only that one: the ids
+		/// fall back to null (no value) and the full name to an empty string.
 		/// </summary>
 		private void SetFixedParametersValue()
 		{
@@ -205,14 +210,20 @@ namespace Talrevan.Server.Data.Sql
 				if (Contains("CurrentUserId"))
 					this["CurrentUserId"].Value = ((UserIdentity)HttpContext.Current.User.Identity).UserId;
 			}
-			catch{}
+			catch
+			{
+				this["CurrentUserId"].Value = null;
+			}
 
 			try
 			{
 				if (Contains("MemberId"))
 					this["MemberId"].Value = ((UserIdentity)HttpContext.Current.User.Identity).MemberId;
 			}
-			catch{}
+			catch
+			{
+				this["MemberId"].Value = null;
+			}
 
 			try
 			{
