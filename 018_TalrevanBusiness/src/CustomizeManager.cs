@@ -45,10 +45,12 @@ namespace Talrevan.Business
         {
             get
             {
-                // There is no lock around this check, so two threads arriving together can each
-                // build an instance.
-                if (m_instance == null)
-                    m_instance = new CustomizeManager();                
+                // The check runs under a lock, so two threads arriving together build one instance.
+                lock (typeof(CustomizeManager))
+                {
+                    if (m_instance == null)
+                        m_instance = new CustomizeManager();                
+                }
 
                 return m_instance;
             }
@@ -123,11 +125,10 @@ namespace Talrevan.Business
 		/// <returns></returns>
 		public string GetFieldLegendName( Guid tableId, string field )
 		{
-			// The lookup is by field name alone. A field name shared by several tables gives the
-			// first row found, whatever tableId is passed.
-			DataRow r = GetFieldLegendRow(field);
-			if (r != null)
-				return (string)r["LegendName"];
+			// The row of that field under that table, as GetFieldsByTableId selects them.
+			DataRow[] r = GetCustomizeTable("FieldLegendNames").Select("TableId ='" + tableId.ToString() + "' and Field ='" + field.Replace("'", "''") + "'");
+			if (r.Length > 0)
+				return (string)r[0]["LegendName"];
 			else
 				return string.Empty;
 		}
@@ -164,10 +165,10 @@ namespace Talrevan.Business
 		/// <returns></returns>
 		public string GetDefault( Guid tableId, string field )
 		{
-			DataRow r = GetFieldLegendRow(field);
+			DataRow[] r = GetCustomizeTable("FieldLegendNames").Select("TableId ='" + tableId.ToString() + "' and Field ='" + field.Replace("'", "''") + "'");
 			// A DBNull DefaultValue turns into an empty string.
-			if(r != null)
-				return r["DefaultValue"].ToString();
+			if(r.Length > 0)
+				return r[0]["DefaultValue"].ToString();
 			else
 				return string.Empty;
 		}
@@ -185,17 +186,16 @@ namespace Talrevan.Business
 		private void InitializeTable( string tableName )
 		{
 			DataSet ds = null;					
-			// The table is marked initialized before the merge. A failed merge is therefore never
-			// retried.
+			// The table is marked initialized only once merged, so a failed merge is retried on
+			// the next request.
 			ds = ServiceInterfaces.Company.GetCustomize( tableName );
 			
-			//更新已经初始化过的table
-			if( !m_initializedTableList.ContainsKey( tableName ) )
-				m_initializedTableList.Add( tableName, true );
-
 			try
 			{
 				m_customizeData.Merge( ds );			
+				//更新已经初始化过的table
+				if( !m_initializedTableList.ContainsKey( tableName ) )
+					m_initializedTableList.Add( tableName, true );
 			}
 			catch
 			{

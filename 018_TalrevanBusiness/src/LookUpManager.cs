@@ -58,28 +58,31 @@ namespace Talrevan.Business
 
 		public DataTable GetLookUpTable( string tableName )
 		{
-			try
+			// The lock is on the shared data set, so the check and the load of a table run for
+			// one caller at a time and a table is fetched once.
+			lock (m_lookUpData)
 			{
-				if( m_lookUpData.Tables.Contains( tableName ) )
+				try
 				{
-					// Hashtable.Synchronized wraps a new view each call. Check and add are
-					// separate calls, so two threads may both fetch the same table.
-					if( !Hashtable.Synchronized(m_initializedTableList).ContainsKey( tableName ) )
+					if( m_lookUpData.Tables.Contains( tableName ) )
 					{
-						InitializeTable( tableName );
+						if( !Hashtable.Synchronized(m_initializedTableList).ContainsKey( tableName ) )
+						{
+							InitializeTable( tableName );
+						
+					//更新已经初始化过的table
+							m_lookUpData.Tables[tableName].AcceptChanges();
+						}
 					
-				//更新已经初始化过的table
-						m_lookUpData.Tables[tableName].AcceptChanges();
+						return m_lookUpData.Tables[tableName];
 					}
-				
-					return m_lookUpData.Tables[tableName];
+					else		//有些自定义表还没有数据
+						return null;
 				}
-				else		//有些自定义表还没有数据
+				catch
+				{
 					return null;
-			}
-			catch
-			{
-				return null;
+				}
 			}
 		}
 
@@ -100,12 +103,13 @@ namespace Talrevan.Business
 		public string GetDefault(string tableName)
 		{
 			DataView myView = null;
-			// When the table has never been loaded and does not exist, GetLookUpTable returns null
-			// and .DefaultView throws.
+			// A table that has never been loaded and does not exist has no default.
 			if( m_initializedTableList.ContainsKey( tableName ) )
 				myView = m_lookUpData.Tables[tableName].DefaultView;
+			else if( GetLookUpTable( tableName ) != null )
+				myView = m_lookUpData.Tables[tableName].DefaultView;
 			else
-				myView = GetLookUpTable( tableName ).DefaultView;
+				return string.Empty;
 
 			if( myView.Sort != "IsDefault desc" )
 				myView.Sort = "IsDefault desc";
@@ -191,19 +195,20 @@ namespace Talrevan.Business
 		/// <param name="tableName">指定的单击Table名称</param>
 		private void InitializeTable( string tableName )
 		{
-			// Locking on the string works only when callers pass the same string instance. Equal
-			// but separate strings do not exclude each other.
-			lock (tableName)
+			// The lock is on the shared data set that the merge changes.
+			lock (m_lookUpData)
 			{
 				try
 				{
 					DataSet ds = null;
 					ds = ServiceInterfaces.Company.GetLookUp( tableName );
 					
+					// The table is marked initialized only once merged, so a failed load is
+					// tried again on the next request.
+					m_lookUpData.Merge( ds );
 					//更新已经初始化过的table
 					if( !Hashtable.Synchronized(this.m_initializedTableList).ContainsKey( tableName ) )
 						Hashtable.Synchronized(this.m_initializedTableList).Add( tableName, true );
-					m_lookUpData.Merge( ds );
 				}
 				catch
 				{

@@ -47,9 +47,8 @@ namespace Talrevan.Business.Application.Logic
 		}
 		static protected void LaunchPhoneCall(String myPhone,String phoneCallServiceId, String destinationPhoneNumber)
 		{
-			// Only the service id is passed as given; the phone numbers are appended without URL
-			// encoding.
-			string query="query_type=2&adcall_no="+phoneCallServiceId+"&initiative_phone="+myPhone+"&passive_phone="+destinationPhoneNumber;
+			// Only the service id is passed as given; the phone numbers are URL-encoded.
+			string query="query_type=2&adcall_no="+phoneCallServiceId+"&initiative_phone="+HttpUtility.UrlEncode(myPhone)+"&passive_phone="+HttpUtility.UrlEncode(destinationPhoneNumber);
 			string url=System.Configuration.ConfigurationSettings.AppSettings["Talrevan.Business.Application.CommunicationService.PhoneCallService.Url"];
 			url=url+"?"+query;
 			// Any failure, including a bad URL or network error, is reported as the service being
@@ -67,7 +66,7 @@ namespace Talrevan.Business.Application.Logic
 		{
 			// The message is URL-encoded in the system default code page so the remote service can
 			// read non-ASCII text.
-			string query="query_type=3&adcall_no="+smsServiceId+"&sms_msg="+HttpUtility.UrlEncode(message,Encoding.Default)+"&sms_mobile="+mobilePhone;
+			string query="query_type=3&adcall_no="+smsServiceId+"&sms_msg="+HttpUtility.UrlEncode(message,Encoding.Default)+"&sms_mobile="+HttpUtility.UrlEncode(mobilePhone);
 			string url=System.Configuration.ConfigurationSettings.AppSettings["Talrevan.Business.Application.CommunicationService.SMSService.Url"];
 			url=url+"?"+query;
 			try

@@ -1,5 +1,8 @@
 using System;
+using System.Configuration;
 using System.Data;
+using System.Linq;
+using System.Threading;
 using Talrevan.Business;
 using Talrevan.Business.Application.Entities;
 using Talrevan.Business.Application.Exceptions;
@@ -55,6 +58,8 @@ namespace Talrevan.Tests.Server
 			Assert.Equal(1, one);
 			Search("Keyword=(" + SeedWords.Rare + " or " + SeedWords.Other + ")&PageIndex=0", ref either);
 			Assert.True(either > one);
+			Search("Keyword=" + SeedWords.Other + " " + SeedWords.Common + "&PageIndex=0", ref one);
+			Assert.Equal(1, one);
 		}
 
 		[Fact]
@@ -85,13 +90,46 @@ namespace Talrevan.Tests.Server
 			cities.Tables[0].Rows.Add(city);
 			DataSet saved = ServiceInterfaces.Company.SaveLookUp(cities);
 			Assert.Single(saved.Tables["Citys"].Select("Name = '" + city["Name"] + "'"));
+
+			// a failed read reaches the caller and leaves the configured database in use
+			Assert.ThrowsAny<Exception>(() => ServiceInterfaces.Company.GetLookUp("Nothings"));
+			Assert.Equal(ConfigurationManager.AppSettings["Talrevan.Server.Data.Sql.SqlDataAccessLogicComponent.ConnectionString"], new ConnectionProbe().Current);
+		}
+
+		private class ConnectionProbe : Talrevan.Server.Data.Sql.SqlDataAccessLogicComponent
+		{
+			public string Current
+			{
+				get { return ConnectionString; }
+			}
+		}
+
+		private class FreshLookUps : LookUpManager
+		{
+		}
+
+		[Fact]
+		public void LookUpTableLoadsOnceForCallersAtOnce()
+		{
+			LookUpManager lookUps = new FreshLookUps();
+			int count = ServiceInterfaces.Company.GetLookUp("Provinces").Tables[0].Rows.Count;
+			Thread[] callers = Enumerable.Range(0, 4).Select(i => new Thread(() => lookUps.GetLookUpTable("Provinces"))).ToArray();
+			foreach (Thread caller in callers)
+				caller.Start();
+			foreach (Thread caller in callers)
+				caller.Join();
+			Assert.Equal(count, lookUps.LookUpData.Tables["Provinces"].Rows.Count);
+			// a table the lookup data doesn't hold has no default
+			Assert.Equal(string.Empty, lookUps.GetDefault("Countrys"));
 		}
 
 		[Fact]
 		public void CustomizeTablesLoad()
 		{
 			Assert.True(CustomizeManager.Instance.GetCustomizeView("ListViews").Count > 0);
-			Assert.NotEqual(string.Empty, CustomizeManager.Instance.GetFieldLegendName(Guid.Empty, "FullName"));
+			// a field's legend name is the one of the table asked for (the company table's in the seed)
+			Assert.Equal("公司名称", CustomizeManager.Instance.GetFieldLegendName(new Guid("c1000000-0000-0000-0000-000000000001"), "FullName"));
+			Assert.Equal(string.Empty, CustomizeManager.Instance.GetFieldLegendName(Guid.Empty, "FullName"));
 		}
 	}
 }

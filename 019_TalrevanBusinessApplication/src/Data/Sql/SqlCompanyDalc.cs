@@ -197,7 +197,7 @@ return GetLookUp(ds.Tables[0].TableName);
 
         /// <summary>
         /// Turns free text into a full-text predicate. For example, "a or (b c" becomes
-        /// "contains(*,'a') or ( contains(*,'b') contains(*,'c'))". Unmatched ")" tokens are
+        /// "contains(*,'a') or ( contains(*,'b') and contains(*,'c'))". Unmatched ")" tokens are
         /// skipped and open groups are closed at the end.
         /// </summary>
         private string ProcessKeyword(string keywords)
@@ -225,12 +225,12 @@ return GetLookUp(ds.Tables[0].TableName);
                 else if (keyword.ToLower() != "or" &&
                     keyword.ToLower() != "and")
                 {
-                    // Words other than and/or are wrapped individually, so consecutive terms are
-                    // joined by a space with no operator between them.
+                    // Words other than and/or are wrapped individually.
                     keyword = "contains(*,'" + keyword + "')";
                 }
+                // A term or group right after a term or group is joined to it by "and".
                 if (result.Length > 0)
-                    result.Append(' ');
+                    result.Append(result[result.Length - 1] == ')' && (keyword == "(" || keyword.StartsWith("contains(")) ? " and " : " ");
                 result.Append(keyword);
             }
             while (depth > 0)
