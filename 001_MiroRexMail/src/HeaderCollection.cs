@@ -235,7 +235,7 @@ namespace MiroRex.Mail
 		/// <returns>Returns true if HeaderCollection contains specified value.</returns>
 		public virtual bool Contains(Header item)
 		{
-			return ((IList)this.items).Contains(item);
+			return this.IndexOf(item) >= 0;
 		}
 
 		/// <summary>
@@ -376,7 +376,7 @@ namespace MiroRex.Mail
 		/// <param name="count">Number of items to sort.</param>
 		public virtual void Sort(IComparer comparer, int index, int count)
 		{
-			if (index < 0 || index >= this.size || count < 0)
+			if (index < 0 || index > this.size || count < 0)
 				throw new ArgumentOutOfRangeException();
 
 			// Together with the check above, this keeps index + count within size, so spare null

@@ -78,7 +78,8 @@ namespace MiroRex.Mail
             else
                 strMessage.AppendFormat("Content-Type: text/html; charset=\"{0}\"{1}", emailMessage.BodyEncoding.BodyName, CrLf);
 
-            if (emailMessage.BodyTransferEncoding == TransferEncoding.QuotedPrintable)
+            // An encrypted body is base64 ciphertext whatever transfer encoding is asked for.
+            if (emailMessage.BodyTransferEncoding == TransferEncoding.QuotedPrintable && !(emailMessage.EncryptMessage && emailMessage.EncryptionKey != String.Empty))
                 strMessage.AppendFormat("Content-Transfer-Encoding: quoted-printable{0}{1}", CrLf, CrLf);
             else
                 strMessage.AppendFormat("Content-Transfer-Encoding: base64{0}{1}", CrLf, CrLf);
@@ -88,7 +89,7 @@ namespace MiroRex.Mail
                 body = emailMessage.BodyEncoding.GetString(IOBase.ReadFile(emailMessage.Body));
 
             if (emailMessage.EncryptMessage && emailMessage.EncryptionKey != String.Empty)
-                body = EncryptMessage(emailMessage.EncryptionKey, emailMessage.BodyEncoding.GetBytes(body));
+                body = IOBase.SplitBase64String(EncryptMessage(emailMessage.EncryptionKey, emailMessage.BodyEncoding.GetBytes(body)));
             else
             {
                 if (emailMessage.BodyTransferEncoding == TransferEncoding.QuotedPrintable)

@@ -30,8 +30,10 @@ namespace SetUpDB
       {
         this.CopyFiles();
       }
-      catch
+      catch (System.Exception e)
       {
+        // A file not copied fails the install, so the installer reports it and rolls back.
+        throw new InstallException("复制程序文件失败：" + e.Message, e);
       }
 
       try
@@ -54,7 +56,7 @@ namespace SetUpDB
     private void CopyFiles()
     {
       // Context.Parameters reads installer arguments such as /source= and /target=; a missing
-      // "source" makes Path.Combine throw, which the caller swallows, so nothing is copied.
+      // "source" makes Path.Combine throw, which fails the install.
       string sourcePath = Path.Combine(base.Context.Parameters["source"], "bin");
       if (Directory.Exists(sourcePath))
       {
@@ -66,7 +68,7 @@ namespace SetUpDB
           fileName = Path.GetFileName(s);
           destFile = Path.Combine(base.Context.Parameters["target"], fileName);
           // Overwrite is true, so files already in the target folder are replaced; any failure
-          // aborts the remaining copies and is swallowed by the caller.
+          // aborts the remaining copies and fails the install.
           File.Copy(s, destFile, true);
         }
       }

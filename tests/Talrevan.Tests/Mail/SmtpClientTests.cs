@@ -109,6 +109,28 @@ namespace Talrevan.Tests.Mail
         }
 
         [Fact]
+        public void An_encrypted_body_is_sent_as_base64_lines_whatever_encoding_is_asked()
+        {
+            var message = new EmailMessage { FromAddress = "from@example.test", ToAddress = "ann@example.test", EncryptMessage = true, EncryptionKey = "12345678" };
+            message.Body = new string('x', 200);
+            message.BodyTransferEncoding = TransferEncoding.QuotedPrintable;
+            string mime = MimeMessage.GenerateMimeMessage(message);
+
+            Assert.DoesNotContain("quoted-printable", mime);
+            string body = mime.Split(new[] { "Content-Transfer-Encoding: base64\r\n\r\n", "\r\n\r\n--" }, StringSplitOptions.None)[1];
+            Assert.All(body.Trim().Split(new[] { "\r\n" }, StringSplitOptions.None), line => Assert.InRange(line.Length, 1, 76));
+        }
+
+        [Fact]
+        public void An_empty_header_collection_sorts_to_nothing()
+        {
+            var headers = new HeaderCollection();
+            headers.Sort();
+            headers.Sort(Comparer<Header>.Default);
+            Assert.Equal(0, headers.Count);
+        }
+
+        [Fact]
         public void A_refused_recipient_fails_the_send_before_data()
         {
             using (var server = new SmtpListener(refused: "bob@example.test"))

@@ -23,6 +23,10 @@ namespace Talrevan.Tests.SetUp
             installer.Install(new Hashtable());
 
             Assert.Equal("program", File.ReadAllText(Path.Combine(root, "target", "Talrevan.Client.StartUp.exe")));
+
+            // a file that can't be copied (no such target folder) fails the install
+            installer.Context = new InstallContext(null, new[] { "source=" + Path.Combine(root, "source"), "target=" + Path.Combine(root, "missing") });
+            Assert.Throws<InstallException>(() => installer.Install(new Hashtable()));
             Directory.Delete(root, true);
         }
     }

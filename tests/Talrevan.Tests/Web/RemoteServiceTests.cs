@@ -97,11 +97,10 @@ namespace Talrevan.Tests.Web
 				row.CreationTime = row.LastModificationTime = DateTime.Now;
 				data.Companys.Rows.Add(row);
 				ICompanyService company = ServiceInterfaces.Company;
-				company.Merge(data); // sent without waiting for the answer
+				Assert.Equal((int)DataSaveResult.Success, company.Merge(data));
+				Assert.Equal((int)DataSaveResult.Repeat, company.Merge(data));
 
-				CompanyData stored = null;
-				for (int i = 0; i < 100 && (stored == null || stored.Companys.Count == 0); i++, Thread.Sleep(100))
-					stored = company.GetCompanyById(row.CompanyId);
+				CompanyData stored = company.GetCompanyById(row.CompanyId);
 				Assert.Equal(row.FullName, stored.Companys[0].FullName);
 
 				stored.Companys[0].Fax = "010-7654321";
@@ -160,10 +159,15 @@ namespace Talrevan.Tests.Web
 				Assert.Equal("您的帐号尚未开通短信服务！", Assert.Throws<SMSServiceNotRegisteException>(() => trial.SendSMS("13800000000", text)).Message);
 				ICommunicationService full = (ICommunicationService)ServiceFactory.Create(typeof(ICommunicationService), Credentials("full", "full"));
 				full.SendSMS("13800000000", text);
+				full.SendSMS("+8613800000000", text);
+				full.PhoneCall("+8601000000002", "+8613800000000");
 			});
 			WebClient gateway = new WebClient();
 			gateway.Encoding = Encoding.UTF8;
-			Assert.Contains("SMS\t9000001\t13800000000\t" + message, gateway.DownloadString("http://127.0.0.1:18081/outbox"));
+			string outbox = gateway.DownloadString("http://127.0.0.1:18081/outbox");
+			Assert.Contains("SMS\t9000001\t13800000000\t" + message, outbox);
+			Assert.Contains("SMS\t9000001\t+8613800000000\t" + message, outbox);
+			Assert.Contains("CALL\t9000002\t+8601000000002\t+8613800000000", outbox);
 		}
 	}
 }

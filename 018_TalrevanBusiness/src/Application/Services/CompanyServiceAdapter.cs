@@ -196,11 +196,10 @@ namespace Talrevan.Business.Application.Services
                 // table or column the service type lacks, so both schemas must stay in step before
                 // a save.
                 serviceInput.Merge (data, false, System.Data.MissingSchemaAction.Error);
-                // The call is started asynchronously and never ended, so server faults are not
-                // seen here and the SoapException handler cannot catch them; the 0 returned says
-                // nothing about the outcome.
+                // The call is started asynchronously and then ended, so the server's result is
+                // returned and its faults reach the SoapException handler.
                 IAsyncResult ar = this.Service.BeginMerge( serviceInput, null, null );
-                return 0;
+                return this.Service.EndMerge( ar );
             }
             catch (SoapException e)
             {
