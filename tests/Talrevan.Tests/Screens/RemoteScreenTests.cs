@@ -110,7 +110,7 @@ namespace Talrevan.Tests.Screens
                 credentials.OrganizationCode = "";
                 ServiceFactory.CallerCredentials = credentials;
                 int count = 0;
-                Assert.Contains("contains", Assert.Throws<SqlException>(() => ServiceInterfaces.Authentication.GetCompanys("Keyword=电子 北京&PageIndex=0", ref count)).Message);
+                Assert.Contains("syntax error", Assert.Throws<SqlException>(() => ServiceInterfaces.Authentication.GetCompanys("Keyword=电子 or&PageIndex=0", ref count)).Message);
                 // The client's own start, its sign-in dismissed: its services, and its program as the entry
                 // assembly, beside which the panels read their pages.
                 Modal.Dismissing(() => AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Talrevan.Client.StartUp.exe")));
@@ -121,7 +121,7 @@ namespace Talrevan.Tests.Screens
                 Assert.NotNull(SearchListPanel.Instance);
                 using (OneKeyPanel panel = new OneKeyPanel())
                 {
-                    panel.Controls.Find("txtKeyword", true)[0].Text = "电子 北京";
+                    panel.Controls.Find("txtKeyword", true)[0].Text = "电子 or";
                     List<string> captions = new List<string>();
                     // The query its start button runs on a worker thread, here on this one.
                     Modal.Dismissing(() => typeof(OneKeyPanel).GetMethod("Query", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, null), form => captions.Add(form.Text));
