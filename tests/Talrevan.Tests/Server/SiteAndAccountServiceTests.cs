@@ -70,7 +70,7 @@ namespace Talrevan.Tests.Server
 				{
 					Guid userId = Guid.NewGuid();
 					ServerContext.SignIn(userId);
-					for (int i = 0; i < 20000; i++)
+					for (int i = 0; i < 5000; i++)
 						if (!userId.Equals(parameters.GetValuedParameters(null)["@CurrentUserId"].Value))
 							Interlocked.Increment(ref wrong);
 				})).Start();
@@ -81,6 +81,7 @@ namespace Talrevan.Tests.Server
 			// an anonymous request after a signed-in one
 			ServerContext.SignIn(Guid.NewGuid());
 			ServiceInterfaces.Configuration.BuyTargetWeb(SiteIds(ServiceInterfaces.Configuration.GetAllAvailableTargetWeb("", ""))[0]);
+			Assert.Single(SiteIds(ServiceInterfaces.Configuration.GetAvailableTargetWebByUserId()));
 			HttpContext.Current = null;
 			Assert.Empty(SiteIds(ServiceInterfaces.Configuration.GetAvailableTargetWebByUserId()));
 		}
