@@ -149,6 +149,8 @@ namespace Talrevan.SearchEngine.CareerTimes
 				foreach (Tag tag in field.Tags)
 				{
 					if (newContent.Length == 0) break;
+					// Each tag's result replaces the previous one's.
+					result = string.Empty;
 					try
 					{					
 						string expressionx = tag.Expression;

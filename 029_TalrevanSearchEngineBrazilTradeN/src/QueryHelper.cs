@@ -15,10 +15,12 @@ namespace Talrevan.SearchEngine.BrazilTradeNet
         public override bool Query(string queryString)
         {
 			// When resuming, advance the query conditions until the saved term comes up again; if
-			// that term is never produced again this loop does not end.
+			// that term is never produced again the conditions run out and the search ends.
 			if (SearchEngine.IsContinue && queryString.Length > 0)
 			{
-				while (SearchEngine.TargetWeb.CurrentQueryCondition.Next() != queryString);
+				string next;
+				while ((next = SearchEngine.TargetWeb.CurrentQueryCondition.Next()) != queryString && next != null);
+				queryString = next;
 			}
 			else
 			{
@@ -126,8 +128,8 @@ namespace Talrevan.SearchEngine.BrazilTradeNet
 							if (((mshtml.IHTMLInputElement)node).name == "txtProduto")
 							{
 								// The product term takes the place of whatever the page had in the
-								// product box.
-								val =  SearchEngine.TargetWeb.CurrentQueryCondition.Paramters[0].SelectedOption.Value;
+								// product box, encoded like the other values.
+								val =  HttpUtility.UrlEncode(SearchEngine.TargetWeb.CurrentQueryCondition.Paramters[0].SelectedOption.Value, System.Text.Encoding.Default);
 							}
 
 							if (body.Length == 0)

@@ -16,15 +16,16 @@ namespace Talrevan.SearchEngine.DepThai
         public override bool Query(string queryString)
         {
             string where_condition = "++category_id++like+%27%25%23<%=first%>%23%25%27+and+&sub_category_id=<%=second%>&category_id=<%=first%>&count_rec=<%=third%>&temp_sub_cate=<%=second%>&where_condition=++category_id++like+%27%25%23<%=first%>%23%25%27+and+&bg_color=%23FF9966";
-            // On resume, skip conditions until the saved query string comes round again; this
-            // never ends if it does not appear.
+            // On resume, skip conditions until the saved query string comes round again; if it
+            // does not appear, the conditions run out and the search ends.
             if (base.SearchEngine.IsContinue && queryString.Length > 0)
             {
-                while (base.SearchEngine.TargetWeb.CurrentQueryCondition.Next() != queryString)
+                string next;
+                while ((next = base.SearchEngine.TargetWeb.CurrentQueryCondition.Next()) != queryString && next != null)
                 {
 
                 }
-               
+                queryString = next;
             }
             else
             {

@@ -27,10 +27,12 @@ namespace Talrevan.SearchEngine.JobHA
         public override bool Query(string queryString)
         {
             // On a resumed run, the condition cursor is advanced until it reaches the saved query.
-            // If that query is not in the list, this loop does not end by itself.
+            // If that query is not in the list, the conditions run out and the crawl ends.
             if (this.SearchEngine.IsContinue && queryString.Length > 0)
             {
-                while (this.SearchEngine.TargetWeb.CurrentQueryCondition.Next() != queryString) ;
+                string next;
+                while ((next = this.SearchEngine.TargetWeb.CurrentQueryCondition.Next()) != queryString && next != null) ;
+                queryString = next;
             }
             else
             {

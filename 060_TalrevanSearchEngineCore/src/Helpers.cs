@@ -139,7 +139,9 @@ namespace Talrevan.SearchEngine.Core
         {
             if (SearchEngine.IsContinue && queryString.Length > 0)
             {
-                while (SearchEngine.TargetWeb.CurrentQueryCondition.Next() != queryString) ;
+                string next;
+                while ((next = SearchEngine.TargetWeb.CurrentQueryCondition.Next()) != queryString && next != null) ;
+                queryString = next;
             }
             else
             {
