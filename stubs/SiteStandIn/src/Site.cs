@@ -26,6 +26,9 @@ namespace SiteStandIn
             { "www.aquafind.example", new object[] { "utf-8", 40 } },
             { "www.careertimes.example", new object[] { "utf-8", 5 } },
             { "www.chinafastener.example", new object[] { "gb2312", 3 } },
+            { "www.hc360.example", new object[] { "utf-8", 24 } },
+            { "www.sohu.example", new object[] { "utf-8", 8 } },
+            { "www.zh-hr.cn", new object[] { "gb2312", 29 } },
         };
 
         private HttpListener listener = new HttpListener();
@@ -63,7 +66,8 @@ namespace SiteStandIn
         }
 
         /// <summary>
-        /// /{site}/company/{id}... (e.g. /company/7.html, /company/7/contact.html) and the company pages of CompanyPage are a company's page; any other path is a search.
+        /// /{site}/company/{id}... (e.g. /company/7.html, /company/7/contact.html) and the company pages of CompanyPage are a company's page;
+        /// another /company/ path, or a path holding a second address (http:), is not found; any other path is a search.
         /// Values come from the query string and a form body, in the site's encoding (gb2312 on .cn sites not listed).
         /// </summary>
         private void Answer(HttpListenerContext context)
@@ -91,7 +95,7 @@ namespace SiteStandIn
             string html;
             if (company.Success && int.Parse(company.Groups[1].Value) < 50)
                 html = Detail(int.Parse(company.Groups[1].Value), host, encoding);
-            else if (path.StartsWith("/company/"))
+            else if (path.StartsWith("/company/") || path.Contains("http:"))
             {
                 context.Response.StatusCode = 404;
                 html = "<html><body>Not found</body></html>";
@@ -107,15 +111,15 @@ namespace SiteStandIn
 
         /// <summary>
         /// The companies whose name or trade holds the keyword (q, keyword, category or TypeID), one page of them:
-        /// the page by page (from 1), ll/start/offset (from 0) or first (from 1); then a link to the next page and one to each page.
+        /// the page by page (from 1), ll/offset (from 0) or first/start (from 1); then a link to each page and one to the next page.
         /// </summary>
         private string Results(string path, NameValueCollection values, int size, Encoding encoding)
         {
             string keyword = values["q"] ?? values["keyword"] ?? values["category"] ?? values["TypeID"] ?? "";
             int offset = 0;
             if (values["page"] != null) offset = (int.Parse(values["page"]) - 1) * size;
-            else if ((values["ll"] ?? values["start"] ?? values["offset"]) != null) offset = int.Parse(values["ll"] ?? values["start"] ?? values["offset"]);
-            else if (values["first"] != null) offset = int.Parse(values["first"]) - 1;
+            else if ((values["ll"] ?? values["offset"]) != null) offset = int.Parse(values["ll"] ?? values["offset"]);
+            else if ((values["first"] ?? values["start"]) != null) offset = int.Parse(values["first"] ?? values["start"]) - 1;
             List<int> found = new List<int>();
             for (int id = 0; id < 50; id++)
                 if (Name(id).Contains(keyword) || Trades[id % 10].Contains(keyword))
@@ -125,10 +129,10 @@ namespace SiteStandIn
             for (int i = Math.Max(offset, 0); i < found.Count && i < offset + size; i++)
                 html.Append("<li><a href=\"/company/" + found[i] + ".html\">" + Name(found[i]) + "</a></li>\n");
             html.Append("</ul>\n");
-            if (offset + size < found.Count)
-                html.Append("<a href=\"" + Address(path, values, encoding, offset / size + 2) + "\"><b>下一页 Display more companies</b></a>\n");
             for (int page = 1; page <= (found.Count + size - 1) / size; page++)
                 html.Append("<a href=\"" + Address(path, values, encoding, page) + "\">" + page + "</a>\n");
+            if (offset + size < found.Count)
+                html.Append("<a href=\"" + Address(path, values, encoding, offset / size + 2) + "\"><b>下一页 Display more companies</b></a>\n");
             return html.Append("</body></html>").ToString();
         }
 
@@ -233,7 +237,10 @@ namespace SiteStandIn
             return Cities[id / 10] + Surnames[id % 10] + "氏" + Trades[id % 10] + "有限公司";
         }
 
-        /// <summary>A company's page; its e-mail is also written by a script one character at a time.</summary>
+        /// <summary>
+        /// A company's page, its address on two lines; its e-mail is also written by a script one character at a time.
+        /// A member's page (even id) shows the member mark home/mmt.png.
+        /// </summary>
         private string Detail(int id, string host, Encoding encoding)
         {
             string person = Surnames[id % 10] + "先生";
@@ -243,7 +250,7 @@ namespace SiteStandIn
                 new string[] { "person", "联系人", person },
                 new string[] { "phone", "电话", "0" + (21 + id / 10) + "-5" + (1000000 + id * 7919 % 1000000) },
                 new string[] { "fax", "传真", "0" + (21 + id / 10) + "-6" + (1000000 + id * 6007 % 1000000) },
-                new string[] { "address", "地址", Cities[id / 10] + "市工业路" + (id + 1) + "号" },
+                new string[] { "address", "地址", Cities[id / 10] + "市工业路" + (id + 1) + "号 <br> " + Provinces[id / 10] },
                 new string[] { "province", "省份", Provinces[id / 10] },
                 new string[] { "city", "城市", Cities[id / 10] },
                 new string[] { "industry", "行业", Trades[id % 10] },
@@ -253,7 +260,7 @@ namespace SiteStandIn
             StringBuilder html = new StringBuilder("<html><head><meta http-equiv=\"Content-Type\" content=\"text/html; charset=" + encoding.WebName + "\"><title>" + Name(id) + "</title></head><body>\n<table>\n");
             foreach (string[] row in rows)
                 html.Append("<tr><td>" + row[1] + "：</td><td id=\"" + row[0] + "\">" + row[2] + "</td></tr>\n");
-            html.Append("</table>\n" + Pages(id, host) + "电子邮件：<script>var mail_str='';");
+            html.Append("</table>\n" + (id % 2 == 0 ? "<img src=\"/home/mmt.png\">\n" : "") + Pages(id, host) + "电子邮件：<script>var mail_str='';");
             foreach (char c in email)
                 html.Append("mail_str+='" + c + "';");
             return html.Append("document.write(mail_str);</script>\n</body></html>").ToString();
@@ -271,9 +278,15 @@ namespace SiteStandIn
                 + "<a href=\"/showroom/s" + id + "/companyinfo/" + id + ".html\">公司信息</a> <a href=\"positionindex.jsp?position=" + id + "\">招聘职位</a></p>\n";
         }
 
-        /// <summary>A catalog address, /catalog/item{trade}/{name}-{page}.html, searches that trade (its index) and gives that page.</summary>
+        /// <summary>
+        /// A catalog address, /catalog/item{trade}/{name}-{page}.html, searches that trade (its index) and gives that page;
+        /// a listing address ending in /p{page}/ gives that page.
+        /// </summary>
         private static void Catalog(string path, NameValueCollection values)
         {
+            Match listing = Regex.Match(path, @"/p(\d+)/$");
+            if (listing.Success)
+                values["page"] = listing.Groups[1].Value;
             Match catalog = Regex.Match(path, @"^/catalog/item(\d)/.*-(\d+)\.html$");
             if (catalog.Success)
             {
