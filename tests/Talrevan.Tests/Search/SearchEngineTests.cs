@@ -6,6 +6,7 @@ using System.Net;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml;
 using SiteStandIn;
 using Talrevan.Business;
 using Talrevan.Business.Application.Entities;
@@ -157,6 +158,78 @@ namespace Talrevan.Tests.Search
 				DataRow row = rows.Find(r => (string)r["Url"] == "http://www.chinafastener.example/company/30.html");
 				Assert.Equal("宁波王氏紧固件有限公司", row["FullName"]);
 				Assert.Equal("sales30@trade0.example", row["EmailAddress"]);
+			});
+		}
+
+		/// <summary>The host of part NNN's site (its id ends in the part's number).</summary>
+		private static AbstractSearchEngineHost Part(string part)
+		{
+			return Load("c0000000-0000-0000-0000-000000000" + part);
+		}
+
+		[Fact]
+		public void EachResultPageIsAskedByItsOwnAddress()
+		{
+			fixture.Run(() =>
+			{
+				// Every company, ten to a page: CommerceTW's page segment (.../sales/p2/) and GTDChina's
+				// "Display more" link after the page links, followed to its last page.
+				Assert.Equal(50, Search(Part("032")).Count);
+				Assert.Equal(50, Search(Part("039")).Count);
+				// ZHHR asks from the first entry (Start=1, 30, ...), HC360 likewise (start=1, 25, 49).
+				AbstractSearchEngineHost zhhr = Part("058");
+				zhhr.SearchEngine.TargetWeb.CurrentQueryCondition.Paramters["keyword"].Chosen[0].Value = "有限公司";
+				Assert.Equal(50, Search(zhhr).Count);
+				// SoHu's last page holds 2 of its 8 links.
+				Assert.Equal(50, Search(Part("053")).Count);
+				// BrazilTradeNet posts its product term encoded.
+				AbstractSearchEngineHost brazil = Part("029");
+				brazil.SearchEngine.TargetWeb.CurrentQueryCondition.Paramters["txtProduto"].Chosen[0].Value = "紧固件";
+				Assert.Equal(5, Search(brazil).Count);
+				// Each HC360 page has its own member tier: even ids carry the mark.
+				List<DataRow> rows = Search(Part("040"));
+				Assert.Equal(50, rows.Count);
+				Assert.All(rows, r => Assert.Equal(Regex.IsMatch((string)r["Url"], @"[02468]\.html$") ? "买卖通" : "", r["MemberType"]));
+			});
+		}
+
+		[Fact]
+		public void ACompanyPageKeepsTheWordsOfItsFields()
+		{
+			fixture.Run(() =>
+			{
+				// VDMA keeps one space where the address breaks its line.
+				DataRow vdma = Search(Part("054")).Find(r => ((string)r["Url"]).EndsWith("/7.html"));
+				Assert.Equal("上海市工业路8号 上海", vdma["Address"]);
+				// A second tag narrows the first one's result (CareerTimes, RecruitOnline).
+				foreach (string part in new[] { "016", "052" })
+				{
+					AbstractSearchEngineHost host = Part(part);
+					XmlDocument tag = new XmlDocument();
+					tag.LoadXml("<tag expression='^(.*?)有限公司' index='1' />");
+					host.SearchEngine.TargetWeb.TargetPages[0].Fields["FullName"].Tags.Add(new Tag(tag.DocumentElement));
+					DataRow row = Search(host).Find(r => ((string)r["Url"]).EndsWith("/7.html"));
+					Assert.Equal("上海赵氏包装", row["FullName"]);
+				}
+			});
+		}
+
+		[Fact]
+		public void AResumedSearchWhoseQueryIsNoLongerOfferedEnds()
+		{
+			fixture.Run(() =>
+			{
+				// BrazilTradeNet, DepThai, JobHA and the core's own query (AquaFind).
+				foreach (string part in new[] { "029", "034", "044", "003" })
+				{
+					AbstractSearchEngineHost host = Part(part);
+					host.SearchEngine.IsContinue = true;
+					bool queried = true;
+					Thread query = new Thread(() => queried = host.SearchEngine.QueryHelper.Query("q=gone")) { IsBackground = true };
+					query.Start();
+					Assert.True(query.Join(10000), part);
+					Assert.False(queried);
+				}
 			});
 		}
 
