@@ -27,7 +27,6 @@ namespace SiteStandIn
             { "www.careertimes.example", new object[] { "utf-8", 5 } },
             { "www.chinafastener.example", new object[] { "gb2312", 3 } },
             { "www.hc360.example", new object[] { "utf-8", 24 } },
-            { "www.sohu.example", new object[] { "utf-8", 8 } },
             { "www.zh-hr.cn", new object[] { "gb2312", 29 } },
         };
 

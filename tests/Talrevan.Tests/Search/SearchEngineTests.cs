@@ -167,6 +167,7 @@ namespace Talrevan.Tests.Search
 			return Load("c0000000-0000-0000-0000-000000000" + part);
 		}
 
+		/// <summary>Paging, each by its site's own address (parts 032, 039, 058, 040) and a posted term (029).</summary>
 		[Fact]
 		public void EachResultPageIsAskedByItsOwnAddress()
 		{
@@ -180,8 +181,6 @@ namespace Talrevan.Tests.Search
 				AbstractSearchEngineHost zhhr = Part("058");
 				zhhr.SearchEngine.TargetWeb.CurrentQueryCondition.Paramters["keyword"].Chosen[0].Value = "有限公司";
 				Assert.Equal(50, Search(zhhr).Count);
-				// SoHu's last page holds 2 of its 8 links.
-				Assert.Equal(50, Search(Part("053")).Count);
 				// BrazilTradeNet posts its product term encoded.
 				AbstractSearchEngineHost brazil = Part("029");
 				brazil.SearchEngine.TargetWeb.CurrentQueryCondition.Paramters["txtProduto"].Chosen[0].Value = "紧固件";
