@@ -176,7 +176,11 @@ namespace Talrevan.Tests.Search
 				// Every company, ten to a page: CommerceTW's page segment (.../sales/p2/) and GTDChina's
 				// "Display more" link after the page links, followed to its last page.
 				Assert.Equal(50, Search(Part("032")).Count);
-				Assert.Equal(50, Search(Part("039")).Count);
+				AbstractSearchEngineHost gtd = Part("039");
+				Assert.Equal(50, Search(gtd).Count);
+				// A next search of one page follows no link of the last one.
+				gtd.SearchEngine.TargetWeb.CurrentQueryCondition.Paramters["q"].Chosen[0].Value = "紧固件";
+				Assert.Equal(5, Search(gtd).Count);
 				// ZHHR asks from the first entry (Start=1, 30, ...), HC360 likewise (start=1, 25, 49).
 				AbstractSearchEngineHost zhhr = Part("058");
 				zhhr.SearchEngine.TargetWeb.CurrentQueryCondition.Paramters["keyword"].Chosen[0].Value = "有限公司";
