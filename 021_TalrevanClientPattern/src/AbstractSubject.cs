@@ -47,7 +47,7 @@ namespace Talrevan.Client.Pattern
 				if(temView.Row == view.Row)
 					return index;
 			}
-			return index;
+			return -1;
 		}
 
 		/// <summary>
@@ -93,7 +93,7 @@ namespace Talrevan.Client.Pattern
 			get{return m_isInitialized;}
 			set
 			{
-				m_isInitialized = true;
+				m_isInitialized = value;
 			}
 		}
 		

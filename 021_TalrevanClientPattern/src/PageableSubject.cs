@@ -315,7 +315,8 @@ namespace Talrevan.Client.Pattern
 				DataRow row;
 				int index;
 				// Reselects the row matching CurrentItemId. If the row is missing, or anything
-				// throws, the first row is used, and PositionChanged is raised either way.
+				// throws, the first row is used (none on an empty page), and PositionChanged is
+				// raised either way.
 				row = rows.Find(new object[]{this.CurrentItemId});
 				if(row != null)
 				{
@@ -332,11 +333,11 @@ namespace Talrevan.Client.Pattern
 					}
 				}
 				else
-					CurrentItem = this.CurrentView[0];
+					CurrentItem = this.CurrentView.Count > 0 ? this.CurrentView[0] : null;
 			}
 			catch
 			{
-				CurrentItem = this.CurrentView[0];
+				CurrentItem = this.CurrentView.Count > 0 ? this.CurrentView[0] : null;
 			}
 			finally
 			{
