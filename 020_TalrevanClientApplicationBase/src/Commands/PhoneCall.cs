@@ -24,8 +24,9 @@ namespace Talrevan.Client.ApplicationBase.Commands
                 CompanyData company = Talrevan.Business.ServiceInterfaces.Company.GetCompanyById(id);
                 string phone = company.Companys[0].Phone;
                 // Dashes and spaces are removed before dialling, for example "010-1234 5678"
-                // becomes "01012345678". Phone must not be null, or Replace throws.
-                dialog.phone = phone.Replace("-", "").Replace(" ", "");
+                // becomes "01012345678". A company with no phone leaves the number to type.
+                if (phone != null)
+                    dialog.phone = phone.Replace("-", "").Replace(" ", "");
                 dialog.ShowDialog((Form)WorkbenchSingleton.Workbench);
             }
             return true;

@@ -25,8 +25,9 @@ namespace Talrevan.Client.ApplicationBase.Commands
                 CompanyData company = Talrevan.Business.ServiceInterfaces.Company.GetCompanyById(id);
                 string mobile = company.Companys[0].MobilePhone;
                 // The mobile number is stripped of dashes and spaces the same way as in PhoneCall.
-                // A null MobilePhone throws here.
-                dialog.phone = mobile.Replace("-", "").Replace(" ", "");
+                // A company with no mobile number leaves the number to type.
+                if (mobile != null)
+                    dialog.phone = mobile.Replace("-", "").Replace(" ", "");
                 dialog.ShowDialog((Form)WorkbenchSingleton.Workbench);
             }
             return true;

@@ -362,7 +362,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
                         foreach (ListViewItem item in lstField.CheckedItems)
                         {
                             string itemCol = ((DataRow)item.Tag)["Field"].ToString().ToLower();
-                            if (itemCol == "fromweb" || itemCol == "url") return;
+                            if (itemCol == "fromweb" || itemCol == "url") continue;
                             string partPerItem = row[itemCol].ToString().Trim();
                             // A value that was already written anywhere earlier in this export is
                             // left out of the line.
