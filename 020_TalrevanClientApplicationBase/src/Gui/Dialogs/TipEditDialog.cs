@@ -215,12 +215,13 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
                         base.WndProc(ref m);
 
                         // 1 is HTCLIENT. LParam holds the cursor in screen coordinates, x in the
-                        // low word and y in the high word, and x is taken without sign extension.
+                        // low word and y in the high word, and x is taken without sign extension;
+                        // both are made relative to the form.
                         if ((int)m.Result == 0x01)
                         {
                             Int32 lp = (Int32)m.LParam;
-                            Int32 x = (lp & 0xFFFF);
-                            Int32 y = (lp >> 16);
+                            Int32 x = (lp & 0xFFFF) - this.Left;
+                            Int32 y = (lp >> 16) - this.Top;
                             if (x == 0 && (y != 0 && y != base.Height))
                             {
                                 // 10 is HTLEFT, which makes Windows start a left-edge resize at
