@@ -53,6 +53,9 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
 		{
 			if( disposing )
 			{
+				// A search still running stops with the panel, as the stop button stops it.
+				if(t != null && t.IsAlive)
+					t.Abort();
 				if(components != null)
 				{
 					components.Dispose();
@@ -403,15 +406,19 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
 			int totalCount = 0;
 			int totalCollected = 0;
 
-			string queryStr = this.PrepareQueryString();
+			// Query runs on a worker thread: the controls are read, set and shown on the window's thread.
+			string queryStr = (string)this.Invoke(new Func<string>(this.PrepareQueryString));
 			
 			try
 			{
-				this.EnableControl(false);
-				this.btnQuery.Enabled = false;
-				// EnableControl(false) also disables both buttons, since they sit in
-				// panelShortCut, so this step and the one above must follow it.
-				this.btnCancel.Enabled = true;
+				this.Invoke(new MethodInvoker(delegate
+				{
+					this.EnableControl(false);
+					this.btnQuery.Enabled = false;
+					// EnableControl(false) also disables both buttons, since they sit in
+					// panelShortCut, so this step and the one above must follow it.
+					this.btnCancel.Enabled = true;
+				}));
 
 				int pageIndex = 0;
 				// Pages are requested from 0 upward until the service returns an empty page.
@@ -446,23 +453,29 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
 			}
 			catch (Talrevan.Business.Application.Exceptions.RecordExceedLimiteException ex)
 			{
-				MessageBox.Show(WorkbenchSingleton.Workbench as Form, ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				this.Invoke(new MethodInvoker(delegate { MessageBox.Show(WorkbenchSingleton.Workbench as Form, ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Information); }));
 			}
 			catch (System.Data.SqlClient.SqlException ex)
 			{
-				MessageBox.Show(WorkbenchSingleton.Workbench as Form, "查询时发生错误,可能输入关键字的格式不正确！错误信息参考如下" + "\r\n" + ex.Message, "查询出错", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				this.Invoke(new MethodInvoker(delegate { MessageBox.Show(WorkbenchSingleton.Workbench as Form, "查询时发生错误,可能输入关键字的格式不正确！错误信息参考如下" + "\r\n" + ex.Message, "查询出错", MessageBoxButtons.OK, MessageBoxIcon.Error); }));
+			}
+			catch (Exception ex) when (!(ex is System.Threading.ThreadAbortException))
+			{
+				this.Invoke(new MethodInvoker(delegate { MessageBox.Show(WorkbenchSingleton.Workbench as Form, "查询时发生错误！错误信息参考如下" + "\r\n" + ex.Message, "查询出错", MessageBoxButtons.OK, MessageBoxIcon.Error); }));
 			}
 
-			// This reset runs only when the loop ends on an empty page or one of the two
-			// exceptions above is caught. When the search is stopped, the ThreadAbortException
-			// passes both catch clauses, so btnCancel_Click does the reset itself and ShutDown is
-			// not reached.
+			// This reset runs when the loop ends on an empty page or an exception above is
+			// caught. When the search is stopped, the ThreadAbortException passes every catch
+			// clause, so btnCancel_Click does the reset itself and ShutDown is not reached.
 			SearchListPanel.Instance.SetStatusText("");
-			this.EnableControl(true);
-			this.btnCancel.Enabled = false;
-			this.btnQuery.Enabled = true;
+			this.Invoke(new MethodInvoker(delegate
+			{
+				this.EnableControl(true);
+				this.btnCancel.Enabled = false;
+				this.btnQuery.Enabled = true;
 
-			ShutDown();
+				ShutDown();
+			}));
 		}
 		private void ShutDown()
 		{

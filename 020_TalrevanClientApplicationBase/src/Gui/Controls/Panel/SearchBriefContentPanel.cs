@@ -460,8 +460,8 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
         private void cboTargetWeb_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             // The condition panel is cleared first. If loading fails below and the method returns
-            // early, the panel stays empty, and searchEngineHost can still point at a newly
-            // created engine that was never cached.
+            // early, the panel stays empty, and searchEngineHost stays the host the result list
+            // holds (none before the first site loads).
             panelCondition.Controls.Clear();
             ComboBoxItem item = (ComboBoxItem)cboTargetWeb.SelectedItem;
             string url = ((TargetWebData.TargetWebsRow)item.Tag).Url.ToLower();
@@ -489,6 +489,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
                 }
                 catch(WebException) {
                     MessageBox.Show("无法连接到服务器！", "连接失败", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    searchEngineHost = SearchListPanel.Instance.SearchEngineHost;
                     return;
                 }
 
@@ -513,11 +514,11 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
             panelSearch.Dock = System.Windows.Forms.DockStyle.Fill;           
             panelCondition.Controls.AddRange(new System.Windows.Forms.Control[] {
                                                                                 panelSearch});
-            // This overrides the height clamping above with the search panel's full size. The
-            // buttons are then placed 15 pixels below that full height.
-            panelCondition.Size = new System.Drawing.Size(panelSearch.Width, panelSearch.Height);
-            btnStart.Location = new Point(panelCondition.Location.X + 4, panelCondition.Location.Y + panelSearch.Height + 15);
-            btnStop.Location = new Point(panelCondition.Location.X + 96, panelCondition.Location.Y + panelSearch.Height + 15);
+            // The panel takes the search panel's width and keeps the height set above. The
+            // buttons are then placed 15 pixels below it.
+            panelCondition.Size = new System.Drawing.Size(panelSearch.Width, panelCondition.Height);
+            btnStart.Location = new Point(panelCondition.Location.X + 4, panelCondition.Location.Y + panelCondition.Height + 15);
+            btnStop.Location = new Point(panelCondition.Location.X + 96, panelCondition.Location.Y + panelCondition.Height + 15);
 
             SetFilterBox(((TargetWebData.TargetWebsRow)item.Tag).TargetWebId);
         }
@@ -607,18 +608,25 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
         /// </summary>
         private void SearchEngine_Starting(object sender, EventArgs e)
         {
-            cboTargetWeb.Enabled = false;
-            lblEditTargetWeb.Enabled = false;
-            btnStart.Enabled = false;
-            btnStop.Enabled = true;
+            // Raised on the engine's thread; the controls are set on the window's thread.
+            this.BeginInvoke(new MethodInvoker(delegate
+            {
+                cboTargetWeb.Enabled = false;
+                lblEditTargetWeb.Enabled = false;
+                btnStart.Enabled = false;
+                btnStop.Enabled = true;
+            }));
         }
 
         private void SearchEngine_Finished(object sender, FinishedEventArgs e)
         {
-            cboTargetWeb.Enabled = true;
-            lblEditTargetWeb.Enabled = true;
-            btnStart.Enabled = true;
-            btnStop.Enabled = false;
+            this.BeginInvoke(new MethodInvoker(delegate
+            {
+                cboTargetWeb.Enabled = true;
+                lblEditTargetWeb.Enabled = true;
+                btnStart.Enabled = true;
+                btnStop.Enabled = false;
+            }));
         }     
      
         /// <summary>
@@ -701,6 +709,9 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
 
         private void btnStart_Click(object sender, EventArgs e)
         {
+            // No site loaded yet: nothing to start.
+            if(searchEngineHost == null)
+                return;
             for(int i = 0; i < cboTargetWeb.Items.Count; i ++) {
                 ComboBoxItem item = (ComboBoxItem)cboTargetWeb.Items[i];
                 if(((DataRow)item.Tag)["Url"].ToString().ToLower() == "http://" + searchEngineHost.SearchEngine.TargetWeb.Name) {

@@ -314,10 +314,9 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
             // 1 as bInvert flashes the title bar once to signal the end of the search.
             int WM_SYSCOMMAND = (int) (((Form) Talrevan.Client.Base.Gui.WorkbenchSingleton.Workbench).Handle);
             FlashWindow(WM_SYSCOMMAND, 1);
-            // The shutdown check runs on its own thread so the Finished handler returns without
-            // waiting on the modal ShutDownDialog.
-            Thread thread = new Thread(new ThreadStart(ShutDown));
-            thread.Start();
+            // The shutdown check is posted to the window's thread so the Finished handler returns
+            // without waiting on the modal ShutDownDialog.
+            this.BeginInvoke(new MethodInvoker(ShutDown));
 
         }
 

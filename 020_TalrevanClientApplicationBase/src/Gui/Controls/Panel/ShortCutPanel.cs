@@ -1038,16 +1038,20 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
             int totalCount = 0;
             int processedCount = 0;
 
-            string queryString = this.PrepareQueryString();
+            // Query runs on a worker thread: the controls are read, set and shown on the window's thread.
+            string queryString = (string)this.Invoke(new Func<string>(this.PrepareQueryString));
 
             try
             {
-                this.EnableControl(false);
-                // These two lines must follow EnableControl. Both buttons are children of
-                // panelShortCut, so EnableControl(false) has just disabled Cancel as well. This
-                // line turns Cancel back on so a running search can be stopped.
-                this.btnQuery.Enabled = false;
-                this.btnCancel.Enabled = true;
+                this.Invoke(new MethodInvoker(delegate
+                {
+                    this.EnableControl(false);
+                    // These two lines must follow EnableControl. Both buttons are children of
+                    // panelShortCut, so EnableControl(false) has just disabled Cancel as well. This
+                    // line turns Cancel back on so a running search can be stopped.
+                    this.btnQuery.Enabled = false;
+                    this.btnCancel.Enabled = true;
+                }));
                 int index = 0;
                 while (true)
                 {
@@ -1093,24 +1097,28 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
             }
             catch (RecordExceedLimiteException re)
             {
-                // A record-limit exception is shown to the user as information. Any other
-                // exception ends the search silently. In both cases the reset below still runs.
-                System.Windows.Forms.MessageBox.Show((System.Windows.Forms.Form)WorkbenchSingleton.Workbench, re.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                // A record-limit exception is shown to the user as information, any other
+                // exception (but the stop's) as an error. In both cases the reset below still runs.
+                this.Invoke(new MethodInvoker(delegate { System.Windows.Forms.MessageBox.Show((System.Windows.Forms.Form)WorkbenchSingleton.Workbench, re.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Information); }));
             }
-            catch (Exception)
+            catch (Exception ex) when (!(ex is ThreadAbortException))
             {
+                this.Invoke(new MethodInvoker(delegate { System.Windows.Forms.MessageBox.Show((System.Windows.Forms.Form)WorkbenchSingleton.Workbench, "查询时发生错误！错误信息参考如下" + "\r\n" + ex.Message, "查询出错", MessageBoxButtons.OK, MessageBoxIcon.Error); }));
             }
 
             // This reset runs whether the paging loop ended normally or through one of the
             // catches. It clears the status, re-enables the filters and swaps the button states
             // back.
             SearchListPanel.Instance.SetStatusText("");
-            EnableControl(true);
-            this.btnCancel.Enabled = false;
-            this.btnQuery.Enabled = true;
-            // The shutdown offer comes only after the search has finished or failed, never while
-            // pages are still being fetched.
-            ShutDown();
+            this.Invoke(new MethodInvoker(delegate
+            {
+                EnableControl(true);
+                this.btnCancel.Enabled = false;
+                this.btnQuery.Enabled = true;
+                // The shutdown offer comes only after the search has finished or failed, never while
+                // pages are still being fetched.
+                ShutDown();
+            }));
         }
 
         private void ShutDown()
