@@ -7,6 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 using Talrevan.Business;
 using Talrevan.Client.ApplicationBase.Business;
+using Talrevan.Client.ApplicationBase.Commands;
 using Talrevan.Client.ApplicationBase.Gui.Dialogs;
 using Talrevan.Client.ApplicationBase.Gui.Controls.ListView;
 using Talrevan.Client.ApplicationBase.View.WorkbenchWindow;
@@ -87,6 +88,10 @@ namespace Talrevan.Tests.Screens
                     string field = ((DataRow)item.Tag)["Field"].ToString();
                     item.Checked = field == "FullName" || field == "Phone";
                 }
+                // a field list that offers the source page too: the text export leaves it out
+                DataRow url = ((DataRow)dialog.ListView.Items[0].Tag).Table.NewRow();
+                url["Field"] = "Url";
+                dialog.ListView.Items.Add(new ListViewItem(new[] { "0", "来源网页" }) { Tag = url, Checked = true });
                 dialog.File = file;
                 ExportHelper export = new ExportHelper(dialog.File, dialog.ListView);
                 export.MaxSize = dialog.MaxSize;
@@ -166,8 +171,28 @@ namespace Talrevan.Tests.Screens
                 properties.SetProperty("Talrevan.Client.ApplicationBase.PrinterCounter", 299);
                 Assert.Equal(1, Modal.Dismissing(list.PrintAllCheckedCompany));
                 Assert.Equal(299, properties.GetProperty("Talrevan.Client.ApplicationBase.PrinterCounter", 0));
+
+                // a row of another view is not found; a page reloaded once its companies are gone selects none
+                Assert.Equal(-1, subject.FindItemIndex(new DataView(subject.CurrentView.Table.Copy())[0]));
+                foreach (DataRowView row in subject.CurrentView)
+                    ServiceInterfaces.Company.DeleteCompanyById((Guid)row["CompanyId"]);
+                subject.GetCurrentPage();
+                Assert.Empty(list.Items);
+                Assert.Null(subject.CurrentItem);
                 list.Subject = null;
             }
+        }
+
+        [Fact]
+        public void PhoneCallAndSmsOpenForACompanyWithNoNumbers()
+        {
+            new ScreenTests().Dispose();
+            Talrevan.Business.Application.Entities.CompanyData data = ServerContext.NewCompany("无号" + Guid.NewGuid().ToString("N"), "联系人", "浙江");
+            ServiceInterfaces.Company.Merge(data);
+            PhoneCall call = new PhoneCall();
+            SendSMS sms = new SendSMS();
+            call.Tag = sms.Tag = data.Companys[0].CompanyId;
+            Assert.Equal(2, Modal.Dismissing(() => { call.Run(); sms.Run(); }));
         }
     }
 }
