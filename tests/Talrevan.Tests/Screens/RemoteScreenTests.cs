@@ -7,6 +7,7 @@ using System.IO;
 using System.Net;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using Talrevan.Business;
 using Talrevan.Business.Security;
@@ -119,13 +120,33 @@ namespace Talrevan.Tests.Screens
             server.Run(() =>
             {
                 Assert.NotNull(SearchListPanel.Instance);
+                using (Form form = new Form())
                 using (OneKeyPanel panel = new OneKeyPanel())
                 {
+                    form.Controls.Add(panel);
                     panel.Controls.Find("txtKeyword", true)[0].Text = "电子 北京";
+                    Control start = panel.Controls.Find("btnQuery", true)[0];
                     List<string> captions = new List<string>();
-                    // The query its start button runs on a worker thread, here on this one.
-                    Modal.Dismissing(() => typeof(OneKeyPanel).GetMethod("Query", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, null), form => captions.Add(form.Text));
+                    // The query its start button runs on a worker thread shows its message on this window's thread.
+                    Modal.Dismissing(() =>
+                    {
+                        form.Show();  // shown after the modal runs' drain (Modal), which leaves the forms shown before it disabled
+                        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(start, new object[] { EventArgs.Empty });
+                        Thread query = (Thread)typeof(OneKeyPanel).GetField("t", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+                        for (DateTime end = DateTime.Now.AddSeconds(60); query.IsAlive && DateTime.Now < end; )
+                            Application.DoEvents();
+                    }, dialog => captions.Add(dialog.Text + (dialog.InvokeRequired ? " on another thread" : "")));
                     Assert.Equal(new[] { "查询出错" }, captions);
+                    Assert.True(start.Enabled);
+
+                    // A failure other than the database's (no server reached) is shown too, here on this thread.
+                    string server = UserSettings.Instance.Server;
+                    UserSettings.Instance.Server = "http://127.0.0.1:1";
+                    Modal.Dismissing(() => typeof(OneKeyPanel).GetMethod("Query", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, null), dialog => captions.Add(dialog.Text));
+                    UserSettings.Instance.Server = server;
+                    Assert.Equal(new[] { "查询出错", "查询出错" }, captions);
+                    form.Enabled = true;
+                    Assert.True(start.Enabled);
                 }
             });
         }
