@@ -102,7 +102,7 @@ namespace Talrevan.Tests.Screens
         }
 
         [Fact]
-        public void OneKeySearchShowsTheDatabaseErrorOfItsKeyword()
+        public void DirectorySearchPanelsShowTheirErrorsOnTheWindowsThread()
         {
             server.Run(() =>
             {
@@ -146,6 +146,27 @@ namespace Talrevan.Tests.Screens
                     UserSettings.Instance.Server = server;
                     Assert.Equal(new[] { "查询出错", "查询出错" }, captions);
                     form.Enabled = true;
+                    Assert.True(start.Enabled);
+                }
+                // The shortcut panel's query, started by its button, shows such a failure on this window's thread too.
+                using (Form form = new Form())
+                using (ShortCutPanel panel = new ShortCutPanel())
+                {
+                    form.Controls.Add(panel);
+                    Control start = panel.Controls.Find("btnQuery", true)[0];
+                    List<string> captions = new List<string>();
+                    string server = UserSettings.Instance.Server;
+                    UserSettings.Instance.Server = "http://127.0.0.1:1";
+                    Modal.Dismissing(() =>
+                    {
+                        form.Show();
+                        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(start, new object[] { EventArgs.Empty });
+                        Thread query = (Thread)typeof(ShortCutPanel).GetField("t", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+                        for (DateTime end = DateTime.Now.AddSeconds(60); query.IsAlive && DateTime.Now < end; )
+                            Application.DoEvents();
+                    }, dialog => captions.Add(dialog.Text + (dialog.InvokeRequired ? " on another thread" : "")));
+                    UserSettings.Instance.Server = server;
+                    Assert.Equal(new[] { "查询出错" }, captions);
                     Assert.True(start.Enabled);
                 }
             });
