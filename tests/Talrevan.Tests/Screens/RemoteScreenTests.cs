@@ -169,6 +169,21 @@ namespace Talrevan.Tests.Screens
                     Assert.Equal(new[] { "查询出错" }, captions);
                     Assert.True(start.Enabled);
                 }
+                // A one-key search still running stops with its panel.
+                using (Form form = new Form())
+                {
+                    OneKeyPanel panel = new OneKeyPanel();
+                    form.Controls.Add(panel);
+                    form.Show();
+                    panel.Controls.Find("txtKeyword", true)[0].Text = "电子 北京";
+                    typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel.Controls.Find("btnQuery", true)[0], new object[] { EventArgs.Empty });
+                    Thread query = (Thread)typeof(OneKeyPanel).GetField("t", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+                    Exception unhandled = null;
+                    AppDomain.CurrentDomain.UnhandledException += (sender, e) => unhandled = (Exception)e.ExceptionObject;
+                    panel.Dispose();
+                    Assert.True(query.Join(10000));
+                    Assert.Null(unhandled);
+                }
             });
         }
 
