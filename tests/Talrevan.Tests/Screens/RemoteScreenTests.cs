@@ -14,6 +14,7 @@ using Talrevan.Business.Security;
 using Microsoft.ApplicationBlocks.Data;
 using Talrevan.Client.ApplicationBase.Gui.Controls.Panel;
 using Talrevan.Client.ApplicationBase.Gui.Dialogs;
+using Talrevan.Client.Base.Gui;
 using Talrevan.Security;
 using Talrevan.Tests.Web;
 using Xunit;
@@ -102,7 +103,7 @@ namespace Talrevan.Tests.Screens
         }
 
         [Fact]
-        public void DirectorySearchPanelsShowTheirErrorsOnTheWindowsThread()
+        public void SearchPanelsShowTheirFailuresOnTheWindowsThread()
         {
             server.Run(() =>
             {
@@ -183,6 +184,23 @@ namespace Talrevan.Tests.Screens
                     panel.Dispose();
                     Assert.True(query.Join(10000));
                     Assert.Null(unhandled);
+                }
+                // The instant search panel: a site that fails to load leaves the result list's host the active one.
+                UserSettings.Instance.IsOnline = true;
+                WorkbenchSingleton.Workbench = new Talrevan.Client.GuiBase.Gui.DefaultWorkbench();
+                using (Form form = (Form)WorkbenchSingleton.Workbench)
+                {
+                    SearchBriefContentPanel panel = new SearchBriefContentPanel();
+                    form.Controls.Add(panel);
+                    form.Show();
+                    ComboBox sites = (ComboBox)panel.Controls.Find("cboTargetWeb", true)[0];
+                    string server = UserSettings.Instance.Server;
+                    UserSettings.Instance.Server = "http://127.0.0.1:1";
+                    List<string> captions = new List<string>();
+                    Modal.Dismissing(() => sites.SelectedIndex = 1, dialog => captions.Add(dialog.Text));  // AquaFind, not loaded yet
+                    UserSettings.Instance.Server = server;
+                    Assert.Equal(new[] { "连接失败" }, captions);
+                    Assert.Same(SearchListPanel.Instance.SearchEngineHost, typeof(SearchBriefContentPanel).GetField("searchEngineHost", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel));
                 }
             });
         }

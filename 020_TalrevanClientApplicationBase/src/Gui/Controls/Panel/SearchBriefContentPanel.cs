@@ -514,11 +514,11 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
             panelSearch.Dock = System.Windows.Forms.DockStyle.Fill;           
             panelCondition.Controls.AddRange(new System.Windows.Forms.Control[] {
                                                                                 panelSearch});
-            // The panel takes the search panel's width and keeps the height set above. The
-            // buttons are then placed 15 pixels below it.
-            panelCondition.Size = new System.Drawing.Size(panelSearch.Width, panelCondition.Height);
-            btnStart.Location = new Point(panelCondition.Location.X + 4, panelCondition.Location.Y + panelCondition.Height + 15);
-            btnStop.Location = new Point(panelCondition.Location.X + 96, panelCondition.Location.Y + panelCondition.Height + 15);
+            // This overrides the height clamping above with the search panel's full size. The
+            // buttons are then placed 15 pixels below that full height.
+            panelCondition.Size = new System.Drawing.Size(panelSearch.Width, panelSearch.Height);
+            btnStart.Location = new Point(panelCondition.Location.X + 4, panelCondition.Location.Y + panelSearch.Height + 15);
+            btnStop.Location = new Point(panelCondition.Location.X + 96, panelCondition.Location.Y + panelSearch.Height + 15);
 
             SetFilterBox(((TargetWebData.TargetWebsRow)item.Tag).TargetWebId);
         }
