@@ -7,12 +7,14 @@ using System.IO;
 using System.Net;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using Talrevan.Business;
 using Talrevan.Business.Security;
 using Microsoft.ApplicationBlocks.Data;
 using Talrevan.Client.ApplicationBase.Gui.Controls.Panel;
 using Talrevan.Client.ApplicationBase.Gui.Dialogs;
+using Talrevan.Client.Base.Gui;
 using Talrevan.Security;
 using Talrevan.Tests.Web;
 using Xunit;
@@ -101,7 +103,7 @@ namespace Talrevan.Tests.Screens
         }
 
         [Fact]
-        public void OneKeySearchShowsTheDatabaseErrorOfItsKeyword()
+        public void SearchPanelsShowTheirFailuresOnTheWindowsThread()
         {
             server.Run(() =>
             {
@@ -119,13 +121,86 @@ namespace Talrevan.Tests.Screens
             server.Run(() =>
             {
                 Assert.NotNull(SearchListPanel.Instance);
+                using (Form form = new Form())
                 using (OneKeyPanel panel = new OneKeyPanel())
                 {
+                    form.Controls.Add(panel);
                     panel.Controls.Find("txtKeyword", true)[0].Text = "电子 or";
+                    Control start = panel.Controls.Find("btnQuery", true)[0];
                     List<string> captions = new List<string>();
-                    // The query its start button runs on a worker thread, here on this one.
-                    Modal.Dismissing(() => typeof(OneKeyPanel).GetMethod("Query", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, null), form => captions.Add(form.Text));
+                    // The query its start button runs on a worker thread shows its message on this window's thread.
+                    Modal.Dismissing(() =>
+                    {
+                        form.Show();  // shown after the modal runs' drain (Modal), which leaves the forms shown before it disabled
+                        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(start, new object[] { EventArgs.Empty });
+                        Thread query = (Thread)typeof(OneKeyPanel).GetField("t", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+                        for (DateTime end = DateTime.Now.AddSeconds(60); query.IsAlive && DateTime.Now < end; )
+                            Application.DoEvents();
+                    }, dialog => captions.Add(dialog.Text + (dialog.InvokeRequired ? " on another thread" : "")));
                     Assert.Equal(new[] { "查询出错" }, captions);
+                    Assert.True(start.Enabled);
+
+                    // A failure other than the database's (no server reached) is shown too, here on this thread.
+                    string server = UserSettings.Instance.Server;
+                    UserSettings.Instance.Server = "http://127.0.0.1:1";
+                    Modal.Dismissing(() => typeof(OneKeyPanel).GetMethod("Query", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, null), dialog => captions.Add(dialog.Text));
+                    UserSettings.Instance.Server = server;
+                    Assert.Equal(new[] { "查询出错", "查询出错" }, captions);
+                    form.Enabled = true;
+                    Assert.True(start.Enabled);
+                }
+                // The shortcut panel's query, started by its button, shows such a failure on this window's thread too.
+                using (Form form = new Form())
+                using (ShortCutPanel panel = new ShortCutPanel())
+                {
+                    form.Controls.Add(panel);
+                    Control start = panel.Controls.Find("btnQuery", true)[0];
+                    List<string> captions = new List<string>();
+                    string server = UserSettings.Instance.Server;
+                    UserSettings.Instance.Server = "http://127.0.0.1:1";
+                    Modal.Dismissing(() =>
+                    {
+                        form.Show();
+                        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(start, new object[] { EventArgs.Empty });
+                        Thread query = (Thread)typeof(ShortCutPanel).GetField("t", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+                        for (DateTime end = DateTime.Now.AddSeconds(60); query.IsAlive && DateTime.Now < end; )
+                            Application.DoEvents();
+                    }, dialog => captions.Add(dialog.Text + (dialog.InvokeRequired ? " on another thread" : "")));
+                    UserSettings.Instance.Server = server;
+                    Assert.Equal(new[] { "查询出错" }, captions);
+                    Assert.True(start.Enabled);
+                }
+                // A one-key search still running stops with its panel.
+                using (Form form = new Form())
+                {
+                    OneKeyPanel panel = new OneKeyPanel();
+                    form.Controls.Add(panel);
+                    form.Show();
+                    panel.Controls.Find("txtKeyword", true)[0].Text = "电子 北京";
+                    typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel.Controls.Find("btnQuery", true)[0], new object[] { EventArgs.Empty });
+                    Thread query = (Thread)typeof(OneKeyPanel).GetField("t", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+                    Exception unhandled = null;
+                    AppDomain.CurrentDomain.UnhandledException += (sender, e) => unhandled = (Exception)e.ExceptionObject;
+                    panel.Dispose();
+                    Assert.True(query.Join(10000));
+                    Assert.Null(unhandled);
+                }
+                // The instant search panel: a site that fails to load leaves the result list's host the active one.
+                UserSettings.Instance.IsOnline = true;
+                WorkbenchSingleton.Workbench = new Talrevan.Client.GuiBase.Gui.DefaultWorkbench();
+                using (Form form = (Form)WorkbenchSingleton.Workbench)
+                {
+                    SearchBriefContentPanel panel = new SearchBriefContentPanel();
+                    form.Controls.Add(panel);
+                    form.Show();
+                    ComboBox sites = (ComboBox)panel.Controls.Find("cboTargetWeb", true)[0];
+                    string server = UserSettings.Instance.Server;
+                    UserSettings.Instance.Server = "http://127.0.0.1:1";
+                    List<string> captions = new List<string>();
+                    Modal.Dismissing(() => sites.SelectedIndex = 1, dialog => captions.Add(dialog.Text));  // AquaFind, not loaded yet
+                    UserSettings.Instance.Server = server;
+                    Assert.Equal(new[] { "连接失败" }, captions);
+                    Assert.Same(SearchListPanel.Instance.SearchEngineHost, typeof(SearchBriefContentPanel).GetField("searchEngineHost", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel));
                 }
             });
         }
