@@ -60,6 +60,9 @@ namespace Talrevan.Tests.Server
 			Assert.True(either > one);
 			Search("Keyword=" + SeedWords.Other + " " + SeedWords.Common + "&PageIndex=0", ref one);
 			Assert.Equal(1, one);
+			// No condition at all, as the one-key and shortcut panels send it: every company.
+			Search("&PageIndex=0", ref either);
+			Assert.True(either >= all);
 		}
 
 		[Fact]

@@ -179,12 +179,14 @@ return GetLookUp(ds.Tables[0].TableName);
             NameValueCollection parameters = new NameValueCollection();
             if (queryString.Length > 0)
             {
-                // Every item must contain "="; an item such as "a" or a trailing "&" gives a
-                // one-element split and throws IndexOutOfRange. Values are not URL-decoded, and
-                // any text after a second "=" is dropped.
+                // Every item must contain "="; an item such as "a" gives a one-element split and
+                // throws IndexOutOfRange. An empty item (the panels' "&PageIndex=0" with no other
+                // condition) is skipped. Values are not URL-decoded, and any text after a second
+                // "=" is dropped.
                 string[] items = queryString.Split('&');
                 foreach (string item in items)
                 {
+                    if (item.Length == 0) continue;
                     string[] nameValue = item.Split('=');
                     string name = nameValue[0].Trim();
                     string value = nameValue[1].Trim();

@@ -514,8 +514,8 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
             panelSearch.Dock = System.Windows.Forms.DockStyle.Fill;           
             panelCondition.Controls.AddRange(new System.Windows.Forms.Control[] {
                                                                                 panelSearch});
-            // This overrides the height clamping above with the search panel's full size. The
-            // buttons are then placed 15 pixels below that full height.
+            // Docked to fill, the search panel has just taken the clamped height above, so the
+            // size and the buttons, 15 pixels below it, keep within the tab.
             panelCondition.Size = new System.Drawing.Size(panelSearch.Width, panelSearch.Height);
             btnStart.Location = new Point(panelCondition.Location.X + 4, panelCondition.Location.Y + panelSearch.Height + 15);
             btnStop.Location = new Point(panelCondition.Location.X + 96, panelCondition.Location.Y + panelSearch.Height + 15);
