@@ -125,10 +125,9 @@ namespace Talrevan.Business
 		/// <returns></returns>
 		public string GetFieldLegendName( Guid tableId, string field )
 		{
-			// The row of that field under that table, as GetFieldsByTableId selects them.
-			DataRow[] r = GetCustomizeTable("FieldLegendNames").Select("TableId ='" + tableId.ToString() + "' and Field ='" + field.Replace("'", "''") + "'");
-			if (r.Length > 0)
-				return (string)r[0]["LegendName"];
+			DataRow r = GetFieldLegendRow(tableId, field);
+			if (r != null)
+				return (string)r["LegendName"];
 			else
 				return string.Empty;
 		}
@@ -158,6 +157,15 @@ namespace Talrevan.Business
 		}
 
 		/// <summary>
+		/// The row of that field under that table, as GetFieldsByTableId selects them; null if none.
+		/// </summary>
+		private DataRow GetFieldLegendRow( Guid tableId, string field )
+		{
+			DataRow[] r = GetCustomizeTable("FieldLegendNames").Select("TableId ='" + tableId.ToString() + "' and Field ='" + field.Replace("'", "''") + "'");
+			return r.Length > 0 ? r[0] : null;
+		}
+
+		/// <summary>
 		/// 通过字段表ID及字段名，获取默认值.
 		/// </summary>
 		/// <param name="tableId">对象表ID</param>
@@ -165,10 +173,10 @@ namespace Talrevan.Business
 		/// <returns></returns>
 		public string GetDefault( Guid tableId, string field )
 		{
-			DataRow[] r = GetCustomizeTable("FieldLegendNames").Select("TableId ='" + tableId.ToString() + "' and Field ='" + field.Replace("'", "''") + "'");
+			DataRow r = GetFieldLegendRow(tableId, field);
 			// A DBNull DefaultValue turns into an empty string.
-			if(r.Length > 0)
-				return r[0]["DefaultValue"].ToString();
+			if(r != null)
+				return r["DefaultValue"].ToString();
 			else
 				return string.Empty;
 		}

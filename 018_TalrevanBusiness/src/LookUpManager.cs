@@ -104,9 +104,7 @@ namespace Talrevan.Business
 		{
 			DataView myView = null;
 			// A table that has never been loaded and does not exist has no default.
-			if( m_initializedTableList.ContainsKey( tableName ) )
-				myView = m_lookUpData.Tables[tableName].DefaultView;
-			else if( GetLookUpTable( tableName ) != null )
+			if( m_initializedTableList.ContainsKey( tableName ) || GetLookUpTable( tableName ) != null )
 				myView = m_lookUpData.Tables[tableName].DefaultView;
 			else
 				return string.Empty;
