@@ -18,9 +18,7 @@ namespace Talrevan.SearchEngine.BrazilTradeNet
 			// that term is never produced again the conditions run out and the search ends.
 			if (SearchEngine.IsContinue && queryString.Length > 0)
 			{
-				string next;
-				while ((next = SearchEngine.TargetWeb.CurrentQueryCondition.Next()) != queryString && next != null);
-				queryString = next;
+				queryString = Resume(queryString);
 			}
 			else
 			{

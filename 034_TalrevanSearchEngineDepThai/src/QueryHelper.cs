@@ -20,12 +20,7 @@ namespace Talrevan.SearchEngine.DepThai
             // does not appear, the conditions run out and the search ends.
             if (base.SearchEngine.IsContinue && queryString.Length > 0)
             {
-                string next;
-                while ((next = base.SearchEngine.TargetWeb.CurrentQueryCondition.Next()) != queryString && next != null)
-                {
-
-                }
-                queryString = next;
+                queryString = Resume(queryString);
             }
             else
             {

@@ -30,9 +30,7 @@ namespace Talrevan.SearchEngine.JobHA
             // If that query is not in the list, the conditions run out and the crawl ends.
             if (this.SearchEngine.IsContinue && queryString.Length > 0)
             {
-                string next;
-                while ((next = this.SearchEngine.TargetWeb.CurrentQueryCondition.Next()) != queryString && next != null) ;
-                queryString = next;
+                queryString = Resume(queryString);
             }
             else
             {

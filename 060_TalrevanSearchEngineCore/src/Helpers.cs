@@ -133,15 +133,23 @@ namespace Talrevan.SearchEngine.Core
         public event QueryEventHandler Querying;
 
         /// <summary>
+        /// On a resumed run, moves the conditions on to the saved query: that query, or null once they run out without it.
+        /// </summary>
+        protected string Resume(string queryString)
+        {
+            string next;
+            while ((next = SearchEngine.TargetWeb.CurrentQueryCondition.Next()) != queryString && next != null) ;
+            return next;
+        }
+
+        /// <summary>
         /// Runs the next query and reads its first result page; false when the conditions are used up.
         /// </summary>
         public virtual bool Query(string queryString)
         {
             if (SearchEngine.IsContinue && queryString.Length > 0)
             {
-                string next;
-                while ((next = SearchEngine.TargetWeb.CurrentQueryCondition.Next()) != queryString && next != null) ;
-                queryString = next;
+                queryString = Resume(queryString);
             }
             else
             {
