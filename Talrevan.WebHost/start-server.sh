@@ -5,7 +5,7 @@
 set -euo pipefail
 export LANG=${LANG:-C.UTF-8}  # the SMS text is sent in the locale's encoding
 cd "$(dirname "$0")/.."
-dotnet build -v q --nologo 062_TalrevanWebHost/Talrevan.WebHost.csproj
+dotnet build -v q --nologo Talrevan.WebHost/Talrevan.WebHost.csproj
 dotnet build -v q --nologo stubs/SmsGateway/SmsGateway.csproj
 bash Talrevan.Business.Application/Database/start-db.sh
 mono bin/SmsGateway.exe --port 18081 --outbox bin/sms-outbox.txt &
