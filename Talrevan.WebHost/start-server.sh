@@ -1,5 +1,5 @@
 #!/bin/bash
-# Starts the server side on 127.0.0.1: the PostgreSQL database (019 Database/start-db.sh, run as root), the
+# Starts the server side on 127.0.0.1: the PostgreSQL database (Talrevan.Business.Application/Database/start-db.sh, run as root), the
 # SMS/phone gateway stand-in (stubs/SmsGateway, port 18081) and the web services (port 18080, or --port N).
 # Builds the host, the web services and the gateway into <root>/bin/ first (the web root's bin/ links there).
 set -euo pipefail
