@@ -88,15 +88,15 @@ namespace Talrevan.Client.Pattern
 			
 			foreach(ISubject tempSubject in subjectList)
 			{				
-				if(IsInstanceOfType(subjectType,(ISubject)tempSubject))
+				if(IsInstanceOfType(subjectType,tempSubject))
 				{
 					this.subjectsHashtable[subjectType] = tempSubject;
 					if(!tempSubject.IsInitialized)
 					{
-						((ISubject)tempSubject).InitializeData();
-						((ISubject)tempSubject).IsInitialized = true;
+						tempSubject.InitializeData();
+						tempSubject.IsInitialized = true;
 					}
-					return (ISubject)tempSubject;
+					return tempSubject;
 				}
 			}
 			return null;
