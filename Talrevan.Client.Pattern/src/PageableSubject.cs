@@ -241,10 +241,7 @@ namespace Talrevan.Client.Pattern
 			{
 				this.CurrentView = new System.Data.DataView(m_dataSet.Tables[0]);
 			}
-			catch(Exception ex)
-			{
-				string temp =ex.Message;
-			}
+			catch{}
 			CurrentPageIndex = 0;
 		}
 
