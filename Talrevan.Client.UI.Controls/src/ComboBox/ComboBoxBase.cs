@@ -141,8 +141,8 @@ namespace Talrevan.Client.UI.Controls.ComboBox
 			if (RightToLeft == RightToLeft.No)
 			{
 				leftMargin = margin;
-				Talrevan.Client.Win32.User32.SendMessage(this.Handle, 0xd3 , 1, leftMargin);
-				Talrevan.Client.Win32.User32.SendMessage(this.Handle, 0xd3 , 2, rightMargin*65536);
+				Talrevan.Client.Win32.User32.SendMessage(this.Handle, (int)User32.WindowsMessage.EM_SETMARGINS, 1, leftMargin);
+				Talrevan.Client.Win32.User32.SendMessage(this.Handle, (int)User32.WindowsMessage.EM_SETMARGINS, 2, rightMargin*65536);
 			}
 		}
 
