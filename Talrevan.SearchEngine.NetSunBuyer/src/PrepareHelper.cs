@@ -34,15 +34,15 @@ namespace Talrevan.SearchEngine.NetSunBuyer
 
                 // Lazy capture stops at the first closing quote; Singleline lets the pattern span
                 // line breaks.
-                string strFind1 = @"name=v_id value=""(.*?)""";
-                string strFind2 = @"name=v_digest value=""(.*?)""";
+                string idPattern = @"name=v_id value=""(.*?)""";
+                string digestPattern = @"name=v_digest value=""(.*?)""";
 
 
-                Regex r = new Regex(strFind1, RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                Regex r = new Regex(idPattern, RegexOptions.IgnoreCase | RegexOptions.Singleline);
                 // With no match the group value is empty, so the image address gets an empty id.
                 v_id = r.Match(html).Groups[1].Value;
 
-                r = new Regex(strFind2, RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                r = new Regex(digestPattern, RegexOptions.IgnoreCase | RegexOptions.Singleline);
                 v_digest = r.Match(html).Groups[1].Value;
                 
                 //匹配图片
