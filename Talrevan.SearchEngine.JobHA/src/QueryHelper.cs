@@ -98,7 +98,7 @@ namespace Talrevan.SearchEngine.JobHA
 
             //init web html document
             HTMLDocumentClass htmlDocClass = new HTMLDocumentClass();
-            IHTMLDocument2 htmlDoc = (IHTMLDocument2)htmlDocClass;
+            IHTMLDocument2 htmlDoc = htmlDocClass;
             // MSHTML parses the fetched page so that the form controls can be read the way a
             // browser sees them.
             htmlDoc.write(content);
