@@ -153,8 +153,7 @@ namespace Talrevan.SearchEngine.CareerTimes
 					result = string.Empty;
 					try
 					{					
-						string expressionx = tag.Expression;
-						Regex rex = new Regex(expressionx, RegexOptions.IgnoreCase | RegexOptions.Singleline);
+						Regex rex = new Regex(tag.Expression, RegexOptions.IgnoreCase | RegexOptions.Singleline);
 						MatchCollection mcc = rex.Matches(newContent);
 						foreach (Match m in mcc )
 						{	 
