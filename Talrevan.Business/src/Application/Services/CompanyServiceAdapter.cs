@@ -150,14 +150,14 @@ namespace Talrevan.Business.Application.Services
             } // try
         } // GetCompanyById
 
-        public Talrevan.Business.Application.Entities.CompanyData GetAllCompany(string keyword, string category,
-                                           string province, string city, string startDate, string endDate,
+        public Talrevan.Business.Application.Entities.CompanyData GetAllCompany(string keyword, string startDate,
+                                           string endDate, string category, string province, string city,
                                            string fromWeb)
         {
             try
             {
-                Talrevan.Business.Company.CompanyData companyData = this.Service.GetAllCompany(keyword, category, province, city,
-                                                                      startDate, endDate, fromWeb);
+                Talrevan.Business.Company.CompanyData companyData = this.Service.GetAllCompany(keyword, startDate, endDate, category,
+                                                                      province, city, fromWeb);
                 Talrevan.Business.Application.Entities.CompanyData result = new Talrevan.Business.Application.Entities.CompanyData();
                 result.Merge(companyData, false, System.Data.MissingSchemaAction.Ignore);
                 return result;
@@ -168,15 +168,15 @@ namespace Talrevan.Business.Application.Services
             } // try
         } // GetAllCompany
 
-        public Talrevan.Business.Application.Entities.CompanyData GetCompanys(string keyword, string category,
-                                    string province, string city, string startDate, string endDate, string fromWeb,
+        public Talrevan.Business.Application.Entities.CompanyData GetCompanys(string keyword, string startDate,
+                                    string endDate, string category, string province, string city, string fromWeb,
                                     int pageSize, int currentPageIndex, ref int recordCounter)
         {
             try
             {
                 // recordCounter is passed by reference so the service can return the total match
                 // count alongside one page of rows.
-                Talrevan.Business.Company.CompanyData companyData = this.Service.GetCompanys(keyword, category, province, city, startDate, endDate, fromWeb,
+                Talrevan.Business.Company.CompanyData companyData = this.Service.GetCompanys(keyword, startDate, endDate, category, province, city, fromWeb,
                                                                pageSize, currentPageIndex, ref recordCounter);
                 Talrevan.Business.Application.Entities.CompanyData result = new Talrevan.Business.Application.Entities.CompanyData();
                 result.Merge(companyData, false, System.Data.MissingSchemaAction.Ignore);
