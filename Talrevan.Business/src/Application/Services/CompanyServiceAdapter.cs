@@ -23,7 +23,7 @@ namespace Talrevan.Business.Application.Services
 			// The endpoint comes from the application settings key named after the proxy type; if
 			// that key is absent the proxy keeps whatever default URL it was generated with.
 			this.WebService = new Talrevan.Business.Company.CompanyWebService();
-			((CompanyWebService)WebService).Url = ConfigurationSettings.AppSettings["Talrevan.Business.Company.CompanyWebService"];
+			this.WebService.Url = ConfigurationSettings.AppSettings["Talrevan.Business.Company.CompanyWebService"];
 		}
 		//============================================================
 		//<protected>

@@ -24,7 +24,7 @@ namespace Talrevan.Business.Application.Services
 			// The endpoint is read from the application settings key that matches the proxy type
 			// name.
 			this.WebService = new Talrevan.Business.Configuration.ConfigurationWebService();
-			((ConfigurationWebService)WebService).Url = ConfigurationSettings.AppSettings["Talrevan.Business.Configuration.ConfigurationWebService"];
+			this.WebService.Url = ConfigurationSettings.AppSettings["Talrevan.Business.Configuration.ConfigurationWebService"];
 		}
 		//============================================================
 		//<protected>

@@ -23,7 +23,7 @@ namespace Talrevan.Business.Application.Services
 			// The endpoint comes from the application settings key named after the Registe proxy
 			// type.
 			this.WebService = new Talrevan.Business.Registe.RegisteWebService();
-			((RegisteWebService)WebService).Url = ConfigurationSettings.AppSettings["Talrevan.Business.Registe.RegisteWebService"];
+			this.WebService.Url = ConfigurationSettings.AppSettings["Talrevan.Business.Registe.RegisteWebService"];
 		}
 		//============================================================
 		//<protected>
