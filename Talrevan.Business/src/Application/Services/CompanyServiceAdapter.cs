@@ -96,8 +96,7 @@ namespace Talrevan.Business.Application.Services
 			{
 				// The lookup dataset is returned as the service sends it, with no copy into a
 				// local typed entity.
-				DataSet serviceResult = this.Service.GetLookUp (tableName);
-				return serviceResult;
+				return this.Service.GetLookUp (tableName);
 			}
 			catch (SoapException e)
 			{

@@ -141,8 +141,7 @@ namespace Talrevan.Business.Application.Services
 			try
 			{
 				// The configuration is returned as raw XML with no mapping to a local entity type.
-				XmlNode result = this.Service.GetConfigurationByTargetWebId (id);
-				return result;
+				return this.Service.GetConfigurationByTargetWebId (id);
 			}
 			catch (SoapException e)
 			{

@@ -69,8 +69,7 @@ namespace Talrevan.Business.Application.Services
 			{
 				// The image bytes are passed straight to the caller; this adapter does not
 				// interpret them.
-				byte[] serviceResult = this.Service.GetValidateImage ();
-				return serviceResult;
+				return this.Service.GetValidateImage ();
 			}
 			catch (SoapException e)
 			{
