@@ -149,9 +149,9 @@ namespace Talrevan.Business
             if (v.Sort != "Field")
                 v.Sort = "Field";
 
-		    DataRowView[] rowsE = v.FindRows( new Object[] { field } );
-			if( rowsE.Length > 0 )
-				return rowsE[0].Row;
+		    DataRowView[] rows = v.FindRows( new Object[] { field } );
+			if( rows.Length > 0 )
+				return rows[0].Row;
 			else
 				return null;
 		}
