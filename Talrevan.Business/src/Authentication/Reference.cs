@@ -4,7 +4,7 @@ namespace Talrevan.Business.Authentication {
     using System.Web.Services.Protocols;
 
     /// <summary>
-    /// Client proxy of the AuthenticationWebService endpoint, laid out like Company/Reference.cs.
+    /// Client proxy of the AuthenticationWebService endpoint.
     /// </summary>
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]

@@ -4,7 +4,7 @@ namespace Talrevan.Business.Registe {
     using System.Web.Services.Protocols;
 
     /// <summary>
-    /// Client proxy of the RegisteWebService endpoint, laid out like Company/Reference.cs.
+    /// Client proxy of the RegisteWebService endpoint.
     /// </summary>
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
