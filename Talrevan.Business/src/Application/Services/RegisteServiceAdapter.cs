@@ -80,12 +80,12 @@ namespace Talrevan.Business.Application.Services
 		{
 			try
 			{
-				Talrevan.Business.Registe.RegisterUserData serviceInput0 = new Talrevan.Business.Registe.RegisterUserData();
+				Talrevan.Business.Registe.RegisterUserData serviceInput = new Talrevan.Business.Registe.RegisterUserData();
 				// Error mode makes registration fail locally when the local RegisterUserData has a
 				// table or column the service type lacks.
-				serviceInput0.Merge (users, false, System.Data.MissingSchemaAction.Error);
+				serviceInput.Merge (users, false, System.Data.MissingSchemaAction.Error);
 				// The validation code is sent alongside the user data so the service can check it.
-				this.Service.RegisteNewUser( serviceInput0,validateCode);
+				this.Service.RegisteNewUser( serviceInput,validateCode);
 			}
 			catch (SoapException e)
 			{
