@@ -23,7 +23,7 @@ namespace Talrevan.Business.Application.Services
 			// The endpoint comes from the application settings key named after the proxy type; if
 			// that key is absent the proxy keeps whatever default URL it was generated with.
 			this.WebService = new Talrevan.Business.Company.CompanyWebService();
-			((CompanyWebService)WebService).Url = ConfigurationSettings.AppSettings["Talrevan.Business.Company.CompanyWebService"];
+			this.WebService.Url = ConfigurationSettings.AppSettings["Talrevan.Business.Company.CompanyWebService"];
 		}
 		//============================================================
 		//<protected>
@@ -96,8 +96,7 @@ namespace Talrevan.Business.Application.Services
 			{
 				// The lookup dataset is returned as the service sends it, with no copy into a
 				// local typed entity.
-				DataSet serviceResult = this.Service.GetLookUp (tableName);
-				return serviceResult;
+				return this.Service.GetLookUp (tableName);
 			}
 			catch (SoapException e)
 			{
@@ -150,14 +149,14 @@ namespace Talrevan.Business.Application.Services
             } // try
         } // GetCompanyById
 
-        public Talrevan.Business.Application.Entities.CompanyData GetAllCompany(string keyword, string category,
-                                           string province, string city, string startDate, string endDate,
+        public Talrevan.Business.Application.Entities.CompanyData GetAllCompany(string keyword, string startDate,
+                                           string endDate, string category, string province, string city,
                                            string fromWeb)
         {
             try
             {
-                Talrevan.Business.Company.CompanyData companyData = this.Service.GetAllCompany(keyword, category, province, city,
-                                                                      startDate, endDate, fromWeb);
+                Talrevan.Business.Company.CompanyData companyData = this.Service.GetAllCompany(keyword, startDate, endDate, category,
+                                                                      province, city, fromWeb);
                 Talrevan.Business.Application.Entities.CompanyData result = new Talrevan.Business.Application.Entities.CompanyData();
                 result.Merge(companyData, false, System.Data.MissingSchemaAction.Ignore);
                 return result;
@@ -168,15 +167,15 @@ namespace Talrevan.Business.Application.Services
             } // try
         } // GetAllCompany
 
-        public Talrevan.Business.Application.Entities.CompanyData GetCompanys(string keyword, string category,
-                                    string province, string city, string startDate, string endDate, string fromWeb,
+        public Talrevan.Business.Application.Entities.CompanyData GetCompanys(string keyword, string startDate,
+                                    string endDate, string category, string province, string city, string fromWeb,
                                     int pageSize, int currentPageIndex, ref int recordCounter)
         {
             try
             {
                 // recordCounter is passed by reference so the service can return the total match
                 // count alongside one page of rows.
-                Talrevan.Business.Company.CompanyData companyData = this.Service.GetCompanys(keyword, category, province, city, startDate, endDate, fromWeb,
+                Talrevan.Business.Company.CompanyData companyData = this.Service.GetCompanys(keyword, startDate, endDate, category, province, city, fromWeb,
                                                                pageSize, currentPageIndex, ref recordCounter);
                 Talrevan.Business.Application.Entities.CompanyData result = new Talrevan.Business.Application.Entities.CompanyData();
                 result.Merge(companyData, false, System.Data.MissingSchemaAction.Ignore);

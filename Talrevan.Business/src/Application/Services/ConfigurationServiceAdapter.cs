@@ -24,7 +24,7 @@ namespace Talrevan.Business.Application.Services
 			// The endpoint is read from the application settings key that matches the proxy type
 			// name.
 			this.WebService = new Talrevan.Business.Configuration.ConfigurationWebService();
-			((ConfigurationWebService)WebService).Url = ConfigurationSettings.AppSettings["Talrevan.Business.Configuration.ConfigurationWebService"];
+			this.WebService.Url = ConfigurationSettings.AppSettings["Talrevan.Business.Configuration.ConfigurationWebService"];
 		}
 		//============================================================
 		//<protected>
@@ -141,8 +141,7 @@ namespace Talrevan.Business.Application.Services
 			try
 			{
 				// The configuration is returned as raw XML with no mapping to a local entity type.
-				XmlNode result = this.Service.GetConfigurationByTargetWebId (id);
-				return result;
+				return this.Service.GetConfigurationByTargetWebId (id);
 			}
 			catch (SoapException e)
 			{

@@ -23,7 +23,7 @@ namespace Talrevan.Business.Application.Services
 			// The endpoint comes from the application settings key named after the Registe proxy
 			// type.
 			this.WebService = new Talrevan.Business.Registe.RegisteWebService();
-			((RegisteWebService)WebService).Url = ConfigurationSettings.AppSettings["Talrevan.Business.Registe.RegisteWebService"];
+			this.WebService.Url = ConfigurationSettings.AppSettings["Talrevan.Business.Registe.RegisteWebService"];
 		}
 		//============================================================
 		//<protected>
@@ -69,8 +69,7 @@ namespace Talrevan.Business.Application.Services
 			{
 				// The image bytes are passed straight to the caller; this adapter does not
 				// interpret them.
-				byte[] serviceResult = this.Service.GetValidateImage ();
-				return serviceResult;
+				return this.Service.GetValidateImage ();
 			}
 			catch (SoapException e)
 			{
@@ -81,12 +80,12 @@ namespace Talrevan.Business.Application.Services
 		{
 			try
 			{
-				Talrevan.Business.Registe.RegisterUserData serviceInput0 = new Talrevan.Business.Registe.RegisterUserData();
+				Talrevan.Business.Registe.RegisterUserData serviceInput = new Talrevan.Business.Registe.RegisterUserData();
 				// Error mode makes registration fail locally when the local RegisterUserData has a
 				// table or column the service type lacks.
-				serviceInput0.Merge (users, false, System.Data.MissingSchemaAction.Error);
+				serviceInput.Merge (users, false, System.Data.MissingSchemaAction.Error);
 				// The validation code is sent alongside the user data so the service can check it.
-				this.Service.RegisteNewUser( serviceInput0,validateCode);
+				this.Service.RegisteNewUser( serviceInput,validateCode);
 			}
 			catch (SoapException e)
 			{
