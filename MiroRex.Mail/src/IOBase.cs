@@ -14,16 +14,16 @@ namespace MiroRex.Mail
 				// FileShare.None keeps other handles off the file until it has been read in full.
 				using (FileStream input = new FileStream(path, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.None, 1024, false))
 				{
-					int num;
+					int bytesRead;
 					byte[] buffer = new byte[1024];
 					long count = input.Length;
 					// The length taken at open bounds the loop, and a Read returning 0 also ends
 					// it.
-					while ((count > 0) && (0 != (num = input.Read(buffer, 0, (int) Math.Min(count, buffer.Length)))))
+					while ((count > 0) && (0 != (bytesRead = input.Read(buffer, 0, (int) Math.Min(count, buffer.Length)))))
 					{
-						output.Write(buffer, 0, num);
+						output.Write(buffer, 0, bytesRead);
 						output.Seek(0, SeekOrigin.End);
-						count -= num;
+						count -= bytesRead;
 					}
 					return output.ToArray();
 				}
