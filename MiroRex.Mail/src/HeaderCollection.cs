@@ -111,8 +111,7 @@ namespace MiroRex.Mail
 			// went into, the old size.
 			this.items[this.size] = item;
 
-			int index;
-			index = this.size;
+			int index = this.size;
 			this.size++;
 
 			return index;
@@ -1997,11 +1996,10 @@ namespace MiroRex.Mail
 
 			bool IEnumerator.MoveNext()
 			{
-				int temp;
 				// The old value is tested and index is already advanced. With start 2 and end 5,
 				// three calls return true and leave index at 3, 4 and 5, and the fourth returns
 				// false.
-				if ((temp = index++) >= this.endIndex) return false;
+				if (index++ >= this.endIndex) return false;
 				else return true;
 			}
 
