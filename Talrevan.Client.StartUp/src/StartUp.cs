@@ -20,9 +20,7 @@ namespace Talrevan.Client.StartUp
         {
             LoadService();
             LoadSubject();
-            ArrayList commands = null;
-
-            commands = AddInTreeSingleton.AddInTree.GetTreeNode("/Workspace/Autostart").BuildChildItems(null);
+            ArrayList commands = AddInTreeSingleton.AddInTree.GetTreeNode("/Workspace/Autostart").BuildChildItems(null);
             // The first autostart command runs on its own; if it fails, nothing else starts. The
             // loop in StartCommand begins at index 1 for this reason. An empty autostart node
             // would throw here.
