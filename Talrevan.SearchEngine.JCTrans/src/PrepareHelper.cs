@@ -39,24 +39,24 @@ namespace Talrevan.SearchEngine.JCTrans
                 // by name.
                 doc.write(new object[] { content });
 
-                mshtml.IHTMLFormElement _form;
+                mshtml.IHTMLFormElement signInForm;
                 // A form name takes precedence over a plain index.
                 if (SearchEngine.TargetWeb.Prepare.SignInForm.FormName.Length > 0)
                 {
-                    _form = (mshtml.IHTMLFormElement)doc.forms.item(SearchEngine.TargetWeb.Prepare.SignInForm.FormName, SearchEngine.TargetWeb.Prepare.SignInForm.FormIndex);
+                    signInForm = (mshtml.IHTMLFormElement)doc.forms.item(SearchEngine.TargetWeb.Prepare.SignInForm.FormName, SearchEngine.TargetWeb.Prepare.SignInForm.FormIndex);
                 }
                 else
                 {
                     // Without a name, FormIndex must hold an integer string, or int.Parse throws.
-                    _form = (mshtml.IHTMLFormElement)doc.forms.item(int.Parse(SearchEngine.TargetWeb.Prepare.SignInForm.FormIndex), 0);
+                    signInForm = (mshtml.IHTMLFormElement)doc.forms.item(int.Parse(SearchEngine.TargetWeb.Prepare.SignInForm.FormIndex), 0);
                 }
                 // No matching form leaves viewStateValue unchanged.
-                if (null == _form)
+                if (null == signInForm)
                 {
                     return;
                 }
 
-                HTMLFormElementClass formClass = (HTMLFormElementClass)_form.elements;
+                HTMLFormElementClass formClass = (HTMLFormElementClass)signInForm.elements;
                 // ASP.NET pages round-trip their form state in this hidden field, and the sign-in
                 // post must return it.
                 IHTMLInputHiddenElement viewState = (IHTMLInputHiddenElement)formClass.item("__VIEWSTATE", 0);
