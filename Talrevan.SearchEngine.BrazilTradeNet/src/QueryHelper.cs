@@ -73,8 +73,7 @@ namespace Talrevan.SearchEngine.BrazilTradeNet
 			object[] param = {content};
 			doc.write(param);
 
-			mshtml.IHTMLFormElement formElement = null;
-			formElement = (mshtml.IHTMLFormElement)doc.forms.item("frmPesqEmpBras", 0);
+			mshtml.IHTMLFormElement formElement = (mshtml.IHTMLFormElement)doc.forms.item("frmPesqEmpBras", 0);
 			mshtml.HTMLFormElementClass form = (mshtml.HTMLFormElementClass)formElement.elements;
 
 			string url = "http://www.braziltradenet.gov.br/EmpresasBrasileiras/Pesquisa/frmPesqEmpBras.aspx";
