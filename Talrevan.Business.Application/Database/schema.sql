@@ -64,7 +64,7 @@ create table c_listview (
   positionorder int not null default 0
 );
 
--- Sites that can be searched (rows: the search helper's seed file) and the sites each user may use.
+-- Sites that can be searched (rows: seed-targetwebs.sql) and the sites each user may use.
 create table targetwebs (
   targetwebid uuid primary key,
   name text not null,
