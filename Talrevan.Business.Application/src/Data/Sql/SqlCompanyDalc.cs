@@ -43,10 +43,10 @@ parameters.Clear();
 
 // The scalar can be null or non-numeric. Any parse failure falls to the catch and counts as "not
 // found", so only a result of exactly 1 returns true.
-object o= base.ExecuteScalar(xmlSqlStatement.CommandType, xmlSqlStatement.CommandText, paramArray) ;
+object result= base.ExecuteScalar(xmlSqlStatement.CommandType, xmlSqlStatement.CommandText, paramArray) ;
 try
 {
-    if (int.Parse(o.ToString())==1)
+    if (int.Parse(result.ToString())==1)
         return true ;
     return false ;
 }
@@ -325,15 +325,15 @@ return GetLookUp(ds.Tables[0].TableName);
             string[] includingTables = { "Companys" };
 
             XMLSqlStatement xmlSqlStatement = XMLSqlHelper.Instance.GetStatementById("sp_PageShow");
-            SqlParameterCollection	parameters1 = xmlSqlStatement.Parameters.GetValuedParameters(null);
-            parameters1["@Sql"].Value=sql;
-            parameters1["@PageIndex"].Value=pageIndex + 1;
-            parameters1["@PageSize"].Value=pageSize;
-            parameters1["@RecordCounter"].Value=0 ;
+            SqlParameterCollection	pageParameters = xmlSqlStatement.Parameters.GetValuedParameters(null);
+            pageParameters["@Sql"].Value=sql;
+            pageParameters["@PageIndex"].Value=pageIndex + 1;
+            pageParameters["@PageSize"].Value=pageSize;
+            pageParameters["@RecordCounter"].Value=0 ;
 
-            SqlParameter[] paramArray = new SqlParameter[parameters1.Count];
-            parameters1.CopyTo(paramArray, 0);
-            parameters1.Clear();
+            SqlParameter[] paramArray = new SqlParameter[pageParameters.Count];
+            pageParameters.CopyTo(paramArray, 0);
+            pageParameters.Clear();
             System.Data.DataSet ds = SqlHelper.ExecuteDataset(ConfigurationSettings.AppSettings["RemoteSql"], xmlSqlStatement.CommandType, xmlSqlStatement.CommandText, paramArray);
             // The first result set from sp_PageShow is discarded; the second holds the page rows.
             ds.Tables.Remove(ds.Tables[0]);

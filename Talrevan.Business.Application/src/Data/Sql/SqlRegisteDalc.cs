@@ -66,9 +66,9 @@ namespace Talrevan.Business.Application.Data.Sql
 			SqlParameter[] parameters=new SqlParameter[coll.Count];			
 			coll.CopyTo(parameters,0);
 			coll.Clear();
-			object obj =this.ExecuteScalar(stm.CommandType,stm.CommandText,parameters);
+			object found =this.ExecuteScalar(stm.CommandType,stm.CommandText,parameters);
 			// Any returned row means the name is taken; only a null scalar counts as free.
-			if(obj!=null)
+			if(found!=null)
 				return false;
 			return true;
 		}
