@@ -81,9 +81,7 @@
 			/// <returns></returns>
 			public static IndustryData GetIndustrys(string parentId,int depth)
 			{
-				IndustryData data;
-				data= Dalcs.CompanyDalc.GetIndustrys(parentId,depth);
-				return data;
+				return Dalcs.CompanyDalc.GetIndustrys(parentId,depth);
 			}
 		
 			/// <summary>
@@ -92,9 +90,7 @@
 			/// <returns></returns>
 			public static CompanyData  GetAllCompany(string Keyword, string StartDate, string EndDate, string Category, string Province, string City, string FromWeb)
 			{                
-				CompanyData data;
-				data= Dalcs.CompanyDalc.GetAllCompany(Keyword, StartDate, EndDate, Category, Province, City, FromWeb);
-				return data;
+				return Dalcs.CompanyDalc.GetAllCompany(Keyword, StartDate, EndDate, Category, Province, City, FromWeb);
 			}
 
 			/// <summary>
@@ -103,9 +99,7 @@
 			/// <returns></returns>
 			public static CompanyData  GetCompanys(string Keyword, string StartDate, string EndDate, string Category, string Province, string City, string FromWeb, int pageSize, int currentPageIndex,ref int recordCounter)
 			{                
-				CompanyData data;
-				data= Dalcs.CompanyDalc.GetCompanys(Keyword, StartDate, EndDate, Category, Province, City, FromWeb,pageSize,currentPageIndex,ref recordCounter);
-				return data;
+				return Dalcs.CompanyDalc.GetCompanys(Keyword, StartDate, EndDate, Category, Province, City, FromWeb,pageSize,currentPageIndex,ref recordCounter);
 			}
 
 			/// <summary>
@@ -116,9 +110,7 @@
 			/// <returns></returns>
 			public static CompanyData  GetCompanys(string queryString,ref int recordCount)
 			{                
-				CompanyData data;
-				data= Dalcs.CompanyDalc.GetCompanys(queryString,ref recordCount);
-				return data;
+				return Dalcs.CompanyDalc.GetCompanys(queryString,ref recordCount);
 			}
 		    
 			/// <summary>
