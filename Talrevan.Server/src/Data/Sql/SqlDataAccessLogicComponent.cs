@@ -364,26 +364,26 @@ namespace Talrevan.Server.Data.Sql
       {
         try 
         {
-          using (SqlDataAdapter cmd = new SqlDataAdapter()) 
+          using (SqlDataAdapter adapter = new SqlDataAdapter()) 
           {
             string cmdText = "Synchronize_" + context.Name;
             CommandType cmdType = context.CommandType;
 
-            cmd.SelectCommand = PrepareCommand(conn, cmdText, cmdType, context.ReadParameters, Convert.ToInt32(ActionOptions.Read));
+            adapter.SelectCommand = PrepareCommand(conn, cmdText, cmdType, context.ReadParameters, Convert.ToInt32(ActionOptions.Read));
             if ((context.Flags & SynchronizationFlags.Create) != 0)
-              cmd.InsertCommand = PrepareCommand(conn, cmdText, cmdType, context.CreateParameters, Convert.ToInt32(ActionOptions.Create));
+              adapter.InsertCommand = PrepareCommand(conn, cmdText, cmdType, context.CreateParameters, Convert.ToInt32(ActionOptions.Create));
             if ((context.Flags & SynchronizationFlags.Update) != 0)
-              cmd.UpdateCommand = PrepareCommand(conn, cmdText, cmdType, context.UpdateParameters, Convert.ToInt32(ActionOptions.Update));
+              adapter.UpdateCommand = PrepareCommand(conn, cmdText, cmdType, context.UpdateParameters, Convert.ToInt32(ActionOptions.Update));
             if ((context.Flags & SynchronizationFlags.Delete) != 0)
-              cmd.DeleteCommand = PrepareCommand(conn, cmdText, cmdType, context.DeleteParameters, Convert.ToInt32(ActionOptions.Delete));
+              adapter.DeleteCommand = PrepareCommand(conn, cmdText, cmdType, context.DeleteParameters, Convert.ToInt32(ActionOptions.Delete));
             
             //Delete and UnDelete using same parameters
             if ((context.Flags & SynchronizationFlags.UnDelete) != 0)
-              cmd.DeleteCommand = PrepareCommand(conn, cmdText, cmdType, context.DeleteParameters, Convert.ToInt32(ActionOptions.UnDelete));
+              adapter.DeleteCommand = PrepareCommand(conn, cmdText, cmdType, context.DeleteParameters, Convert.ToInt32(ActionOptions.UnDelete));
             
-            AddTableMappings(cmd, new string[1]{context.Target.Tables[0].TableName});
+            AddTableMappings(adapter, new string[1]{context.Target.Tables[0].TableName});
             
-            SqlHelper.UpdateDataset(cmd.InsertCommand, cmd.DeleteCommand, cmd.UpdateCommand, context.Target, context.Target.Tables[0].TableName);
+            SqlHelper.UpdateDataset(adapter.InsertCommand, adapter.DeleteCommand, adapter.UpdateCommand, context.Target, context.Target.Tables[0].TableName);
             context.Target.AcceptChanges();
 
             return context.Target;
@@ -427,11 +427,11 @@ namespace Talrevan.Server.Data.Sql
         parameters = context.DeleteParameters;
       }
 
-      for (int tableIndex = start; tableIndex < end; tableIndex++)
+      for (int rowIndex = start; rowIndex < end; rowIndex++)
       {
-        DataRow dataRow = context.Target.Tables[0].Rows[tableIndex];
+        DataRow dataRow = context.Target.Tables[0].Rows[rowIndex];
         bool hasOuputParams = false;        
-        object[] getParameters = new object[parameters.Length + 1];
+        object[] commandParameters = new object[parameters.Length + 1];
         for(int i = 0; i < parameters.Length; i++)
         {
           SqlParameter parameter = parameters[i] as SqlParameter;
@@ -440,15 +440,15 @@ namespace Talrevan.Server.Data.Sql
             hasOuputParams = true;
             parameter.Value = dataRow[parameter.SourceColumn, parameter.SourceVersion];
           }
-          getParameters[i] = parameter;
+          commandParameters[i] = parameter;
         }
-        getParameters[parameters.Length] = CreateParameter("action", act);
+        commandParameters[parameters.Length] = CreateParameter("action", act);
         string cmdText = "Synchronize_" + context.Name;
-        result = ExecuteNonQuery(context.CommandType, cmdText, getParameters);
+        result = ExecuteNonQuery(context.CommandType, cmdText, commandParameters);
         
         if (hasOuputParams)
         {
-          foreach(SqlParameter parameter in getParameters)
+          foreach(SqlParameter parameter in commandParameters)
             if (((int)parameter.Direction & 1) == 0)
               dataRow[parameter.SourceColumn] = parameter.Value;            
         }

@@ -27,8 +27,8 @@ namespace Talrevan.Server.Data.Sql
 
 		public void AddRange(XMLSqlParameter[] values)
 		{
-			foreach(XMLSqlParameter statement in values)
-				Add(statement);
+			foreach(XMLSqlParameter parameter in values)
+				Add(parameter);
 		}
 
 		public void Remove(XMLSqlParameter value)
@@ -70,10 +70,10 @@ namespace Talrevan.Server.Data.Sql
 		{
 			get
 			{
-				foreach(XMLSqlParameter statement in List)
+				foreach(XMLSqlParameter parameter in List)
 				{
-					if (statement.Name == keyword)
-						return statement;
+					if (parameter.Name == keyword)
+						return parameter;
 				}
 				return null;
 			}
