@@ -435,7 +435,7 @@ namespace Talrevan.Server.Data.Sql
         for(int i = 0; i < parameters.Length; i++)
         {
           SqlParameter parameter = parameters[i] as SqlParameter;
-          if (((int)parameter.Direction & 1) != 0 && ((int)parameter.Direction & 3) != 0  )
+          if ((parameter.Direction & ParameterDirection.Input) != 0 && (parameter.Direction & ParameterDirection.InputOutput) != 0  )
           {
             hasOuputParams = true;
             parameter.Value = dataRow[parameter.SourceColumn, parameter.SourceVersion];
@@ -449,7 +449,7 @@ namespace Talrevan.Server.Data.Sql
         if (hasOuputParams)
         {
           foreach(SqlParameter parameter in commandParameters)
-            if (((int)parameter.Direction & 1) == 0)
+            if ((parameter.Direction & ParameterDirection.Input) == 0)
               dataRow[parameter.SourceColumn] = parameter.Value;            
         }
       }
