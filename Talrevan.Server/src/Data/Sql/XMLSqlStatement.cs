@@ -68,14 +68,12 @@ namespace Talrevan.Server.Data.Sql
     private void LoadParameter(XmlNode parametersNode)
     {
       m_parameters = new XMLSqlParameterCollection();
-      int i = 0;
       foreach(XmlNode param in parametersNode.ChildNodes)
       {
         XMLSqlParameter p = new XMLSqlParameter();
         
         p.Load(param);
         m_parameters.Add(p);
-        i++;
       }
     }
   }
