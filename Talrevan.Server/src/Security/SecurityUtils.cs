@@ -25,16 +25,16 @@ namespace Talrevan.Server.Security
 
 
 			//Write the data to the stream
-			using(MemoryStream sourceMz=new MemoryStream())
+			using(MemoryStream memoryStream=new MemoryStream())
 			{
-				using(CryptoStream csMz=new CryptoStream(sourceMz, 
+				using(CryptoStream cryptoStream=new CryptoStream(memoryStream, 
 					encryptor, 
 					CryptoStreamMode.Write))
 				{
 					byte[] sourceBuffer=Encoding.UTF8.GetBytes(source);
-					csMz.Write(sourceBuffer, 0, sourceBuffer.Length);
-					csMz.FlushFinalBlock();
-					return Convert.ToBase64String(sourceMz.ToArray());					
+					cryptoStream.Write(sourceBuffer, 0, sourceBuffer.Length);
+					cryptoStream.FlushFinalBlock();
+					return Convert.ToBase64String(memoryStream.ToArray());					
 				}
 			}
 		}
@@ -51,15 +51,15 @@ namespace Talrevan.Server.Security
 			DESCryptoServiceProvider cryptoProvider = new DESCryptoServiceProvider();
 			ICryptoTransform decryptor = cryptoProvider.CreateDecryptor(Encoding.UTF8.GetBytes(key), Encoding.UTF8.GetBytes(vector));
 
-			using(MemoryStream destMz=new MemoryStream())
+			using(MemoryStream memoryStream=new MemoryStream())
 			{
-				using(CryptoStream destCms=new CryptoStream(destMz, decryptor, CryptoStreamMode.Read))
+				using(CryptoStream cryptoStream=new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Read))
 				{
 					byte[] destBuffer=Convert.FromBase64String(source);
 					//write the data from the buffer into the stream
-					destMz.Write(destBuffer, 0, destBuffer.Length);
-					destMz.Position=0;		
-					return new StreamReader(destCms).ReadToEnd();
+					memoryStream.Write(destBuffer, 0, destBuffer.Length);
+					memoryStream.Position=0;		
+					return new StreamReader(cryptoStream).ReadToEnd();
 				}
 			}
 		}
