@@ -61,9 +61,9 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
 			// name, default flag.
 			this.lstItem.AllowColumnReorder = false;
 
-			picAdd.Image = (System.Drawing.Image)((ResourceService)ServiceManager.Services.GetService(typeof(ResourceService))).GetBitmap("Icons.16x16.New");
-			picEdit.Image = (System.Drawing.Image)((ResourceService)ServiceManager.Services.GetService(typeof(ResourceService))).GetBitmap("Icons.16x16.Edit");
-			picDelete.Image = (System.Drawing.Image)((ResourceService)ServiceManager.Services.GetService(typeof(ResourceService))).GetBitmap("Icons.16x16.Delete");
+			picAdd.Image = ((ResourceService)ServiceManager.Services.GetService(typeof(ResourceService))).GetBitmap("Icons.16x16.New");
+			picEdit.Image = ((ResourceService)ServiceManager.Services.GetService(typeof(ResourceService))).GetBitmap("Icons.16x16.Edit");
+			picDelete.Image = ((ResourceService)ServiceManager.Services.GetService(typeof(ResourceService))).GetBitmap("Icons.16x16.Delete");
 		}
 
 		/// <summary>

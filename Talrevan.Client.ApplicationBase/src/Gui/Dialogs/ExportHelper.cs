@@ -283,7 +283,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
                     if (size < maxSize && currentRecordIndex < recordCounter)
                     {
                         page++;
-                        ds = (DataSet)ServiceInterfaces.Company.GetCompanys(companySubject.Keyword, companySubject.StartDate, companySubject.EndDate, companySubject.Category, companySubject.Province, companySubject.City, companySubject.FromWeb, 100, page,  ref recordCounter);
+                        ds = ServiceInterfaces.Company.GetCompanys(companySubject.Keyword, companySubject.StartDate, companySubject.EndDate, companySubject.Category, companySubject.Province, companySubject.City, companySubject.FromWeb, 100, page,  ref recordCounter);
                         i = 0;
                         if (ds.Tables[0].Rows.Count == 0)
                         {
@@ -320,7 +320,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
                 // before the loop continues.
                 if (i == 0 && currentRecordIndex < recordCounter)
                 {
-                    ds = (DataSet)ServiceInterfaces.Company.GetCompanys(companySubject.Keyword, companySubject.StartDate, companySubject.EndDate, companySubject.Category, companySubject.Province, companySubject.City, companySubject.FromWeb, 100, page ,  ref recordCounter);
+                    ds = ServiceInterfaces.Company.GetCompanys(companySubject.Keyword, companySubject.StartDate, companySubject.EndDate, companySubject.Category, companySubject.Province, companySubject.City, companySubject.FromWeb, 100, page ,  ref recordCounter);
                 }
             }
          
@@ -341,7 +341,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
             int i = 0;
             int page = 0;
 
-            ds = (DataSet)ServiceInterfaces.Company.GetCompanys(companySubject.Keyword, companySubject.StartDate, companySubject.EndDate, companySubject.Category, companySubject.Province, companySubject.City, companySubject.FromWeb, 100, page ,  ref recordCounter);
+            ds = ServiceInterfaces.Company.GetCompanys(companySubject.Keyword, companySubject.StartDate, companySubject.EndDate, companySubject.Category, companySubject.Province, companySubject.City, companySubject.FromWeb, 100, page ,  ref recordCounter);
             int i_Count = (recordCounter / maxSize);
 
             while (currentRecordIndex < recordCounter)
@@ -404,7 +404,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
                     if (size < maxSize && currentRecordIndex < recordCounter)
                     {
                         page++;
-                        ds = (DataSet)ServiceInterfaces.Company.GetCompanys(companySubject.Keyword, companySubject.StartDate, companySubject.EndDate, companySubject.Category, companySubject.Province, companySubject.City, companySubject.FromWeb, 100, page,  ref recordCounter);
+                        ds = ServiceInterfaces.Company.GetCompanys(companySubject.Keyword, companySubject.StartDate, companySubject.EndDate, companySubject.Category, companySubject.Province, companySubject.City, companySubject.FromWeb, 100, page,  ref recordCounter);
                         i = 0;
                         if (ds.Tables[0].Rows.Count == 0)
                             break;
@@ -436,7 +436,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
 
                 if (i == 0 && currentRecordIndex < recordCounter)
                 {
-                    ds = (DataSet)ServiceInterfaces.Company.GetCompanys(companySubject.Keyword, companySubject.StartDate, companySubject.EndDate, companySubject.Category, companySubject.Province, companySubject.City, companySubject.FromWeb, 100, page ,  ref recordCounter);
+                    ds = ServiceInterfaces.Company.GetCompanys(companySubject.Keyword, companySubject.StartDate, companySubject.EndDate, companySubject.Category, companySubject.Province, companySubject.City, companySubject.FromWeb, 100, page ,  ref recordCounter);
                 }
             }
         }

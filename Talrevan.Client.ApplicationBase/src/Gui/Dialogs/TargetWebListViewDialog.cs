@@ -324,13 +324,13 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
         protected void InitializeUserWeb()
         {
             TargetWebData tempData = Configuration.GetAvailableTargetWebByUserId();
-            foreach (var listViewItem in this.lsvTargetWeb.Items)
+            foreach (ListViewItem listViewItem in this.lsvTargetWeb.Items)
             {
                 foreach (TargetWebData.TargetWebsRow userWeb in tempData.TargetWebs)
                 {
-                    if (((TargetWebData.TargetWebsRow)((ListViewItem)listViewItem).Tag).TargetWebId == userWeb.TargetWebId)
+                    if (((TargetWebData.TargetWebsRow)listViewItem.Tag).TargetWebId == userWeb.TargetWebId)
                     {
-                        ((ListViewItem)listViewItem).Checked = true;
+                        listViewItem.Checked = true;
                         break;
                     }
                 }
