@@ -474,8 +474,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
                 // The item's Value holds the site's Block, which names the engine to create.
                 searchEngineHost = (ISearchEngineHost)ObjectFactory.CreateInstanceByBlock(item.Value);                
                 }
-                catch(Exception ex) {   
-                    string copy = ex.Message;                  
+                catch(Exception) {   
                     MessageBox.Show("搜索引擎加载失败，可能您不是使用的最新版本或该目标站点引擎正在测试中！", "失败", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
