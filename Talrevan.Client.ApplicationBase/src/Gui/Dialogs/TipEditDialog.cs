@@ -226,7 +226,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
                             {
                                 // 10 is HTLEFT, which makes Windows start a left-edge resize at
                                 // this column.
-                                m.Result = (IntPtr)(10);
+                                m.Result = (IntPtr)(int)User32.CommandFromWM_NCLBUTTONDOWNParam.HTLEFT;
                             }
                         }
                     }
