@@ -127,7 +127,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
         public event EventHandler Progressing;
         public event EventHandler Finished;
 
-        System.Collections.Hashtable exporthash = new System.Collections.Hashtable();
+        System.Collections.Hashtable exportedValues = new System.Collections.Hashtable();
         /// <summary>
         /// 构造函数
         /// </summary>
@@ -226,7 +226,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
             // Integer division decides whether files are numbered. With 250 records and MaxSize
             // 100 this gives 2, so the output is name_1.xls, name_2.xls and so on. With 80 records
             // it gives 0, and one file with the chosen name is written.
-            int i_Count = (recordCounter / maxSize);
+            int fileCount = (recordCounter / maxSize);
 
             while (currentRecordIndex < recordCounter)
             {
@@ -297,7 +297,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
                 }
 
                 string actFile = string.Empty;
-                if (i_Count > 0)
+                if (fileCount > 0)
                 {
                     actFile = file.Replace(".xls", "_" + fileCounter.ToString() + ".xls");
                 }
@@ -309,9 +309,9 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
                 
                 // Encoding.Default is the system ANSI code page, while the header declares gb2312.
                 // The text reads correctly only where the two match.
-                using (StreamWriter sr = new StreamWriter(actFile, false, System.Text.Encoding.Default))
+                using (StreamWriter writer = new StreamWriter(actFile, false, System.Text.Encoding.Default))
                 {
-                    sr.Write(header + content + footer);
+                    writer.Write(header + content + footer);
                     content = string.Empty;
                 }
                 
@@ -335,14 +335,14 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
         private void ExportAsText()
         {
             // Values already written are tracked for this run only.
-            exporthash.Clear();
+            exportedValues.Clear();
             string content = string.Empty;
             fileCounter = 1;
             int i = 0;
             int page = 0;
 
             ds = ServiceInterfaces.Company.GetCompanys(companySubject.Keyword, companySubject.StartDate, companySubject.EndDate, companySubject.Category, companySubject.Province, companySubject.City, companySubject.FromWeb, 100, page ,  ref recordCounter);
-            int i_Count = (recordCounter / maxSize);
+            int fileCount = (recordCounter / maxSize);
 
             while (currentRecordIndex < recordCounter)
             {
@@ -366,7 +366,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
                             string partPerItem = row[itemCol].ToString().Trim();
                             // A value that was already written anywhere earlier in this export is
                             // left out of the line.
-                            if (!exporthash.ContainsKey(partPerItem))
+                            if (!exportedValues.ContainsKey(partPerItem))
                             {
                                 if (part.Length == 0)
                                 {
@@ -376,7 +376,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
                                 {
                                     part = part + '\t' + partPerItem;
                                 }
-                                exporthash.Add(partPerItem, null);
+                                exportedValues.Add(partPerItem, null);
                             }
                         }
 
@@ -414,7 +414,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
                 }
 
                 string actFile = string.Empty;
-                if (i_Count > 0)
+                if (fileCount > 0)
                 {
                     // Parts are numbered by inserting _N before ".txt"; N starts at 1.
                     actFile = file.Replace(".txt", "_" + fileCounter.ToString() + ".txt");
@@ -427,9 +427,9 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
 
 
 
-                using (StreamWriter sr = new StreamWriter(actFile, false, System.Text.Encoding.Default))
+                using (StreamWriter writer = new StreamWriter(actFile, false, System.Text.Encoding.Default))
                 {
-                    sr.Write(content);
+                    writer.Write(content);
                     content = string.Empty;
                     fileCounter++;
                 }

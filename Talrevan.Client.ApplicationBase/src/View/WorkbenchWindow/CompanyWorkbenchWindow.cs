@@ -23,7 +23,7 @@ namespace Talrevan.Client.ApplicationBase.View.WorkbenchWindow
     /// </summary>
     public class CompanyWorkbenchWindow : AbstractSplitterWorkbenchWindow
     {
-        private ExportHelper uv;
+        private ExportHelper exportHelper;
         private ExportProgressDialog dlgProgress;
 
         /// <summary>
@@ -94,16 +94,16 @@ namespace Talrevan.Client.ApplicationBase.View.WorkbenchWindow
         /// The tip shows the position and the total; for example, record 3 of 10 gives
         /// "正在导出数据:第3条共10条".
         /// </summary>
-        private void uv_Progressing(object sender, EventArgs e)
+        private void exportHelper_Progressing(object sender, EventArgs e)
         {
             // Raised on the export thread; the dialog is set on the window's thread (X11 takes no calls from two threads).
-            this.BeginInvoke(new MethodInvoker(delegate { this.dlgProgress.Tip = "正在导出数据:第" + this.uv.CurrentRecordIndex.ToString() + "条共" + this.uv.RecordCounter.ToString() + "条"; }));
+            this.BeginInvoke(new MethodInvoker(delegate { this.dlgProgress.Tip = "正在导出数据:第" + this.exportHelper.CurrentRecordIndex.ToString() + "条共" + this.exportHelper.RecordCounter.ToString() + "条"; }));
         }
 
         /// <summary>
         /// Closing the dialog raises Closed, which then offers to open the result.
         /// </summary>
-        private void uv_Finished(object sender, EventArgs e)
+        private void exportHelper_Finished(object sender, EventArgs e)
         {
             this.BeginInvoke(new MethodInvoker(delegate
             {
@@ -116,42 +116,42 @@ namespace Talrevan.Client.ApplicationBase.View.WorkbenchWindow
         private void lblCommandNew_Click(object sender, EventArgs e)
         {
             ExportDialog dlg = new ExportDialog();
-            DialogResult dr = dlg.ShowDialog(this);
-            if (dr != DialogResult.OK)
+            DialogResult result = dlg.ShowDialog(this);
+            if (result != DialogResult.OK)
                 return;
 
             dlg.Hide();
             string file = dlg.File;
             ListView lv = dlg.ListView;
-            uv = new ExportHelper(file, lv);
-            uv.MaxSize = dlg.MaxSize;
-            uv.Progressing += new EventHandler(uv_Progressing);
-            uv.Finished += new EventHandler(uv_Finished);
+            exportHelper = new ExportHelper(file, lv);
+            exportHelper.MaxSize = dlg.MaxSize;
+            exportHelper.Progressing += new EventHandler(exportHelper_Progressing);
+            exportHelper.Finished += new EventHandler(exportHelper_Finished);
             dlgProgress = new ExportProgressDialog();
             // The progress dialog is owned by the workbench form so it stays above it.
             this.dlgProgress.Owner = (Form)WorkbenchSingleton.Workbench;
             this.dlgProgress.Closed += new EventHandler(dlgProgress_Closed);
             this.dlgProgress.Show();
-            // The export runs on a separate thread so the form stays responsive. uv and
+            // The export runs on a separate thread so the form stays responsive. exportHelper and
             // dlgProgress are replaced on every export.
-            Thread wthread = new Thread(new ThreadStart(uv.Export));
-            wthread.Start();
+            Thread exportThread = new Thread(new ThreadStart(exportHelper.Export));
+            exportThread.Start();
         }
 
         void dlgProgress_Closed(object sender, EventArgs e)
         {
             // Nothing is offered unless CanOpen is true. When FileCounter is exactly 2, the file
-            // itself is offered; any other count offers the folder that holds uv.File.
-            if (uv.CanOpen)
+            // itself is offered; any other count offers the folder that holds exportHelper.File.
+            if (exportHelper.CanOpen)
             {
-                if (uv.FileCounter == 2)
+                if (exportHelper.FileCounter == 2)
                 {
                     DialogResult result = MessageBox.Show(this, "打开导出的文件吗？",
                             "打开文件", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                     if (result == DialogResult.Yes)
                     {
                         ShellExecute shell = new ShellExecute();
-                        shell.Path = uv.File;
+                        shell.Path = exportHelper.File;
                         shell.Execute();
                     }
                 }
@@ -161,7 +161,7 @@ namespace Talrevan.Client.ApplicationBase.View.WorkbenchWindow
                             "打开文件夹", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                     if (result == DialogResult.Yes)
                     {
-                        string dir = Path.GetDirectoryName(uv.File);
+                        string dir = Path.GetDirectoryName(exportHelper.File);
                         ShellExecute shell = new ShellExecute();
                         shell.Path = dir;
                         shell.Execute();
