@@ -54,7 +54,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Components
 
 		protected string m_toolBarPath = String.Empty;
 
-		protected string m_tenuPath = String.Empty;
+		protected string m_menuPath = String.Empty;
 
 		protected Control m_control = null;
 
