@@ -312,8 +312,8 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
             this.SetStatusText(message);
             // The workbench form's window handle is cast to int for the FlashWindow call. Passing
             // 1 as bInvert flashes the title bar once to signal the end of the search.
-            int WM_SYSCOMMAND = (int) (((Form) Talrevan.Client.Base.Gui.WorkbenchSingleton.Workbench).Handle);
-            FlashWindow(WM_SYSCOMMAND, 1);
+            int hwnd = (int) (((Form) Talrevan.Client.Base.Gui.WorkbenchSingleton.Workbench).Handle);
+            FlashWindow(hwnd, 1);
             // The shutdown check is posted to the window's thread so the Finished handler returns
             // without waiting on the modal ShutDownDialog.
             this.BeginInvoke(new MethodInvoker(ShutDown));
@@ -397,12 +397,12 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
             // methods are replayed by posting the hidden form in Navigate.
             if (url.Method == HttpMethod.Get)
             {
-                ShellExecute ise = new ShellExecute();
+                ShellExecute shell = new ShellExecute();
                 if (url.PostData.Length == 0)
-                    ise.Path = url.Path;
+                    shell.Path = url.Path;
                 else
-                    ise.Path = url.Path + "?" + url.PostData;
-                ise.Execute();
+                    shell.Path = url.Path + "?" + url.PostData;
+                shell.Execute();
                 return;
             }
             this.Navigate(url.Path, url.PostData);
@@ -418,13 +418,13 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
 
             mshtml.IHTMLDocument2 doc = (mshtml.IHTMLDocument2)browser.CurrentDocument;
 
-            mshtml.IHTMLFormElement fe = (mshtml.IHTMLFormElement)doc.forms.item("thisForm", 0);
-            mshtml.HTMLFormElementClass ffc = (mshtml.HTMLFormElementClass)fe.elements;
+            mshtml.IHTMLFormElement formElement = (mshtml.IHTMLFormElement)doc.forms.item("thisForm", 0);
+            mshtml.HTMLFormElementClass form = (mshtml.HTMLFormElementClass)formElement.elements;
             // "_blank" opens the result in a new window instead of replacing Post.html, which
             // Navigate needs again next time.
-            ffc.target = "_blank";
-            ffc.method = "POST";
-            ffc.action = action;
+            form.target = "_blank";
+            form.method = "POST";
+            form.action = action;
             // Pairs are flattened into name/value slots. For example, "a=1&b" gives
             // ["a","1","b",""]; a key without '=' gets an empty value.
             string[] lineArr = postData.Split('&');
@@ -445,7 +445,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
             }
 
             // 根据参数列表设置表单元素
-            System.Collections.IEnumerator elems = ffc.IHTMLFormElement_GetEnumerator();
+            System.Collections.IEnumerator elems = form.IHTMLFormElement_GetEnumerator();
             // i advances for every element, not only for inputs, so pair i goes to form element i.
             // The loop stops at whichever runs out first, elements or pairs.
             for (int i = 0; elems.MoveNext() && elems.Current != null && i < lineArr.Length; i++)
@@ -458,7 +458,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
                 }
             }
 
-            ffc.submit();
+            form.submit();
         }
 
         /// <summary>
