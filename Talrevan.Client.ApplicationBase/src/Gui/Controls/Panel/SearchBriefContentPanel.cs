@@ -68,7 +68,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
         /// </summary>
         protected Hashtable searchEngineHosts = new Hashtable();
 
-        private int height = 0;       
+        private int searchPanelHeight = 0;       
         private System.Windows.Forms.Label label1;
 
 
@@ -502,7 +502,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
             System.Windows.Forms.Panel panelSearch = searchEngineHost.GetPanel();
             // The panel's natural height is kept so that tabInTime_SizeChanged can redo the layout
             // later.
-            this.height = panelSearch.Height;
+            this.searchPanelHeight = panelSearch.Height;
             if(panelSearch.Height > (tabInTime.Height - panelCondition.Location.Y)) {
                 panelCondition.Height = tabInTime.Height - panelCondition.Location.Y - 30;
             }
@@ -690,14 +690,14 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
             // If the engine panel is taller than the space below the panel's top, it is clamped
             // with a 40-pixel margin. If the buttons plus 40 pixels would reach the bottom line,
             // it is shrunk by 40. Otherwise it keeps its full height.
-            if(this.height > (tabInTime.Height - panelCondition.Location.Y)) {
+            if(this.searchPanelHeight > (tabInTime.Height - panelCondition.Location.Y)) {
                 panelCondition.Height = tabInTime.Height - panelCondition.Location.Y - 40;
             }
-            else if(this.height + panelCondition.Location.Y + btnStart.Height + 40 > doubleLine1.Location.Y) {
-                panelCondition.Height = height - 40;
+            else if(this.searchPanelHeight + panelCondition.Location.Y + btnStart.Height + 40 > doubleLine1.Location.Y) {
+                panelCondition.Height = searchPanelHeight - 40;
             }
             else {
-                panelCondition.Height = height;
+                panelCondition.Height = searchPanelHeight;
             }
 
             // These offsets are 10 pixels here, against 15 on site selection, so the buttons shift
