@@ -133,7 +133,7 @@ namespace Talrevan.Tests.Screens
                     {
                         form.Show();  // shown after the modal runs' drain (Modal), which leaves the forms shown before it disabled
                         typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(start, new object[] { EventArgs.Empty });
-                        Thread query = (Thread)typeof(OneKeyPanel).GetField("t", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+                        Thread query = (Thread)typeof(OneKeyPanel).GetField("queryThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
                         for (DateTime end = DateTime.Now.AddSeconds(60); query.IsAlive && DateTime.Now < end; )
                             Application.DoEvents();
                     }, dialog => captions.Add(dialog.Text + (dialog.InvokeRequired ? " on another thread" : "")));
@@ -162,7 +162,7 @@ namespace Talrevan.Tests.Screens
                     {
                         form.Show();
                         typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(start, new object[] { EventArgs.Empty });
-                        Thread query = (Thread)typeof(ShortCutPanel).GetField("t", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+                        Thread query = (Thread)typeof(ShortCutPanel).GetField("queryThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
                         for (DateTime end = DateTime.Now.AddSeconds(60); query.IsAlive && DateTime.Now < end; )
                             Application.DoEvents();
                     }, dialog => captions.Add(dialog.Text + (dialog.InvokeRequired ? " on another thread" : "")));
@@ -178,7 +178,7 @@ namespace Talrevan.Tests.Screens
                     form.Show();
                     panel.Controls.Find("txtKeyword", true)[0].Text = "电子 北京";
                     typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel.Controls.Find("btnQuery", true)[0], new object[] { EventArgs.Empty });
-                    Thread query = (Thread)typeof(OneKeyPanel).GetField("t", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+                    Thread query = (Thread)typeof(OneKeyPanel).GetField("queryThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
                     Exception unhandled = null;
                     AppDomain.CurrentDomain.UnhandledException += (sender, e) => unhandled = (Exception)e.ExceptionObject;
                     panel.Dispose();

@@ -32,7 +32,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
 		private Talrevan.Client.UI.Controls.Html.WebBrowser txtTip;
 		private System.Windows.Forms.TextBox txtKeyword;
 
-		private System.Threading.Thread t;
+		private System.Threading.Thread queryThread;
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
@@ -54,8 +54,8 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
 			if( disposing )
 			{
 				// A search still running stops with the panel, as the stop button stops it.
-				if(t != null && t.IsAlive)
-					t.Abort();
+				if(queryThread != null && queryThread.IsAlive)
+					queryThread.Abort();
 				if(components != null)
 				{
 					components.Dispose();
@@ -301,8 +301,8 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
 
 		private void btnQuery_Click(object sender, System.EventArgs e)
 		{
-			t = new System.Threading.Thread(new System.Threading.ThreadStart(this.Query));
-			t.Start();
+			queryThread = new System.Threading.Thread(new System.Threading.ThreadStart(this.Query));
+			queryThread.Start();
 		}
 
 
@@ -443,8 +443,8 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
 						System.Data.DataRow newRow = company.Tables[0].NewRow();
 						newRow.ItemArray = row.ItemArray;
 						company.Tables[0].Rows.Add(newRow);
-						int st = Talrevan.Business.ServiceInterfaces.Company.Merge(company);
-						company.ExtendedProperties.Add("Status", st);
+						int status = Talrevan.Business.ServiceInterfaces.Company.Merge(company);
+						company.ExtendedProperties.Add("Status", status);
 
 						SearchListPanel.Instance.SearchEngineHost.SearchEngine.AddSearchedData(company);
 					}
@@ -481,8 +481,8 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
 		{
 			Talrevan.Client.Core.Services.PropertyService propertyService = (Talrevan.Client.Core.Services.PropertyService)Talrevan.Client.Core.Services.ServiceManager.Services.GetService(typeof(Talrevan.Client.Core.Services.PropertyService));
 			// The prompt is off unless this option is set, since false is passed as the default.
-			bool ShutDown = propertyService.GetProperty("Talrevan.Client.Options.ShutDown", false);
-			if (ShutDown == true)
+			bool isShutdown = propertyService.GetProperty("Talrevan.Client.Options.ShutDown", false);
+			if (isShutdown == true)
 			{
 				Talrevan.Client.ApplicationBase.Gui.Dialogs.ShutDownDialog shutDown = new Talrevan.Client.ApplicationBase.Gui.Dialogs.ShutDownDialog();
 				shutDown.ShowDialog(this);
@@ -492,12 +492,12 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
 		private void btnCancel_Click(object sender, System.EventArgs e)
 		{
 			//为取消搜索而强制执行挂产
-			if (t != null)
+			if (queryThread != null)
 			{
-				if (t.IsAlive == true)
+				if (queryThread.IsAlive == true)
 				{
 					// Abort stops the search wherever it is, possibly partway through a page.
-					t.Abort();
+					queryThread.Abort();
 				}
 			}
 			this.EnableControl(true);

@@ -64,7 +64,7 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
 		private System.Windows.Forms.TextBox txtBusinessScope;
 		private Label label7;
 
-        private Thread t;
+        private Thread queryThread;
 		#endregion
 
 		#region Local Memeber Colleciton
@@ -88,11 +88,11 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
 		protected override void Dispose( bool disposing ) 
 		{
             // A search still running is stopped before the designer components are disposed.
-            if (t != null)
+            if (queryThread != null)
             {
-                if (t.IsAlive)
+                if (queryThread.IsAlive)
                 {
-                    t.Abort();
+                    queryThread.Abort();
                 }
             }
             if( disposing )
@@ -627,10 +627,10 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
 
             // BindCity assumes a province item is selected. The "全部" entry keeps that true after
             // BindProvince.
-            Talrevan.Client.UI.Controls.ComboBox.ComboBoxItem selectedTag = (Talrevan.Client.UI.Controls.ComboBox.ComboBoxItem)this.cboProvince.SelectedItem;
-            if (selectedTag.Tag != null)
+            Talrevan.Client.UI.Controls.ComboBox.ComboBoxItem selectedItem = (Talrevan.Client.UI.Controls.ComboBox.ComboBoxItem)this.cboProvince.SelectedItem;
+            if (selectedItem.Tag != null)
             {
-                DataRow provinceRow = (DataRow)selectedTag.Tag;
+                DataRow provinceRow = (DataRow)selectedItem.Tag;
                 Guid provinceId = (Guid)provinceRow["ReferenceId"];
                 DataView cityRows  = LookUpManager.Instance.GetCitiesByProvinceId(provinceId);
                 for (int i = 0; i < cityRows.Count; i ++)
@@ -654,22 +654,22 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
         
         private void BindIndustryType()
         {
-            Talrevan.Business.Application.Entities.IndustryData searchAreaData 
+            Talrevan.Business.Application.Entities.IndustryData industryData 
                 = Talrevan.Business.ServiceInterfaces.Authentication.GetIndustrys("0", 1);
-            Talrevan.Client.UI.Controls.ComboBox.ComboBoxItem customerlist = new UI.Controls.ComboBox.ComboBoxItem();
-            customerlist.Name = "全部";
-            customerlist.Value = "";
+            Talrevan.Client.UI.Controls.ComboBox.ComboBoxItem industryItem = new UI.Controls.ComboBox.ComboBoxItem();
+            industryItem.Name = "全部";
+            industryItem.Value = "";
             // The "全部" Tag is an empty string rather than null. BindIndustryType1 calls
             // Tag.ToString() and treats length zero as "no parent industry".
-            customerlist.Tag = string.Empty;
-            this.cboIndustryType.Items.Add(customerlist);
-            foreach (Talrevan.Business.Application.Entities.IndustryData.IndustrysRow row in searchAreaData.Industrys.Rows)
+            industryItem.Tag = string.Empty;
+            this.cboIndustryType.Items.Add(industryItem);
+            foreach (Talrevan.Business.Application.Entities.IndustryData.IndustrysRow row in industryData.Industrys.Rows)
             {
-                customerlist = new UI.Controls.ComboBox.ComboBoxItem();
-                customerlist.Name = row.Industry;
-                customerlist.Value = row.Industry;
-                customerlist.Tag = row.Id;
-                this.cboIndustryType.Items.Add(customerlist);
+                industryItem = new UI.Controls.ComboBox.ComboBoxItem();
+                industryItem.Name = row.Industry;
+                industryItem.Value = row.Industry;
+                industryItem.Tag = row.Id;
+                this.cboIndustryType.Items.Add(industryItem);
             }
             if (cboIndustryType.Items.Count > 0)
             {
@@ -693,10 +693,10 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
             }
             this.cboIndustryType1.Enabled = true;
             this.cboIndustryType2.Enabled = true;
-            Talrevan.Business.Application.Entities.IndustryData searchAreaData 
+            Talrevan.Business.Application.Entities.IndustryData industryData 
                 = Talrevan.Business.ServiceInterfaces.Authentication.GetIndustrys(selectedTag, 2);
             // When the chosen industry has no children, both lower boxes stay empty and disabled.
-            if (searchAreaData.Industrys.Count == 0)
+            if (industryData.Industrys.Count == 0)
             {
                 this.cboIndustryType1.Enabled = false;
                 this.cboIndustryType2.Enabled = false;
@@ -704,19 +704,19 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
             }
             this.cboIndustryType1.Enabled = true;
             this.cboIndustryType2.Enabled = true;
-            Talrevan.Client.UI.Controls.ComboBox.ComboBoxItem customerlist = new UI.Controls.ComboBox.ComboBoxItem();
-            customerlist.Name = "全部";
-            customerlist.Value = "";
+            Talrevan.Client.UI.Controls.ComboBox.ComboBoxItem industryItem = new UI.Controls.ComboBox.ComboBoxItem();
+            industryItem.Name = "全部";
+            industryItem.Value = "";
             // The empty-string Tag lets BindIndustryType2 recognise "全部" in the same way.
-            customerlist.Tag = string.Empty;
-            this.cboIndustryType1.Items.Add(customerlist);
-            foreach (Talrevan.Business.Application.Entities.IndustryData.IndustrysRow row in searchAreaData.Industrys.Rows)
+            industryItem.Tag = string.Empty;
+            this.cboIndustryType1.Items.Add(industryItem);
+            foreach (Talrevan.Business.Application.Entities.IndustryData.IndustrysRow row in industryData.Industrys.Rows)
             {
-                customerlist = new UI.Controls.ComboBox.ComboBoxItem();
-                customerlist.Name = row.Industry;
-                customerlist.Value = row.Industry;
-                customerlist.Tag =  row.Id;
-                this.cboIndustryType1.Items.Add(customerlist);
+                industryItem = new UI.Controls.ComboBox.ComboBoxItem();
+                industryItem.Name = row.Industry;
+                industryItem.Value = row.Industry;
+                industryItem.Tag =  row.Id;
+                this.cboIndustryType1.Items.Add(industryItem);
             }
             if (cboIndustryType1.Items.Count > 0)
             {
@@ -736,27 +736,27 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
                 return;
             }
             this.cboIndustryType2.Enabled = true;
-            Talrevan.Business.Application.Entities.IndustryData searchAreaData 
+            Talrevan.Business.Application.Entities.IndustryData industryData 
                 = Talrevan.Business.ServiceInterfaces.Authentication.GetIndustrys(selectedTag, 3);
             // When the chosen level-two industry has no children, level three stays empty and
             // disabled.
-            if (searchAreaData.Industrys.Count == 0)
+            if (industryData.Industrys.Count == 0)
             {
                 this.cboIndustryType2.Enabled = false;
                 return;
             }
             this.cboIndustryType2.Enabled = true;
-            Talrevan.Client.UI.Controls.ComboBox.ComboBoxItem customerlist = new UI.Controls.ComboBox.ComboBoxItem();
-            customerlist.Name = "全部";
-            customerlist.Value = "";
-            this.cboIndustryType2.Items.Add(customerlist);
-            foreach (Talrevan.Business.Application.Entities.IndustryData.IndustrysRow row in searchAreaData.Industrys.Rows)
+            Talrevan.Client.UI.Controls.ComboBox.ComboBoxItem industryItem = new UI.Controls.ComboBox.ComboBoxItem();
+            industryItem.Name = "全部";
+            industryItem.Value = "";
+            this.cboIndustryType2.Items.Add(industryItem);
+            foreach (Talrevan.Business.Application.Entities.IndustryData.IndustrysRow row in industryData.Industrys.Rows)
             {
-                customerlist = new UI.Controls.ComboBox.ComboBoxItem();
-                customerlist.Name = row.Industry;
-                customerlist.Value = row.Industry;
-                customerlist.Tag = row.Id;
-                this.cboIndustryType2.Items.Add(customerlist);
+                industryItem = new UI.Controls.ComboBox.ComboBoxItem();
+                industryItem.Name = row.Industry;
+                industryItem.Value = row.Industry;
+                industryItem.Tag = row.Id;
+                this.cboIndustryType2.Items.Add(industryItem);
             }
             if (cboIndustryType2.Items.Count > 0)
             {
@@ -770,10 +770,10 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
         /// </summary>
         private void btnQuery_Click(object sender, System.EventArgs e)
         {
-            // Every click starts a new thread, and t keeps only the latest one. That field is what
+            // Every click starts a new thread, and queryThread keeps only the latest one. That field is what
             // Cancel and Dispose act on.
-            t = new Thread(new ThreadStart(this.Query));
-            t.Start();
+            queryThread = new Thread(new ThreadStart(this.Query));
+            queryThread.Start();
         }
 
         private string PrepareQueryString()
@@ -807,47 +807,47 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
                 }
             }
 
-            string urlSet = string.Empty;
+            string selectedValue = string.Empty;
             // Only the most specific industry level selected is sent. Level three wins over level
             // two, and level two over level one, so at most one industrytype key appears.
             if (this.cboIndustryType2.SelectedIndex > 0)
             {
-                urlSet = ((Talrevan.Client.UI.Controls.ComboBox.ComboBoxItem)this.cboIndustryType2.SelectedItem).Value;
+                selectedValue = ((Talrevan.Client.UI.Controls.ComboBox.ComboBoxItem)this.cboIndustryType2.SelectedItem).Value;
                 if (queryString.Length == 0)
                 {
-                    queryString += "industrytype2=" + urlSet;
+                    queryString += "industrytype2=" + selectedValue;
                 }
                 else
                 {
-                    queryString += "&industrytype2=" + urlSet;
+                    queryString += "&industrytype2=" + selectedValue;
                 }
             }
             else
             {
                 if (this.cboIndustryType1.SelectedIndex > 0)
                 {
-                    urlSet = ((Talrevan.Client.UI.Controls.ComboBox.ComboBoxItem)this.cboIndustryType1.SelectedItem).Value;
+                    selectedValue = ((Talrevan.Client.UI.Controls.ComboBox.ComboBoxItem)this.cboIndustryType1.SelectedItem).Value;
                     if (queryString.Length == 0)
                     {
-                        queryString += "industrytype1=" + urlSet;
+                        queryString += "industrytype1=" + selectedValue;
                     }
                     else
                     {
-                        queryString += "&industrytype1=" + urlSet;
+                        queryString += "&industrytype1=" + selectedValue;
                     }
                 }
                 else
                 {
                     if (this.cboIndustryType.SelectedIndex > 0)
                     {
-                        urlSet = ((Talrevan.Client.UI.Controls.ComboBox.ComboBoxItem)this.cboIndustryType.SelectedItem).Value;
+                        selectedValue = ((Talrevan.Client.UI.Controls.ComboBox.ComboBoxItem)this.cboIndustryType.SelectedItem).Value;
                         if (queryString.Length == 0)
                         {
-                            queryString += "industrytype=" + urlSet;
+                            queryString += "industrytype=" + selectedValue;
                         }
                         else
                         {
-                            queryString += "&industrytype=" + urlSet;
+                            queryString += "&industrytype=" + selectedValue;
                         }
                     }
                 }
@@ -856,28 +856,28 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
             // City wins over province, so at most one of city or province is sent.
             if (this.cboCity.SelectedIndex > 0)
             {
-                urlSet = ((Talrevan.Client.UI.Controls.ComboBox.ComboBoxItem)this.cboCity.SelectedItem).Value;
+                selectedValue = ((Talrevan.Client.UI.Controls.ComboBox.ComboBoxItem)this.cboCity.SelectedItem).Value;
                 if (queryString.Length == 0)
                 {
-                    queryString += "city=" + urlSet;
+                    queryString += "city=" + selectedValue;
                 }
                 else
                 {
-                    queryString += "&city=" + urlSet;
+                    queryString += "&city=" + selectedValue;
                 }
             }
             else
             {
                 if (this.cboProvince.SelectedIndex > 0)
                 {
-                    urlSet = ((Talrevan.Client.UI.Controls.ComboBox.ComboBoxItem)this.cboProvince.SelectedItem).Value;
+                    selectedValue = ((Talrevan.Client.UI.Controls.ComboBox.ComboBoxItem)this.cboProvince.SelectedItem).Value;
                     if (queryString.Length == 0)
                     {
-                        queryString += "province=" + urlSet;
+                        queryString += "province=" + selectedValue;
                     }
                     else
                     {
-                        queryString += "&province=" + urlSet;
+                        queryString += "&province=" + selectedValue;
                     }
                 }
             }
@@ -929,27 +929,27 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
                     // If the displayed text parses as a whole number, that number is sent.
                     // Otherwise the selected item's Value is sent. For the "不限" entry that Value
                     // is empty, so "Days=" goes out with no number.
-                    int x = int.Parse(cboDays.Text);
+                    int days = int.Parse(cboDays.Text);
                     
                     if (queryString.Length == 0)
                     {
-                        queryString += "Days=" + x.ToString();
+                        queryString += "Days=" + days.ToString();
                     }
                     else
                     {
-                        queryString += "&Days=" + x.ToString();
+                        queryString += "&Days=" + days.ToString();
                     }
                 }
                 catch
                 {
-                    string expiredObjectiveFilter = ((Talrevan.Client.UI.Controls.ComboBox.ComboBoxItem)this.cboDays.SelectedItem).Value;
+                    string days = ((Talrevan.Client.UI.Controls.ComboBox.ComboBoxItem)this.cboDays.SelectedItem).Value;
                     if (queryString.Length == 0)
                     {
-                        queryString += "Days=" + expiredObjectiveFilter;
+                        queryString += "Days=" + days;
                     }
                     else
                     {
-                        queryString += "&Days=" + expiredObjectiveFilter;
+                        queryString += "&Days=" + days;
                     }
                 }
             }
@@ -1059,21 +1059,21 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
                     // page that returns no companies. The "&PageIndex=" suffix is always appended,
                     // even when the filter string is empty. totalCount is filled by the service
                     // through the ref argument.
-                    Talrevan.Business.Application.Entities.CompanyData a = Talrevan.Business.ServiceInterfaces.Authentication.GetCompanys(queryString + "&PageIndex=" + index.ToString(), ref totalCount);
-                    if (a.Companys.Count == 0)
+                    Talrevan.Business.Application.Entities.CompanyData results = Talrevan.Business.ServiceInterfaces.Authentication.GetCompanys(queryString + "&PageIndex=" + index.ToString(), ref totalCount);
+                    if (results.Companys.Count == 0)
                     {
                         break;
                     }
                     // processedCount adds up rows across all pages, so the status message shows a
                     // running total rather than the size of the current page.
-                    processedCount += a.Companys.Count;
+                    processedCount += results.Companys.Count;
 
                     // This is the integer share of processed records out of the reported total.
                     // For example, 250 processed of 1000 gives 25.
-                    int pergentage = ((processedCount * 100) / totalCount);
+                    int percentage = ((processedCount * 100) / totalCount);
                     string message = "正在查询数据库,已采集" + processedCount.ToString() + "条";
                     SearchListPanel.Instance.SetStatusText(message);
-                    foreach (System.Data.DataRow row in a.Companys.Rows)
+                    foreach (System.Data.DataRow row in results.Companys.Rows)
                     {
                         Talrevan.Business.Application.Entities.CompanyData companyData = new CompanyData();
                         // Each result row is copied into its own new CompanyData so that Merge
@@ -1135,11 +1135,11 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
 
         private void btnCancel_Click(object sender, System.EventArgs e)
         {
-            if (t != null)
+            if (queryThread != null)
             {
-                if (t.IsAlive)
+                if (queryThread.IsAlive)
                 {
-                    t.Abort();
+                    queryThread.Abort();
                 }
             }
             // As in Query, EnableControl(true) would leave Cancel enabled, so the button states
