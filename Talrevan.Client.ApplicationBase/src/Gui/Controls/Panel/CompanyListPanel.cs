@@ -398,11 +398,11 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
 				DataView view = LookUpManager.Instance.GetCitiesByProvinceId(provinceId);
 				for(int i = 0;i < view.Count;i ++)
 				{
-					ComboBoxItem m = new ComboBoxItem();
-					m.Name = view[i]["Name"].ToString();
-					m.Value = view[i]["Name"].ToString();
-					m.Tag = view[i].Row;
-					this.cboCity.Items.Add(m);
+					ComboBoxItem cityItem = new ComboBoxItem();
+					cityItem.Name = view[i]["Name"].ToString();
+					cityItem.Value = view[i]["Name"].ToString();
+					cityItem.Tag = view[i].Row;
+					this.cboCity.Items.Add(cityItem);
 				}
 			}
 			if(this.cboCity.Items.Count > 0)

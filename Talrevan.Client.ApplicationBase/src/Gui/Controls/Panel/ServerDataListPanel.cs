@@ -67,22 +67,22 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
             // Clearing and re-adding resets the selection to the "all sources" entry, so any
             // source the user had picked is lost when the cache raises DataChanged.
             cboFromWeb.Items.Clear();
-            ComboBoxItem b = new ComboBoxItem();
-            b.Name = "全部来源";
+            ComboBoxItem item0 = new ComboBoxItem();
+            item0.Name = "全部来源";
             // An empty Value means no source filter; Search passes this value straight into
             // FromWeb.
-            b.Value = "";
-            b.Tag = null;
-            cboFromWeb.Items.Add(b);
+            item0.Value = "";
+            item0.Tag = null;
+            cboFromWeb.Items.Add(item0);
 
             TargetWebData data = TargetWebDataCacher.Instance.TargetWebData;
-            foreach (TargetWebData.TargetWebsRow r in data.TargetWebs)
+            foreach (TargetWebData.TargetWebsRow row in data.TargetWebs)
             {
-                ComboBoxItem w_item = new ComboBoxItem();
-                w_item.Name = r.Name;
-                w_item.Value = r.Url.ToLower().Replace("http://", "");
-                w_item.Tag = r;
-                cboFromWeb.Items.Add(w_item);
+                ComboBoxItem item = new ComboBoxItem();
+                item.Name = row.Name;
+                item.Value = row.Url.ToLower().Replace("http://", "");
+                item.Tag = row;
+                cboFromWeb.Items.Add(item);
             }
 
             if (cboFromWeb.Items.Count > 0) cboFromWeb.SelectedIndex = 0;
@@ -100,11 +100,11 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
             if (tableName == "Provinces")
                 dv.Sort = "PyCode ";
             ctl.Items.Clear();
-            ComboBoxItem b = new ComboBoxItem();
-            b.Name = blankTip;
-            b.Value = "";
-            b.Tag = null;
-            ctl.Items.Add(b);
+            ComboBoxItem item0 = new ComboBoxItem();
+            item0.Name = blankTip;
+            item0.Value = "";
+            item0.Tag = null;
+            ctl.Items.Add(item0);
             for (int i = 0; i < dv.Count; i++)
             {
                 ComboBoxItem item = new ComboBoxItem();
@@ -390,11 +390,11 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
         {
             //重绑定城市
             cboCity.Items.Clear();
-            ComboBoxItem b = new ComboBoxItem();
-            b.Name = "全部城市";
-            b.Value = "";
-            b.Tag = null;
-            cboCity.Items.Add(b);
+            ComboBoxItem item0 = new ComboBoxItem();
+            item0.Name = "全部城市";
+            item0.Value = "";
+            item0.Tag = null;
+            cboCity.Items.Add(item0);
 
             ComboBoxItem item = (ComboBoxItem)cboProvince.SelectedItem;
             // The "all provinces" entry has a null Tag, so picking it leaves only the "all cities"
@@ -408,11 +408,11 @@ namespace Talrevan.Client.ApplicationBase.Gui.Controls.Panel
                 DataView dv = LookUpManager.Instance.GetCitiesByProvinceId(provinceId);
                 for (int i = 0; i < dv.Count; i++)
                 {
-                    ComboBoxItem c = new ComboBoxItem();
-                    c.Name = dv[i]["Name"].ToString();
-                    c.Value = dv[i]["Name"].ToString();
-                    c.Tag = dv[i].Row;
-                    cboCity.Items.Add(c);
+                    ComboBoxItem cityItem = new ComboBoxItem();
+                    cityItem.Name = dv[i]["Name"].ToString();
+                    cityItem.Value = dv[i]["Name"].ToString();
+                    cityItem.Tag = dv[i].Row;
+                    cboCity.Items.Add(cityItem);
                 }
             }
             // Always true because the "all cities" entry was just added, so the city filter is
