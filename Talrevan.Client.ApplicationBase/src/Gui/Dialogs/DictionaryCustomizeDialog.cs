@@ -161,10 +161,10 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
 			DataSet ds = new DataSet();
 			ds.Tables.Add(dt);
 		
-			DataSet ds1 = ServiceInterfaces.Company.SaveLookUp(ds);
+			DataSet savedData = ServiceInterfaces.Company.SaveLookUp(ds);
 			// The returned set is merged into the shared lookup data, and the view is fetched
 			// again by the change table's name so the list shows the saved state.
-			LookUpManager.Instance.LookUpData.Merge(ds1); 
+			LookUpManager.Instance.LookUpData.Merge(savedData); 
 			this.currentEditView = LookUpManager.Instance.GetLookUp(dt.TableName);
 			this.SetItemListView();
 		}

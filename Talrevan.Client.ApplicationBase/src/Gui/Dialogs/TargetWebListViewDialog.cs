@@ -263,15 +263,15 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
             // The array is twice the row count: names fill the first half and addresses the
             // second. Three rows give six entries, names at 0 to 2 and addresses at 3 to 5.
             string[] strArr = new string[data.TargetWebs.Rows.Count * 2];
-            foreach (TargetWebData.TargetWebsRow mobileCateGridsRow in data.TargetWebs.Rows)
+            foreach (TargetWebData.TargetWebsRow targetWeb in data.TargetWebs.Rows)
             {
-                strArr[i] = mobileCateGridsRow.Name;
+                strArr[i] = targetWeb.Name;
                 i++;
             }
 
-            foreach (TargetWebData.TargetWebsRow mobileCateGridsRow2 in data.TargetWebs.Rows)
+            foreach (TargetWebData.TargetWebsRow targetWeb in data.TargetWebs.Rows)
             {
-                strArr[i] = mobileCateGridsRow2.Url;
+                strArr[i] = targetWeb.Url;
                 i++;
             }
 
