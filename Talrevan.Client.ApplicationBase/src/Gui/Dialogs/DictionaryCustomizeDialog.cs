@@ -61,9 +61,9 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
 			// name, default flag.
 			this.lstItem.AllowColumnReorder = false;
 
-			picAdd.Image = (System.Drawing.Image)((ResourceService)ServiceManager.Services.GetService(typeof(ResourceService))).GetBitmap("Icons.16x16.New");
-			picEdit.Image = (System.Drawing.Image)((ResourceService)ServiceManager.Services.GetService(typeof(ResourceService))).GetBitmap("Icons.16x16.Edit");
-			picDelete.Image = (System.Drawing.Image)((ResourceService)ServiceManager.Services.GetService(typeof(ResourceService))).GetBitmap("Icons.16x16.Delete");
+			picAdd.Image = ((ResourceService)ServiceManager.Services.GetService(typeof(ResourceService))).GetBitmap("Icons.16x16.New");
+			picEdit.Image = ((ResourceService)ServiceManager.Services.GetService(typeof(ResourceService))).GetBitmap("Icons.16x16.Edit");
+			picDelete.Image = ((ResourceService)ServiceManager.Services.GetService(typeof(ResourceService))).GetBitmap("Icons.16x16.Delete");
 		}
 
 		/// <summary>
@@ -161,10 +161,10 @@ namespace Talrevan.Client.ApplicationBase.Gui.Dialogs
 			DataSet ds = new DataSet();
 			ds.Tables.Add(dt);
 		
-			DataSet ds1 = ServiceInterfaces.Company.SaveLookUp(ds);
+			DataSet savedData = ServiceInterfaces.Company.SaveLookUp(ds);
 			// The returned set is merged into the shared lookup data, and the view is fetched
 			// again by the change table's name so the list shows the saved state.
-			LookUpManager.Instance.LookUpData.Merge(ds1); 
+			LookUpManager.Instance.LookUpData.Merge(savedData); 
 			this.currentEditView = LookUpManager.Instance.GetLookUp(dt.TableName);
 			this.SetItemListView();
 		}
