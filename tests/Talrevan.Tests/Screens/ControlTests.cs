@@ -10,7 +10,7 @@ using Xunit;
 namespace Talrevan.Tests.Screens
 {
     /// <summary>
-    /// The 022 controls as the client's panels and views use them.
+    /// The Talrevan.Client.UI.Controls controls as the client's panels and views use them.
     /// </summary>
     [Collection("Client")]
     public class ControlTests

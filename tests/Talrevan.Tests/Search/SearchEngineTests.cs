@@ -167,7 +167,7 @@ namespace Talrevan.Tests.Search
 			return Load("c0000000-0000-0000-0000-000000000" + part);
 		}
 
-		/// <summary>Paging, each by its site's own address (parts 032, 039, 058, 040) and a posted term (029).</summary>
+		/// <summary>Paging, each by its site's own address (CommerceTW, GTDChina, ZHHR, HC360) and a posted term (BrazilTradeNet).</summary>
 		[Fact]
 		public void EachResultPageIsAskedByItsOwnAddress()
 		{
@@ -258,7 +258,7 @@ namespace Talrevan.Tests.Search
 				AbstractSearchEngineHost chaQY = Load("c0000000-0000-0000-0000-000000000002");
 				Assert.Single(Choices(chaQY), "全部");
 				Assert.Equal(50, Search(chaQY).Count);
-				// Part 046, whose code names its site's host: the stand-in answers it through the server setting.
+				// MadeInChina, whose code names its site's host: the stand-in answers it through the server setting.
 				AbstractSearchEngineHost host = Load("c0000000-0000-0000-0000-000000000046");
 				Assert.Equal(new[] { "全部", "食品", "机械" }, Choices(host));
 				List<DataRow> rows = Search(host);

@@ -11,7 +11,7 @@ using Xunit;
 namespace Talrevan.Tests.Server
 {
 	/// <summary>
-	/// Words of the seeded central companies (019 Database/seed.sql): Common in two, Rare and Other in one each.
+	/// Words of the seeded central companies (Talrevan.Business.Application/Database/seed.sql): Common in two, Rare and Other in one each.
 	/// </summary>
 	internal static class SeedWords
 	{

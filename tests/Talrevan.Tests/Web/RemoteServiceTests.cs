@@ -16,7 +16,7 @@ using Xunit;
 namespace Talrevan.Tests.Web
 {
 	/// <summary>
-	/// The services as the client reaches them: ServiceInterfaces / ServiceFactory give the 018 adapters,
+	/// The services as the client reaches them: ServiceInterfaces / ServiceFactory give the Talrevan.Business adapters,
 	/// which call the endpoints of the running web host over SOAP. Each body runs in the client domain.
 	/// </summary>
 	[Collection("Database")]

@@ -10,9 +10,9 @@ using System.Threading;
 namespace Talrevan.Tests.Web
 {
 	/// <summary>
-	/// Starts the web host (062) on a free port of 127.0.0.1 and the SMS/phone gateway stand-in on 18081 (the port
+	/// Starts the web host (Talrevan.WebHost) on a free port of 127.0.0.1 and the SMS/phone gateway stand-in on 18081 (the port
 	/// the web root's settings name), and gives the tests a client AppDomain whose settings (Web/remote.config)
-	/// map every I*Service to its 018 adapter. The database must be up (019 Database/start-db.sh).
+	/// map every I*Service to its Talrevan.Business adapter. The database must be up (Talrevan.Business.Application/Database/start-db.sh).
 	/// </summary>
 	public sealed class WebServerFixture : IDisposable
 	{
